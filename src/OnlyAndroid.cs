@@ -1,0 +1,14 @@
+using UnityEngine;
+using Galrarel;
+
+[Version("v4")]
+public class OnlyAndroid : MonoBehaviour
+{
+    void Awake()
+    {
+#if UNITY_ANDROID
+#else
+        enabled = false;
+#endif
+    }
+}

@@ -1,0 +1,16 @@
+public class Rune_31014 : PassiveOption
+{
+	public Rune_31014()
+	{
+	}
+
+	public override void OnAttacked(BattlePlayer from, int dmg)
+	{
+		// Fires only for hits of at least half hpMax: with 1000, 500 triggers and 499 does not.
+		if ((float)dmg < (float)this.player.stat.hpMax * 0.5f)
+		{
+			return;
+		}
+        this.player.OnOption(50002, (int)this.turn, this.val);
+    }
+}

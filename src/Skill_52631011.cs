@@ -1,0 +1,20 @@
+using UnityEngine;
+
+
+public class Skill_52631011 : AttackSkill
+{
+    public Skill_52631011(BattlePlayer player, Skill s) : base(player, s)
+    {
+
+    }
+
+    /// <summary>
+    /// Steps 1 and 2 have their own projectile; any other combo throws _02_ball03.
+    /// </summary>
+    public override string GetThrowobject(int combo)
+    {
+        if (combo == 1) return "harupang_02_ball01";
+        else if (combo == 2) return "harupang_02_ball02";
+        else return "harupang_02_ball03";
+    }
+}
