@@ -73,7 +73,8 @@ public class CharacterGrowEditor
 		{
 			if (list.Count >= ReefDefine.maxGrowMaterial) 
 				return -2;
-			list.Add(material);
+			// A new material starts at count 0 and is counted up below once it is accepted.
+			list.Add(material = new GrowMaterial(item));
 		}
 
 		// Refuses once the previewed count reaches the quantity held in the slot's item.
@@ -134,6 +135,7 @@ public class CharacterGrowEditor
 				expUp = null;
 			});
 		}
+		material.count++;
 		return 1;
 	}
 
@@ -150,9 +152,10 @@ public class CharacterGrowEditor
 			LeanTween.cancel(expUp.uniqueId, true);
 		}
 
-		// Takes back the same element-adjusted amount AddMaterial gave.
+		// Takes back the same element-adjusted amount AddMaterial gave, and one of the count.
 		aExp -= (int)(item.exp * (character.CheckElement(item.data.element) ? 1f : .5f));
 		while (normalizedExp < 0f) aLevel--;
+		material.count--;
 
 		if (material.count <= 0)
 		{

@@ -23,6 +23,8 @@ public static class ItemConsumer
 
         if(item == null)
         {
+            // Nothing to use: the lock taken above is released.
+            Locker.Release();
             _call(callback, false);
             yield break;
         }
@@ -46,6 +48,8 @@ public static class ItemConsumer
         //결과 처리
         if(req.isError)
         {
+            // A failed request releases the lock too.
+            Locker.Release();
             yield return SessionCheck.Check(req.response.error);
             Toast.Show(req.displayError);
             _call(callback, false);
@@ -85,7 +89,10 @@ public static class ItemConsumer
         Locker.Lock();
 
         if(item == null)
+        {
+            Locker.Release();
             yield break;
+        }
 
         var user = Reef.user;
 
@@ -106,6 +113,7 @@ public static class ItemConsumer
         //결과 처리
         if(req.isError)
         {
+            Locker.Release();
             yield return SessionCheck.Check(req.response.error);
             Toast.Show(req.displayError);
             yield break;
@@ -130,6 +138,8 @@ public static class ItemConsumer
 
         if(item == null)
         {
+            // Nothing to use: the lock taken above is released.
+            Locker.Release();
             _call(callback, false);
             yield break;
         }
@@ -153,6 +163,8 @@ public static class ItemConsumer
         //결과 처리
         if(req.isError)
         {
+            // A failed request releases the lock too.
+            Locker.Release();
             yield return SessionCheck.Check(req.response.error);
             Toast.Show(req.displayError);
             _call(callback, false);

@@ -154,9 +154,8 @@ public class PopupSkillup : SystemPopup
 			yield break;
 		}
 		
-		// Gold is deducted locally on any successful response, whether or not the upgrade itself
-		// succeeded.
-		Reef.user.gold -= upgradeData.gold;
+		// SetSkillupRequest has already set gold from the reply (base_info), so the cost is not
+		// taken off again here.
 
 		FloatingSkillUpResult.Show(skill, req.response.up_result, skillLv);
 
