@@ -26,10 +26,11 @@ public class Character
 
 	public Character(CharacterResponse r)
 	{
+		charNo = r.char_no;
 		data = CharacterSheet.sheet.GetItem(r.char_no);
 		skills = new CharacterSkill[5];
 		for (int i = 0; i < skills.Length; i++)
-			skills[i] = new CharacterSkill(this, i, data.skills[i], 0);
+			skills[i] = new CharacterSkill(this, i, data == null ? 0 : data.skills[i], 0);
 		Set(r);
 	}
 
@@ -39,6 +40,7 @@ public class Character
 	public Character(CharacterData data, RankType rank, int level)
 	{
 		this.data = data;
+		charNo = data.no;
 		this.rank = rank;
 		this.level = level;
 		exp = Exp(level);
@@ -72,9 +74,9 @@ public class Character
 		return rune_num == 0 ? null : Reef.user.runes.FindItem(rune_num.ToString());
 	}
 
-	public string charNo { get { return data.no; } }
-	public CharacterDetailData detail { get { return CharacterDetailSheet.sheet.GetItem(data.no); } }
-	public RankInfoData rankInfo { get { return RankInfoSheet.sheet.GetItem(data.rare, rank); } }
+	public string charNo { get; private set; }
+	public CharacterDetailData detail { get { return CharacterDetailSheet.sheet.GetItem(charNo); } }
+	public RankInfoData rankInfo { get { return data == null ? null : RankInfoSheet.sheet.GetItem(data.rare, rank); } }
 	public int maxLv { get { RankInfoData r = rankInfo; return r == null ? level : r.max_clv; } }
 
 	/// <summary>
@@ -100,7 +102,7 @@ public class Character
 	/// </summary>
 	public bool CheckElement(Element element)
 	{
-		return (data.element & element) != 0;
+		return data != null && (data.element & element) != 0;
 	}
 
 	/// <summary>
@@ -117,19 +119,20 @@ public class Character
 	/// <summary>
 	/// Each enhance level adds one level's growth of each stat on top of the level's stats.
 	/// </summary>
-	int EnhancePlus(float w) { return (int)(w * enhance); }
-	public int hpMaxPlus { get { return EnhancePlus(detail.hp_w); } }
-	public int atkPlus { get { return EnhancePlus(detail.atk_w); } }
-	public int defPlus { get { return EnhancePlus(detail.def_w); } }
-	public int evaPlus { get { return EnhancePlus(detail.eva_w); } }
-	public int hitPlus { get { return EnhancePlus(detail.hit_w); } }
-	public int criPlus { get { return EnhancePlus(detail.cri_w); } }
+	int EnhancePlus(System.Func<CharacterDetailData, float> w) { CharacterDetailData d = detail; return d == null ? 0 : (int)(w(d) * enhance); }
+	public int hpMaxPlus { get { return EnhancePlus(d => d.hp_w); } }
+	public int atkPlus { get { return EnhancePlus(d => d.atk_w); } }
+	public int defPlus { get { return EnhancePlus(d => d.def_w); } }
+	public int evaPlus { get { return EnhancePlus(d => d.eva_w); } }
+	public int hitPlus { get { return EnhancePlus(d => d.hit_w); } }
+	public int criPlus { get { return EnhancePlus(d => d.cri_w); } }
 
 	/// <summary>
 	/// The sum of the hero's stats at its level, bonuses included.
 	/// </summary>
 	public int GetPower()
 	{
+		if (detail == null) return 0;
 		return Formula.hpMax(this, level, true) + Formula.atk(this, level, true) + Formula.def(this, level, true)
 			+ Formula.eva(this, level, true) + Formula.hit(this, level, true) + Formula.cri(this, level, true);
 	}
