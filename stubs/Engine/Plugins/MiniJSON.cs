@@ -1,5 +1,6 @@
 // Stands in for MiniJSON (MiniJSON.Json): parsing and writing hand on to System.Text.Json.
 // Deserialize gives Dictionary<string,object>, List<object>, long, double, string, bool or null (null on bad input).
+using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Globalization;
@@ -77,14 +78,14 @@ namespace MiniJSON
                 w.WriteEndArray();
                 return;
             }
-            if (value is float || value is double || value is decimal)
+            if (value is float f)
             {
-                w.WriteRawValue(System.Convert.ToDouble(value).ToString("R", CultureInfo.InvariantCulture));
+                w.WriteRawValue(f.ToString("R", CultureInfo.InvariantCulture));
                 return;
             }
-            if (value is sbyte || value is byte || value is short || value is ushort || value is int || value is uint || value is long || value is ulong)
+            if (value is double || value is decimal || value is sbyte || value is byte || value is short || value is ushort || value is int || value is uint || value is long || value is ulong)
             {
-                w.WriteRawValue(System.Convert.ToString(value, CultureInfo.InvariantCulture));
+                w.WriteRawValue(((IFormattable)value).ToString(value is double ? "R" : null, CultureInfo.InvariantCulture));
                 return;
             }
             w.WriteStringValue(value.ToString());
