@@ -1,0 +1,269 @@
+// Stands in for the game's API server (GET /v4/<target>?<params>, JSON replies).
+// Every reply carries "result" and "utime" and every scalar is a JSON string, as the client parses them.
+// The body of a reply comes from the plain file replies/<target>.json (".php" left out); a string
+// "{key}" or "{key:default}" in it takes the request's parameter "key", else the account's field
+// "key", else "now"/"now+N" (unix seconds) or "chat_url", else the default; "{last.key:default}"
+// takes the value the account last sent as "key", this request included (e.g. the party members
+// of setPartyInfo); a list entry with a placeholder that nothing fills (or, marked "{key?}",
+// that fills with "" or "0") is left out. A target without a file answers the envelope only.
+// The login targets work on the accounts this stand-in issued.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Text;
+using System.Text.Json;
+using System.Text.Json.Nodes;
+using System.Text.RegularExpressions;
+
+namespace StandIn
+{
+    /// <summary>A request as received: the target without its leading "/" and the decoded query.</summary>
+    public class ApiRequest
+    {
+        public string target;
+        public Dictionary<string, string> query = new Dictionary<string, string>();
+
+        public string this[string key] { get { string v; return query.TryGetValue(key, out v) ? v : null; } }
+    }
+
+    /// <summary>An account issued by addUserInfo.php. uStatus "1" is active, "0" blocked.</summary>
+    public class IssuedAccount
+    {
+        public string unum, id, pw, nname, gname = "", utype = "P", uicon = "1", ustatus = "1";
+        public string googleId = "", gameCenterId = "";
+        public bool deleted;
+        /// <summary>The last value this account sent under each parameter name.</summary>
+        public readonly Dictionary<string, string> sent = new Dictionary<string, string>();
+
+        public string Field(string key)
+        {
+            switch (key)
+            {
+                case "u_num": return unum;
+                case "id": return id;
+                case "pw": return pw;
+                case "n_nm": return nname;
+                case "g_nm": return gname;
+                case "u_type": return utype;
+                case "u_icon": return uicon;
+                case "u_status": return ustatus;
+                default: return null;
+            }
+        }
+    }
+
+    public class GameApi
+    {
+        public readonly List<ApiRequest> requests = new List<ApiRequest>();
+        public readonly List<IssuedAccount> accounts = new List<IssuedAccount>();
+        /// <summary>getUserInfo and addUserInfo answer 505 when c_ver is below this version.</summary>
+        public string minVersion = "0";
+
+        readonly string repliesFolder;
+        readonly StandInServer server;
+        readonly Random random = new Random();
+        int nextUnum = 100001;
+
+        public GameApi(string repliesFolder, StandInServer server)
+        {
+            this.repliesFolder = repliesFolder;
+            this.server = server;
+        }
+
+        /// <summary>The requests received for a target (".php" may be left out), oldest first.</summary>
+        public List<ApiRequest> Received(string target)
+        {
+            lock (requests)
+                return requests.FindAll(r => r.target == target || r.target == target + ".php");
+        }
+
+        public IssuedAccount Account(string unum)
+        {
+            lock (accounts)
+                return accounts.Find(a => a.unum == unum);
+        }
+
+        public string Handle(string target, string query)
+        {
+            var req = new ApiRequest { target = target.TrimStart('/') };
+            foreach (var pair in query.TrimStart('?').Split('&'))
+            {
+                if (pair.Length == 0) continue;
+                int eq = pair.IndexOf('=');
+                string k = Unescape(eq < 0 ? pair : pair.Substring(0, eq));
+                req.query[k] = eq < 0 ? "" : Unescape(pair.Substring(eq + 1));
+            }
+            lock (requests) requests.Add(req);
+
+            IssuedAccount account;
+            string error;
+            lock (accounts) error = Login(req, out account);
+            if (error != null)
+                return "{\"result\":\"false\",\"error\":\"" + error + "\",\"message\":\"\"}";
+            if (account == null && req["u_num"] != null)
+                account = Account(req["u_num"]);
+            if (account != null)
+                lock (account.sent)
+                    foreach (var kv in req.query) account.sent[kv.Key] = kv.Value;
+            return Reply(req, account);
+        }
+
+        static string Unescape(string s)
+        {
+            return Uri.UnescapeDataString(s.Replace('+', ' '));
+        }
+
+        /// <summary>
+        /// The account targets: finds or changes the account the request names; returns an error
+        /// code, or null to answer from the reply file with that account.
+        /// </summary>
+        string Login(ApiRequest req, out IssuedAccount account)
+        {
+            account = null;
+            switch (req.target)
+            {
+                case "login_new/getUserInfo.php":
+                    if (OldVersion(req)) return "505";
+                    account = accounts.Find(a => a.id == req["id"] && a.pw == req["pw"]);
+                    if (account == null) return "506";
+                    if (account.deleted) return "7301";
+                    if (account.ustatus == "0") return "7303";
+                    return null;
+                case "login_new/addUserInfo.php":
+                    if (OldVersion(req)) return "505";
+                    if (string.IsNullOrEmpty(req["n_nm"])) return "501";
+                    if (accounts.Exists(a => !a.deleted && a.nname == req["n_nm"])) return "7101";
+                    account = new IssuedAccount
+                    {
+                        unum = (nextUnum++).ToString(), id = NewCode(10), pw = NewCode(8),
+                        nname = req["n_nm"], utype = req["u_type"] ?? "P"
+                    };
+                    accounts.Add(account);
+                    return null;
+                case "login_new/getAccount.php":
+                    switch (req["u_type"])
+                    {
+                        case "G": account = accounts.Find(a => a.googleId != "" && a.googleId == req["google_id"]); break;
+                        case "I": account = accounts.Find(a => a.gameCenterId != "" && a.gameCenterId == req["game_center_id"]); break;
+                        default: account = accounts.Find(a => a.id == req["id"] && a.pw == req["pw"]); break;
+                    }
+                    return account == null || account.deleted ? "506" : null;
+            }
+            if (!req.target.StartsWith("login_new/")) return null;
+            account = accounts.Find(a => a.unum == req["u_num"]);
+            if (account == null || account.deleted) return "506";
+            switch (req.target)
+            {
+                case "login_new/setAccount.php":
+                    account.utype = req["u_type"] ?? account.utype;
+                    account.googleId = req["google_id"] ?? account.googleId;
+                    account.gameCenterId = req["game_center_id"] ?? account.gameCenterId;
+                    break;
+                case "login_new/setAccountReset.php":
+                    account.pw = NewCode(8);
+                    break;
+                case "login_new/setUserInfo.php":
+                    var other = req["n_nm"] == null ? null : accounts.Find(a => !a.deleted && a.nname == req["n_nm"]);
+                    if (other != null && other != account) return "7101";
+                    account.utype = req["u_type"] ?? account.utype;
+                    account.nname = req["n_nm"] ?? account.nname;
+                    account.gname = req["g_nm"] ?? account.gname;
+                    account.uicon = req["u_icon"] ?? account.uicon;
+                    break;
+                case "login_new/disUserInfo.php":
+                    account.deleted = true;
+                    break;
+            }
+            return null;
+        }
+
+        bool OldVersion(ApiRequest req)
+        {
+            Version have, need;
+            return Version.TryParse(Pad(req["c_ver"]), out have) && Version.TryParse(Pad(minVersion), out need) && have < need;
+        }
+
+        static string Pad(string v)
+        {
+            return v != null && v.IndexOf('.') < 0 ? v + ".0" : v;
+        }
+
+        string NewCode(int length)
+        {
+            const string chars = "ABCDEFGHJKLMNPQRSTUVWXYZ23456789";
+            var sb = new StringBuilder();
+            lock (random)
+                for (int i = 0; i < length; ++i) sb.Append(chars[random.Next(chars.Length)]);
+            return sb.ToString();
+        }
+
+        string Reply(ApiRequest req, IssuedAccount account)
+        {
+            string file = Path.Combine(repliesFolder, Regex.Replace(req.target, @"\.php$", "") + ".json");
+            JsonObject body = File.Exists(file) ? JsonNode.Parse(File.ReadAllText(file)).AsObject() : new JsonObject();
+            var reply = (JsonObject)Fill(body, req, account, false);
+            reply["result"] = "true";
+            reply["utime"] = Now().ToString();
+            return reply.ToJsonString(new JsonSerializerOptions { Encoder = System.Text.Encodings.Web.JavaScriptEncoder.UnsafeRelaxedJsonEscaping });
+        }
+
+        static long Now()
+        {
+            return DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+        }
+
+        static readonly Regex placeholder = new Regex(@"^\{(last\.)?(\w+?)(?:([+-])(\d+))?(?::(.*?))?(\?)?\}$");
+
+        /// <summary>
+        /// Copies a reply node with its placeholders filled and every scalar as a string; null when a
+        /// list entry holds an unfilled placeholder ("0" outside lists).
+        /// </summary>
+        JsonNode Fill(JsonNode node, ApiRequest req, IssuedAccount account, bool inList)
+        {
+            var obj = node as JsonObject;
+            if (obj != null)
+            {
+                var copy = new JsonObject();
+                foreach (var kv in obj)
+                {
+                    var v = Fill(kv.Value, req, account, inList);
+                    if (v == null) return null;
+                    copy[kv.Key] = v;
+                }
+                return copy;
+            }
+            var list = node as JsonArray;
+            if (list != null)
+            {
+                var copy = new JsonArray();
+                foreach (var item in list)
+                {
+                    var v = Fill(item, req, account, true);
+                    if (v != null) copy.Add(v);
+                }
+                return copy;
+            }
+            if (node == null) return JsonValue.Create("");
+            var value = (JsonValue)node;
+            string s = value.GetValueKind() == JsonValueKind.String ? value.GetValue<string>() : value.ToJsonString().ToLowerInvariant();
+            var m = placeholder.Match(s);
+            if (!m.Success) return JsonValue.Create(s);
+            string key = m.Groups[2].Value, filled = null;
+            if (m.Groups[1].Success)
+            {
+                if (account != null) lock (account.sent) account.sent.TryGetValue(key, out filled);
+            }
+            else filled = req[key] ?? (account == null ? null : account.Field(key));
+            if (filled == null && key == "now") filled = Now().ToString();
+            if (filled == null && key == "chat_url") filled = server.chatUrl;
+            if (filled != null && m.Groups[3].Success)
+            {
+                long n = long.Parse(filled), d = long.Parse(m.Groups[4].Value);
+                filled = (m.Groups[3].Value == "+" ? n + d : n - d).ToString();
+            }
+            if (filled == null && m.Groups[5].Success) filled = m.Groups[5].Value;
+            if (m.Groups[6].Success && (filled == "" || filled == "0")) filled = null;
+            return filled == null && inList ? null : JsonValue.Create(filled ?? "0");
+        }
+    }
+}
