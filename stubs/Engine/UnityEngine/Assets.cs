@@ -200,6 +200,7 @@ namespace UnityEngine
                     if (doc.RootElement.TryGetProperty(f.Name, out e))
                         f.SetValue(o, JsonSerializer.Deserialize(e.GetRawText(), f.FieldType, options));
                 }
+            Cloner.Fill(o, new List<GameObject>());
             return o;
         }
 

@@ -10,7 +10,7 @@ namespace UnityEngine
     public class Component : Object
     {
         internal GameObject go;
-        internal bool awoken, enabledState, started;
+        internal bool awoken, enabledState, started, dying;
 
         public GameObject gameObject { get { return go; } }
         public Transform transform { get { return go.transform; } }
@@ -56,7 +56,6 @@ namespace UnityEngine
         public void StopCoroutine(Coroutine routine) { if (routine != null) routine.done = true; }
         public void StopCoroutine(IEnumerator routine) { Coroutines.Stop(this, routine); }
         public void StopAllCoroutines() { Coroutines.Stop(this, null); }
-        public static void print(object message) { Debug.Log(message); }
     }
 
     public class Transform : Component, IEnumerable
@@ -98,7 +97,6 @@ namespace UnityEngine
             Vector3 wp = position, ws = lossyScale;
             Quaternion wr = rotation;
             var old = parentT;
-            if (old == null) go.ownScene = go.sceneName;
             Attach(p);
             if (p == null) go.ownScene = old.gameObject.sceneName;
             if (worldPositionStays)

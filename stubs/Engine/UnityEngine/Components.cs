@@ -7,10 +7,7 @@ namespace UnityEngine
 {
     public struct AnimatorStateInfo
     {
-        internal string state;
         public float normalizedTime { get; internal set; }
-        public float length { get { return Animator.StateLength; } }
-        public bool IsName(string name) { return state == name; }
     }
 
     // Parameters are kept; a state "plays" for StateLength seconds of game time from the last Play/Set call.
@@ -18,7 +15,6 @@ namespace UnityEngine
     {
         internal const float StateLength = 0.5f;
         readonly Dictionary<string, object> parameters = new Dictionary<string, object>();
-        string state = "";
         float stateStart;
 
         public RuntimeAnimatorController runtimeAnimatorController = new RuntimeAnimatorController();
@@ -37,15 +33,11 @@ namespace UnityEngine
         public bool GetBool(string name) { return Get<bool>(name); }
 
         public void Play(string stateName) { Play(stateName, -1, 0f); }
-        public void Play(string stateName, int layer, float normalizedTime)
-        {
-            state = stateName;
-            stateStart = Time.time - normalizedTime * StateLength;
-        }
+        public void Play(string stateName, int layer, float normalizedTime) { stateStart = Time.time - normalizedTime * StateLength; }
 
         public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex)
         {
-            return new AnimatorStateInfo { state = state, normalizedTime = (Time.time - stateStart) * speed / StateLength };
+            return new AnimatorStateInfo { normalizedTime = (Time.time - stateStart) * speed / StateLength };
         }
     }
 

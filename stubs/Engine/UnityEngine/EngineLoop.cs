@@ -48,6 +48,7 @@ namespace UnityEngine
             Call(snap, "LateUpdate");
             Coroutines.Tick(false);
             Coroutines.Tick(true);
+            Input.EndFrame();
             while (pendingDestroy.Count > 0)
             {
                 var batch = pendingDestroy.ToArray();
@@ -154,7 +155,7 @@ namespace UnityEngine
         internal static void Refresh(Component c)
         {
             var go = c.go;
-            if (c.destroyed || (object)go == null || go.isAsset || go.dying) return;
+            if (c.destroyed || c.dying || (object)go == null || go.isAsset || go.dying) return;
             if (!go.activeInHierarchy)
             {
                 if (c.enabledState) { c.enabledState = false; Send(c, "OnDisable"); }
@@ -206,13 +207,10 @@ namespace UnityEngine
             else if ((object)comp != null)
             {
                 if (comp is Transform) { Debug.LogError("Destroying the transform component is not permitted."); return; }
-                if (!comp.go.dying)
-                {
-                    comp.go.dying = true;   // keeps OnDisable/OnDestroy from re-entering Refresh on this object
-                    if (comp.enabledState) { comp.enabledState = false; Send(comp, "OnDisable"); }
-                    if (comp.awoken) Send(comp, "OnDestroy");
-                    comp.go.dying = false;
-                }
+                if (comp.dying) return;
+                comp.dying = true;   // keeps OnDisable/OnDestroy from re-entering Refresh
+                if (comp.enabledState) { comp.enabledState = false; Send(comp, "OnDisable"); }
+                if (comp.awoken) Send(comp, "OnDestroy");
                 Finish(comp);
                 comp.go.components.Remove(comp);
             }
@@ -367,7 +365,6 @@ namespace UnityEngine
     public class AsyncOperation : YieldInstruction
     {
         bool done;
-        internal Action onActivate;
         public bool isDone { get { return done; } }
         public float progress { get { return done ? 1f : 0.9f; } }
         public bool allowSceneActivation = true;

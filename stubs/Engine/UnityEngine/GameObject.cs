@@ -127,12 +127,11 @@ namespace UnityEngine
         {
             if (name.Contains("/"))
             {
-                string path = name.TrimStart('/');
-                int slash = path.IndexOf('/');
-                foreach (var go in EngineLoop.objects.ToArray())
-                    if (!go.destroyed && go.tr.parent == null && go.activeFlag && go.name == path.Substring(0, slash))
+                var parts = name.TrimStart('/').Split(new[] { '/' }, 2);
+                foreach (var go in EngineLoop.objects)
+                    if (!go.destroyed && go.tr.parent == null && go.name == parts[0])
                     {
-                        var t = go.tr.Find(path.Substring(slash + 1));
+                        var t = parts.Length > 1 ? go.tr.Find(parts[1]) : go.tr;
                         if (t != null && t.gameObject.activeInHierarchy) return t.gameObject;
                     }
                 return null;

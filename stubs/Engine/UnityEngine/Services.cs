@@ -3,6 +3,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Globalization;
+using System.Linq;
 using System.IO;
 using System.Reflection;
 using System.Text;
@@ -184,30 +185,19 @@ namespace UnityEngine
         public static string ToJson(object obj, bool prettyPrint)
         {
             if (obj == null) return "";
-            var sb = new StringBuilder();
-            using (var w = new Utf8JsonWriterBox(prettyPrint)) { WriteObject(w.Writer, obj); w.Writer.Flush(); sb.Append(w.Text); }
-            return sb.ToString();
+            var ms = new MemoryStream();
+            var options = new JsonWriterOptions { Indented = prettyPrint, Encoder = System.Text.Encodings.Web.JavaScriptEncoder.UnsafeRelaxedJsonEscaping };
+            using (var w = new Utf8JsonWriter(ms, options)) WriteObject(w, obj);
+            return Encoding.UTF8.GetString(ms.ToArray());
         }
 
-        sealed class Utf8JsonWriterBox : IDisposable
-        {
-            readonly MemoryStream ms = new MemoryStream();
-            public readonly Utf8JsonWriter Writer;
-            public Utf8JsonWriterBox(bool indent)
-            {
-                Writer = new Utf8JsonWriter(ms, new JsonWriterOptions { Indented = indent, Encoder = System.Text.Encodings.Web.JavaScriptEncoder.UnsafeRelaxedJsonEscaping });
-            }
-            public string Text { get { return Encoding.UTF8.GetString(ms.ToArray()); } }
-            public void Dispose() { Writer.Dispose(); }
-        }
-
+        // Base class fields first, each class's in declaration order.
         static IEnumerable<FieldInfo> Fields(Type t)
         {
             var list = new List<FieldInfo>();
             for (; t != null && t != typeof(object) && t != typeof(Object) && t != typeof(ValueType); t = t.BaseType)
-                foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-                    if (!f.IsNotSerialized && (f.IsPublic || f.IsDefined(typeof(SerializeField), true)) && Serializable(f.FieldType))
-                        list.Insert(0, f);
+                list.InsertRange(0, t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)
+                    .Where(f => !f.IsNotSerialized && (f.IsPublic || f.IsDefined(typeof(SerializeField), true)) && Serializable(f.FieldType)));
             return list;
         }
 
@@ -281,7 +271,4 @@ namespace UnityEngine
         public RequireComponent(Type requiredComponent, Type requiredComponent2) : this(requiredComponent) { m_Type1 = requiredComponent2; }
         public RequireComponent(Type requiredComponent, Type requiredComponent2, Type requiredComponent3) : this(requiredComponent, requiredComponent2) { m_Type2 = requiredComponent3; }
     }
-
-    [AttributeUsage(AttributeTargets.Class)]
-    public sealed class DisallowMultipleComponent : Attribute { }
 }
