@@ -23,7 +23,7 @@ public class PlayerExpManager
 
     public void ExecutePlayerExpUp(PlayerExpType type)
     {
-        if (type == PlayerExpType.None)
+        if (type == PlayerExpType.NONE)
             return;
 
         CoroutineRunner.Start(_ExecutePlayerExp(type));
@@ -36,7 +36,7 @@ public class PlayerExpManager
 
     public void ExecutePlayerExpUpNow(PlayerExpType type)
     {
-        if (type == PlayerExpType.None)
+        if (type == PlayerExpType.NONE)
             return;
 
         CoroutineRunner.Start(_ExecutePlayerExpNow(type));

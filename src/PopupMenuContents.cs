@@ -1,4 +1,5 @@
 using UnityEngine;
+using Galrarel;
 
 [Version("v4")]
 public class PopupMenuContents : SystemPopup
