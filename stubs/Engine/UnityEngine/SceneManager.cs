@@ -95,10 +95,10 @@ namespace UnityEngine.SceneManagement
             return op;
         }
 
-        // Runs the queued loads in order; one whose allowSceneActivation is false holds back the rest.
+        // Runs the loads queued before this frame in order; one whose allowSceneActivation is false holds back the rest.
         internal static void ProcessPending()
         {
-            while (pending.Count > 0 && pending[0].Key.allowSceneActivation)
+            for (int n = pending.Count; n > 0 && pending.Count > 0 && pending[0].Key.allowSceneActivation; n--)
             {
                 var p = pending[0];
                 pending.RemoveAt(0);
