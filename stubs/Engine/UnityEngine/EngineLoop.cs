@@ -20,9 +20,11 @@ namespace UnityEngine
         static readonly Dictionary<Type, Dictionary<string, MethodInfo>> messages = new Dictionary<Type, Dictionary<string, MethodInfo>>();
         static bool quitSent;
 
-        // Points the engine at the data folder (persistentDataPath, PlayerPrefs) and the Resources folder.
+        // Points the engine at the data folder (persistentDataPath, PlayerPrefs) and the Resources folder; from here
+        // on the engine counts as playing.
         public static void Setup(string dataPath, string resourcesPath)
         {
+            Application.isPlaying = true;
             System.IO.Directory.CreateDirectory(dataPath);
             Application.dataFolder = dataPath;
             Resources.root = resourcesPath;
