@@ -45,6 +45,7 @@ namespace UnityEngine
             get { var p = Path.Combine(dataFolder, "cache"); Directory.CreateDirectory(p); return p; }
         }
         public static string version { get; set; } = "1.0.0";
+        public static string identifier { get; set; } = "com.example.game";
         public static RuntimePlatform platform { get; set; } = RuntimePlatform.Android;
         public static bool isPlaying { get; internal set; }
         public static int targetFrameRate { get; set; } = -1;
