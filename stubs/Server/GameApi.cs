@@ -5,7 +5,8 @@
 // "key", else "now"/"now+N" (unix seconds) or "chat_url", else the default; "{last.key:default}"
 // takes the value the account last sent as "key", this request included (e.g. the party members
 // of setPartyInfo); a list entry with a placeholder that nothing fills (or, marked "{key?}",
-// that fills with "" or "0") is left out. A target without a file answers the envelope only.
+// that fills with "" or "0") is left out. A key "x_{key}" takes the request's "key" too (a later
+// key replaces an earlier one of the same name). A target without a file answers the envelope only.
 // The login targets work on the accounts this stand-in issued.
 using System;
 using System.Collections.Generic;
@@ -228,7 +229,7 @@ namespace StandIn
                 {
                     var v = Fill(kv.Value, req, account, inList);
                     if (v == null) return null;
-                    copy[kv.Key] = v;
+                    copy[Regex.Replace(kv.Key, @"\{(\w+)\}", k => req[k.Groups[1].Value] ?? k.Value)] = v;
                 }
                 return copy;
             }
