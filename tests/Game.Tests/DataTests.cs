@@ -7,14 +7,7 @@ using Xunit;
 [Collection("engine")]
 public class DataTests
 {
-    static readonly string src = FindSrc();
-
-    static string FindSrc()
-    {
-        for (var dir = new DirectoryInfo(AppContext.BaseDirectory); dir != null; dir = dir.Parent)
-            if (Directory.Exists(Path.Combine(dir.FullName, "src", "DB"))) return Path.Combine(dir.FullName, "src");
-        throw new DirectoryNotFoundException("src/DB");
-    }
+    static readonly string src = Path.Combine(Play.root, "src");
 
     static void Run(IEnumerator e)
     {
@@ -70,6 +63,35 @@ public class DataTests
             sheets++;
         }
         Assert.NotEqual(0, sheets);
+    }
+
+    [Fact]
+    public void TableMissingFromDBPathIsDownloadedFromThePatchServer()
+    {
+        string data = Play.Fresh();
+        var server = Play.Server();
+        try
+        {
+            PatchServer.uri = server.patchServerUri;
+            DBPath.path = data;
+            bool done = false;
+            CoroutineRunner.Start(LoadThen(new DBHelper(), MapSheet.sheet, () => done = true));
+            Assert.True(Play.Until(() => done));
+            Assert.True(File.Exists(Path.Combine(data, "DB", "map_info.txt")));
+            Assert.Equal("forest_01", MapSheet.sheet.GetItem(1).res);
+        }
+        finally
+        {
+            server.Stop();
+        }
+    }
+
+    static IEnumerator LoadThen(DBHelper helper, IDataBox sheet, Action done)
+    {
+        yield return helper.Initialize();
+        yield return sheet.Load(helper);
+        sheet.Init();
+        done();
     }
 
     [Theory]
