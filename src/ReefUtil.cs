@@ -1,3 +1,5 @@
+using System;
+using System.Collections;
 using UnityEngine;
 using Galrarel;
 
@@ -59,6 +61,27 @@ public static class ReefUtil
     public static int GetBoxModelIndex(string param)
     {
         return int.Parse(param) - 1;
+    }
+
+    /// <summary>
+    /// Loads the character's model (its model_01 bundle) as a new object and hands it over with a
+    /// T on it: the one the model carries, or one added now. Ends once the callback has run.
+    /// </summary>
+    public static IEnumerator LoadCharacter<T>(Character character, Action<T> callback) where T : Component
+    {
+        T player = null;
+        bool loaded = false;
+        ModelPool.GetCharacter(character.data.model_01, delegate (GameObject go) {
+            player = go.GetComponent<T>();
+            if (player == null)
+                player = go.AddComponent<T>();
+            loaded = true;
+        });
+
+        while (!loaded)
+            yield return null;
+
+        callback(player);
     }
 
     public static string GetMoneyString(MoneyType type)
