@@ -58,6 +58,7 @@ public class User
     public int tower_floor;
 
     public Inventory inventory = new Inventory();
+    public Record record = new Record();
     public Runes runes = new Runes();
     public Characters characters = new Characters();
     public Parties parties = new Parties(PartyType.normal);

@@ -1,0 +1,47 @@
+/// <summary>
+/// An area of a field: its AreaSheet row (detail) and what the server keeps of it: the state,
+/// how often it was ended, and the mission counts. An area is ended once cleared at least once.
+/// </summary>
+public class Area
+{
+	public AreaData data { get; private set; }
+	public Field field { get; private set; }
+	public AreaStatus status;
+	public int endCount;
+	public int mission_cnt_1;
+	public int mission_cnt_2;
+	public int mission_cnt_3;
+	public int mission_rw;
+
+	public Area(AreaData data, Field field)
+	{
+		this.data = data;
+		this.field = field;
+	}
+
+	public void Set(AreaResponse r)
+	{
+		status = r.status;
+		endCount = r.end_cnt;
+		mission_cnt_1 = r.mission_cnt_1;
+		mission_cnt_2 = r.mission_cnt_2;
+		mission_cnt_3 = r.mission_cnt_3;
+		mission_rw = r.mission_rw;
+	}
+
+	public string no { get { return data.no; } }
+	public int idx { get { return data.idx; } }
+	public AreaData detail { get { return data; } }
+	public World world { get { return field.world; } }
+	public string bgm { get { return data.bgm; } }
+	public bool isHard { get { return data.hard_mode == 1; } }
+	public bool isEnd { get { return endCount > 0; } }
+
+	/// <summary>
+	/// The cell at idx (0 is the first, numbered 1), or null past the last.
+	/// </summary>
+	public Cell GetCell(int idx)
+	{
+		return idx < 0 || idx >= data.cellCount ? null : new Cell(this, idx + 1);
+	}
+}

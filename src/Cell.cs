@@ -1,0 +1,16 @@
+/// <summary>
+/// One cell of an area's exploration path, numbered from 1; idx names it with its area.
+/// </summary>
+public class Cell
+{
+	public int no { get; private set; }
+	public string map { get; private set; }
+	public string idx { get; private set; }
+
+	public Cell(Area area, int no)
+	{
+		this.no = no;
+		map = area.data.map.ToString();
+		idx = string.Format("{0}_{1}", area.no, no);
+	}
+}
