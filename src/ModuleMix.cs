@@ -1,0 +1,38 @@
+using System.Collections.Generic;
+using Galrarel;
+using TMPro;
+using UnityEngine;
+
+/// <summary>
+/// The core fusion tab: a creation core of a hero the player already has can be fused into that
+/// hero. The tab counts the selected hero's cores in the inventory.
+/// </summary>
+[Version("v4")]
+public class ModuleMix : ModuleCharacter
+{
+	public TextMeshProUGUI count;
+
+	protected override void UpdateModule()
+	{
+		base.UpdateModule();
+		if (selectedChar == null) return;
+		count.text = CountCores().ToString();
+	}
+
+	public bool CanCoreMix()
+	{
+		return selectedChar != null && CountCores() > 0;
+	}
+
+	int CountCores()
+	{
+		int cnt = 0;
+		List<Item> cores = Reef.user.inventory.GetItems(ItemType.CORE);
+		foreach (Item core in cores)
+		{
+			CardInfoData card = CardInfoSheet.sheet.GetItem(core.no);
+			if (card != null && card.char_no == selectedChar.charNo) cnt++;
+		}
+		return cnt;
+	}
+}
