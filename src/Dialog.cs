@@ -10,9 +10,9 @@ public enum DialogType
 }
 
 /// <summary>
-/// A dialog script read from Resources "dialog/name": one entry a line, columns split by tabs, in
-/// the order DialogData reads them. Lines starting with '#' and empty lines are skipped. The
-/// entries are handed out in order; args, when given, fill {0}, {1}... in names and texts.
+/// A dialog script read from Resources "dialog/name", laid out like the data tables: a header line,
+/// then one entry a line, columns split by tabs in the order DialogData reads them. The entries are
+/// handed out in order; args, when given, fill {0}, {1}... in names and texts.
 /// </summary>
 [Version("v4")]
 public class Dialog
@@ -26,10 +26,10 @@ public class Dialog
 		if (asset == null) return;
 
 		string[] lines = asset.text.Split('\n');
-		for (int i = 0; i < lines.Length; i++)
+		for (int i = 1; i < lines.Length; i++)
 		{
 			string line = lines[i].TrimEnd('\r');
-			if (line.Length == 0 || line[0] == '#') continue;
+			if (line.Length == 0) continue;
 			if (args != null) line = string.Format(line, args);
 			DialogData data = new DialogData();
 			data.items = line.Split('\t');
