@@ -9,6 +9,8 @@ namespace TMPro
         const float CharWidth = 18f, LineHeight = 36f;
 
         public string text { get; set; } = "";
+        public TMP_FontAsset font { get; set; }
+        public Material fontSharedMaterial { get; set; }
 
         public float preferredWidth
         {

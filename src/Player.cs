@@ -1,0 +1,42 @@
+using UnityEngine;
+
+/// <summary>
+/// A character model as the previews and the test benches show it: the Animator on the model, the
+/// body (the model's first child, under which the bones are found) and the illustration effect.
+/// Animator states follow ViewerCharacter's numbering (2 idle/walk, 4 item, 5 win, 6 lose).
+/// </summary>
+[Version("v4")]
+public class Player : MonoBehaviour
+{
+	public GameObject illustEffect;
+
+	Animator m_animator;
+	Transform m_body;
+
+	public Animator animator
+	{
+		get
+		{
+			if (m_animator == null) m_animator = GetComponent<Animator>();
+			return m_animator;
+		}
+	}
+
+	protected Transform body
+	{
+		get
+		{
+			if (m_body == null) m_body = transform.childCount > 0 ? transform.GetChild(0) : transform;
+			return m_body;
+		}
+	}
+
+	/// <summary>
+	/// A tap on the shown character: it answers with its win pose.
+	/// </summary>
+	public void OnClickAction()
+	{
+		if (animator == null) return;
+		animator.SetInteger("State", 5);
+	}
+}
