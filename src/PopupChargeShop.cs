@@ -17,7 +17,7 @@ public class PopupChargeShop : SystemPopup
 	public TextMeshProUGUI title;
 	public TextMeshProUGUI desc;
 
-	public List<ChargeShopItem> goods = new List<ChargeShopItem>();
+	List<ChargeShopItem> goods = new List<ChargeShopItem>();
 
 	public Action<PopupChargeShop, ChargeShopItem> onCharge;
 	public Action<PopupChargeShop, ChargeShopItem> onUse;

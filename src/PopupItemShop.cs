@@ -16,7 +16,7 @@ public class PopupItemShop : SystemPopup
 	public TextMeshProUGUI title;
 	public MoneyIcon icon;
 
-	public List<ShopItem> items = new List<ShopItem>();
+	List<ShopItem> items = new List<ShopItem>();
 
 	bool loaded;
 	bool busy;
