@@ -1,0 +1,96 @@
+using System;
+using System.Collections;
+using System.IO;
+using Galrarel;
+using Xunit;
+
+[Collection("engine")]
+public class DataTests
+{
+    static readonly string src = FindSrc();
+
+    static string FindSrc()
+    {
+        for (var dir = new DirectoryInfo(AppContext.BaseDirectory); dir != null; dir = dir.Parent)
+            if (Directory.Exists(Path.Combine(dir.FullName, "src", "DB"))) return Path.Combine(dir.FullName, "src");
+        throw new DirectoryNotFoundException("src/DB");
+    }
+
+    static void Run(IEnumerator e)
+    {
+        while (e.MoveNext())
+            if (e.Current is IEnumerator inner) Run(inner);
+    }
+
+    static void Load(IDataBox sheet)
+    {
+        DBPath.path = src;
+        var helper = new DBHelper();
+        Run(helper.Initialize());
+        Run(sheet.Load(helper));
+        sheet.Init();
+        Assert.False(helper.isError, helper.error);
+    }
+
+    [Fact]
+    public void DataBoxSheetAnswersByKeyAndOwnLookup()
+    {
+        Load(CharacterEpisiodeSheet.sheet);
+        Assert.Equal(3, CharacterEpisiodeSheet.sheet.GetAllItems().Count);
+        CharacterEpisodeData second = CharacterEpisiodeSheet.sheet.GetEpisodeData("1021", 2);
+        Assert.Equal("2", second.fix_reward);
+        Assert.Same(second, CharacterEpisiodeSheet.sheet.GetItem("1021_2"));
+        Assert.Null(CharacterEpisiodeSheet.sheet.GetEpisodeData("1031", 2));
+    }
+
+    [Fact]
+    public void DataListSheetKeepsEveryRowAndGroupsThem()
+    {
+        Load(FixMonGroupSheet.sheet);
+        Load(TowerMonGroupSheet.sheet);
+        Assert.Equal(3, TowerMonGroupSheet.sheet.GetAllItems().Count);
+        TowerMonGroup floor = TowerMonGroupSheet.sheet.GetMonGroup(2);
+        Assert.Equal(2, floor.waveCnt);
+        Assert.Equal("5021", floor.GetMonGroup(2).mons[0].monNo);
+        Assert.Equal(20, floor.GetLimitTurn());
+        Assert.Null(TowerMonGroupSheet.sheet.GetMonGroup(3));
+    }
+
+    [Fact]
+    public void EveryTableLoadsIntoItsSheet()
+    {
+        int sheets = 0;
+        foreach (Type t in typeof(DBHelper).Assembly.GetTypes())
+        {
+            var p = t.GetProperty("sheet");
+            if (p == null || !p.GetGetMethod().IsStatic || !typeof(IDataBox).IsAssignableFrom(p.PropertyType)) continue;
+            var sheet = (IDataBox)p.GetValue(null);
+            Load(sheet);
+            Assert.NotEmpty((IList)p.PropertyType.GetMethod("GetAllItems").Invoke(sheet, null));
+            sheets++;
+        }
+        Assert.NotEqual(0, sheets);
+    }
+
+    [Theory]
+    [InlineData("no\ttype\tval\tturn\n9\t40001\t0.5\n", typeof(IndexOutOfRangeException))]
+    [InlineData("no\ttype\tval\tturn\n9\t40001\thalf\t0\n", typeof(FormatException))]
+    public void BadRowFailsAsItsParseDoes(string table, Type error)
+    {
+        string dir = Path.Combine(Path.GetTempPath(), "datatests_" + Guid.NewGuid().ToString("N"));
+        Directory.CreateDirectory(Path.Combine(dir, "DB"));
+        File.WriteAllText(Path.Combine(dir, "DB", "penalty_info.txt"), table);
+        try
+        {
+            DBPath.path = dir;
+            var helper = new DBHelper();
+            Run(helper.Initialize());
+            Assert.Throws(error, () => Run(PenaltySheet.sheet.Load(helper)));
+        }
+        finally
+        {
+            Load(PenaltySheet.sheet);
+            Directory.Delete(dir, true);
+        }
+    }
+}
