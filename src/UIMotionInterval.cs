@@ -2,16 +2,9 @@ using System;
 using UnityEngine;
 
 /// <summary>
-<<<<<<< HEAD
-/// Several motions played one after another, interval seconds apart (e.g. menu buttons coming in
-/// one by one), and rewound in the reverse order. The callback runs when the last one ends.
-/// </summary>
-[Version("v4")]
-=======
 /// Plays a row of motions one after another, each starting interval seconds after the one
 /// before; rewinds them in the reverse order. The callback runs when the last one has ended.
 /// </summary>
->>>>>>> main
 public class UIMotionInterval : MonoBehaviour
 {
 	public UIMotion[] motions;
@@ -22,39 +15,6 @@ public class UIMotionInterval : MonoBehaviour
 		Play(null);
 	}
 
-<<<<<<< HEAD
-	public void Play(Action callback)
-	{
-		Run(true, callback);
-	}
-
-	public void Rewind(Action callback)
-	{
-		Run(false, callback);
-	}
-
-	void Run(bool play, Action callback)
-	{
-		int count = (motions != null) ? motions.Length : 0;
-		if (count == 0) {
-			if (callback != null) callback();
-			return;
-		}
-		for (int i = 0; i < count; i++)
-		{
-			UIMotion motion = motions[play ? i : count - 1 - i];
-			bool last = i == count - 1;
-			Func<string, bool> end = name => { if (last && callback != null) callback(); return true; };
-			if (play) {
-				motion.onPlayEnd = end;
-				motion.Play(i * interval);
-			}
-			else {
-				motion.onRewindEnd = end;
-				motion.Rewind(i * interval);
-			}
-		}
-=======
 	public void Play(Action onEnd)
 	{
 		Run(true, onEnd);
@@ -81,6 +41,5 @@ public class UIMotionInterval : MonoBehaviour
 		}
 		if (onEnd != null)
 			LeanTween.delayedCall(end, onEnd);
->>>>>>> main
 	}
 }
