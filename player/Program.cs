@@ -1,6 +1,8 @@
 // The host: sets the engine's data folder and src/Resources, registers the scene table, loads "-1 start"
-// (GameStarter) and runs frames until Application.Quit. Usage: Player [dataFolder] [maxFrames]
+// (GameStarter) and runs frames until Application.Quit (or until the scene named by --until has loaded), printing
+// the engine's log and each scene as it loads. Usage: Player [dataFolder] [--until sceneName] [--frames n]
 using System;
+using System.Collections.Generic;
 using System.IO;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -11,12 +13,35 @@ public static class Program
     {
         string root = AppContext.BaseDirectory;
         while (root != null && !File.Exists(Path.Combine(root, "Game.sln"))) root = Path.GetDirectoryName(root);
-        string data = args.Length > 0 ? args[0] : Path.Combine(root ?? ".", "run", "data");
-        int maxFrames = args.Length > 1 ? int.Parse(args[1]) : int.MaxValue;
+        var rest = new List<string>(args);
+        string until = Option(rest, "--until");
+        string frames = Option(rest, "--frames");
+        string data = rest.Count > 0 ? rest[0] : Path.Combine(root ?? ".", "run", "data");
+        int maxFrames = frames != null ? int.Parse(frames) : int.MaxValue;
+
         EngineLoop.Setup(data, Path.Combine(root ?? ".", "src", "Resources"));
         SceneTable.Register();
         SceneManager.LoadScene("-1 start");
-        EngineLoop.RunUntil(() => EngineLoop.quitRequested, maxFrames);
-        return EngineLoop.exceptions.Count == 0 ? 0 : 1;
+        string scene = null;
+        int settled = 0;
+        EngineLoop.RunUntil(() =>
+        {
+            string now = SceneManager.GetActiveScene().name;
+            if (now != scene && now != "") Console.WriteLine("scene: " + (scene = now));
+            // the scene asked for has run a few frames
+            settled = now == until ? settled + 1 : 0;
+            return EngineLoop.quitRequested || settled > 30;
+        }, maxFrames);
+        foreach (var e in EngineLoop.exceptions) Console.WriteLine("exception: " + e);
+        return EngineLoop.exceptions.Count == 0 && (until == null || scene == until) ? 0 : 1;
+    }
+
+    static string Option(List<string> args, string name)
+    {
+        int i = args.IndexOf(name);
+        if (i < 0 || i + 1 >= args.Count) return null;
+        string v = args[i + 1];
+        args.RemoveRange(i, 2);
+        return v;
     }
 }

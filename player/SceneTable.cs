@@ -8,29 +8,57 @@ using UnityEngine.SceneManagement;
 
 public static class SceneTable
 {
-    // scene name -> the classes it holds, in the order they are created
+    // Every scene's screen cover, popup layers and toasts, which the game's static calls need alive.
+    static readonly string[] ui = { "ReefScreen", "SystemLayer", "PopupLayer", "Toast" };
+
+    // scene name -> the classes it holds, in the order they are created: ui first (controllers fade in
+    // their Awake), then the scene's controller (its Awake hides the panels that wait for their step).
+    // Every scene but "-1 start" holds ui.
     static readonly string[][] scenes =
     {
         new[] { "-1 start", "GameStarter" },
+        new[] { "00 logo", "LogoScene" },
         new[] { "01 patch", "PatchScene", "PanelPatch" },
+        new[] { "01 init", "InitScene", "PanelLogin", "PanelSignup", "PopupUserName", "PanelLoading", "PanelOpening" },
+        new[] { "01 restart", "RestartScene", "RestartPanelLoading", "RestartPanelComplete" },
+        new[] { "01.1 start battle", "StartBattleManager" },
+        new[] { "02.1 new char checker", "NewCharChecker" },
+        new[] { "02 lobby", "LobbyScene", "LobbyCharacterViewer", "MainUI", "Menu" },
+        new[] { "03 area", "AreaScene" },
+        new[] { "03.1 area select", "AreaSelectScene" },
+        new[] { "04 field", "FieldManager" },
+        new[] { "05 battle", "BattleManager" },
+        new[] { "06 gacha", "GachaScene" },
+        new[] { "09.1 week lobby", "WeekLobby" },
+        new[] { "09.2 week battle", "WeekBattleManager" },
+        new[] { "10.1 special lobby", "SpecialLobby" },
+        new[] { "10.2 special battle", "SpecialBattleManager" },
     };
 
     // scene, holder class, field, class of the object it points at
     static readonly string[][] links =
     {
         new[] { "01 patch", "PatchScene", "pPatch", "PanelPatch" },
+        new[] { "01 init", "InitScene", "pLogin", "PanelLogin" },
+        new[] { "01 init", "InitScene", "pSignup", "PanelSignup" },
+        new[] { "01 init", "InitScene", "pLoading", "PanelLoading" },
+        new[] { "01 init", "InitScene", "pOpening", "PanelOpening" },
     };
 
     public static void Register()
     {
+        var missing = new SortedSet<string>();
         foreach (var s in scenes)
         {
             var types = new List<Type>();
-            for (int i = 1; i < s.Length; i++)
+            var names = new List<string> { s[0] };
+            if (s[0] != "-1 start") names.AddRange(ui);
+            for (int i = 1; i < s.Length; i++) names.Add(s[i]);
+            for (int i = 1; i < names.Count; i++)
             {
-                var t = Find(s[i]);
+                var t = Find(names[i]);
                 if (t != null) types.Add(t);
-                else Debug.LogWarning("scene table: " + s[0] + " lacks " + s[i] + " (not in the build)");
+                else missing.Add(names[i]);
             }
             SceneManager.Register(s[0], types.ToArray());
         }
@@ -39,6 +67,7 @@ public static class SceneTable
             Type holder = Find(l[1]), target = Find(l[3]);
             if (holder != null && target != null) SceneManager.Link(l[0], holder, l[2], target);
         }
+        if (missing.Count > 0) Debug.LogWarning("scene table: not in the build: " + string.Join(", ", missing));
     }
 
     public static Type Find(string name)
