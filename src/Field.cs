@@ -19,6 +19,7 @@ public class Field
 	}
 
 	public string no { get { return data.no; } }
+	public int idx { get { return data.idx; } }
 	public string displayName { get { return data.displayName; } }
 	public List<OpenLimit> limits { get { return OpenLimitGroupSheet.sheet.GetLimits(data.open); } }
 	public bool isOpen { get { return status != FieldStatus.None; } }
