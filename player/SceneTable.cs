@@ -12,7 +12,7 @@ public static class SceneTable
     static readonly string[][] scenes =
     {
         new[] { "-1 start", "GameStarter" },
-        new[] { "01 patch", "PatchScene", "PanelPatch" },
+        new[] { "01 patch", "PatchScene", "PanelPatch", "RemoteNotification" },
     };
 
     // scene, holder class, field, class of the object it points at

@@ -32,7 +32,7 @@ public class PatchStatePatch : PatchStateImpl {
 			return false;
 		}
 
-		s = PatchState.Complete;
+		s = panel.patcher.isError ? PatchState.Error : PatchState.Complete;
 
 		return true;
 	}
@@ -47,7 +47,7 @@ public class PatchStatePatch : PatchStateImpl {
 	}
 
 	/// <summary>
-	/// Both outcomes set isDone, so OnCheck always goes to Complete once DoPatch ends.
+	/// Both outcomes set isDone; OnCheck then goes to Error for a failed download, else Complete.
 	/// </summary>
 	IEnumerator DoWork(){
 		yield return panel.patcher.DoPatch();
