@@ -1,0 +1,58 @@
+using System;
+using TMPro;
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// Shared part of the list cells: the selection mark and the tap, which goes to the callback its
+/// list (or owner) set.
+/// </summary>
+public class UISlot : MonoBehaviour
+{
+	public GameObject selectMark;
+
+	[NonSerialized]
+	public Action<UISlot> onClick;
+
+	bool m_selected;
+	public bool selected
+	{
+		get { return m_selected; }
+		set
+		{
+			m_selected = value;
+			if (selectMark != null) selectMark.SetActive(value);
+		}
+	}
+
+	/// <summary>
+	/// The cell's button calls this.
+	/// </summary>
+	public void OnClick()
+	{
+		if (onClick != null) onClick(this);
+	}
+
+	protected static void SetText(TMP_Text text, string value)
+	{
+		if (text == null) return;
+		text.gameObject.SetActive(!string.IsNullOrEmpty(value));
+		text.text = value ?? "";
+	}
+
+	/// <summary>
+	/// Shows the sprite of that name from the bundle's icons; an empty name hides the image.
+	/// </summary>
+	protected static void SetIcon(Image image, string bundle, string name)
+	{
+		if (image == null) return;
+		image.gameObject.SetActive(!string.IsNullOrEmpty(name));
+		if (!string.IsNullOrEmpty(name))
+			Galrarel.ImagePool.GetSprite(image, bundle, name);
+	}
+
+	protected static void Show(GameObject go, bool on)
+	{
+		if (go != null) go.SetActive(on);
+	}
+}
