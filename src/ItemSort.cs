@@ -10,24 +10,4 @@ public class ItemSort
 
 	public int order1 { get { return PlayerPrefs.GetInt(KEY + "order1", 0); } set { PlayerPrefs.SetInt(KEY + "order1", value); } }
 	public int order2 { get { return PlayerPrefs.GetInt(KEY + "order2", 0); } set { PlayerPrefs.SetInt(KEY + "order2", value); } }
-
-	/// <summary>
-	/// Compares by count, then by rank; equal items keep the order the inventory holds them in.
-	/// </summary>
-	public int Compare(Item a, Item b)
-	{
-		int c = Order(order1, a.cnt, b.cnt);
-		if (c != 0) return c;
-		return Order(order2, Rank(a), Rank(b));
-	}
-
-	static int Rank(Item item)
-	{
-		return item.data == null ? 0 : item.data.rare;
-	}
-
-	static int Order(int order, int a, int b)
-	{
-		return order == 0 ? 0 : order > 0 ? a.CompareTo(b) : b.CompareTo(a);
-	}
 }

@@ -88,10 +88,10 @@ public class UIItemList : UIList
 
 	void Sort()
 	{
-		var keep = new List<Item>(items);
-		items.Sort((a, b) => {
-			int c = sort.Compare(a, b);
-			return c != 0 ? c : keep.IndexOf(a).CompareTo(keep.IndexOf(b));
+		int byCount = sort.order1, byRank = sort.order2;
+		StableSort(items, (a, b) => {
+			int c = Order(byCount, a.cnt, b.cnt);
+			return c != 0 ? c : Order(byRank, Rank(a), Rank(b));
 		});
 		slots = grid.Build<UIItemSlot>(items.Count);
 		for (int i = 0; i < slots.Count; i++)
@@ -101,6 +101,11 @@ public class UIItemList : UIList
 			slots[i].onClick = OnClickSlot;
 		}
 		loaded = true;
+	}
+
+	static int Rank(Item item)
+	{
+		return item.data == null ? 0 : item.data.rare;
 	}
 
 	public Item GetItem(int index)
@@ -115,7 +120,7 @@ public class UIItemList : UIList
 	{
 		foreach (var s in slots)
 			s.selected = item != null && s.item == item;
-		Report("OnSelectItem", item);
+		Report(item, "OnSelectItem");
 	}
 
 	void OnClickSlot(UISlot cell)
@@ -129,6 +134,6 @@ public class UIItemList : UIList
 			return;
 		}
 		slot.isChecked = !slot.isChecked;
-		Report(slot.isChecked ? "OnCheckItem" : "OnUncheckItem", slot.item);
+		Report(slot.item, slot.isChecked ? "OnCheckItem" : "OnUncheckItem");
 	}
 }

@@ -25,7 +25,8 @@ public class UIItemSlot : UISlot
 			m_item = value;
 			SetIcon(icon, "s/icon/item_s", value == null || value.data == null ? null : value.data.icon);
 			SetText(count, value == null ? null : value.cnt.ToString());
-			int rank = value == null || value.data == null ? 0 : value.data.rare;
+			// A rune's rank is its grade; other items take the rarity of their sheet row.
+			int rank = value == null || value.data == null ? 0 : value is RuneItem ? ((RuneItem)value).grade : value.data.rare;
 			for (int i = 0; i < stars.Length; i++)
 				stars[i].SetActive(i < rank);
 			Show(newMark, value != null && value.isNew);

@@ -1,3 +1,5 @@
+using System;
+using System.Collections.Generic;
 using System.Reflection;
 using UnityEngine;
 
@@ -30,14 +32,42 @@ public class UIList : MonoBehaviour
 		gameObject.SetActive(val);
 	}
 
-	protected void Report(string method, object value)
+	/// <summary>
+	/// Sends the value to the nearest parent that has one of the methods (tried in the order
+	/// given) taking such a value.
+	/// </summary>
+	protected void Report(object value, params string[] methods)
 	{
 		for (Transform t = transform.parent; t != null; t = t.parent)
-			foreach (var c in t.GetComponents<MonoBehaviour>())
-				if (c.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic) != null)
-				{
-					SendMessageController.SendMessage(t.gameObject, method, value, SendMessageOptions.DontRequireReceiver);
-					return;
-				}
+			foreach (string method in methods)
+				foreach (var c in t.GetComponents<MonoBehaviour>())
+					foreach (var m in c.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
+					{
+						var ps = m.GetParameters();
+						if (m.Name != method || ps.Length != 1 || (value != null && !ps[0].ParameterType.IsInstanceOfType(value)))
+							continue;
+						SendMessageController.SendMessage(t.gameObject, method, value, SendMessageOptions.DontRequireReceiver);
+						return;
+					}
+	}
+
+	/// <summary>
+	/// One sort key: positive ascending, negative descending, 0 leaves it out.
+	/// </summary>
+	protected static int Order(int order, int a, int b)
+	{
+		return order == 0 ? 0 : order > 0 ? a.CompareTo(b) : b.CompareTo(a);
+	}
+
+	/// <summary>
+	/// Sorts by the keys; entries equal on every key keep their order.
+	/// </summary>
+	protected static void StableSort<T>(List<T> list, Comparison<T> compare)
+	{
+		var keep = new List<T>(list);
+		list.Sort((a, b) => {
+			int c = compare(a, b);
+			return c != 0 ? c : keep.IndexOf(a).CompareTo(keep.IndexOf(b));
+		});
 	}
 }

@@ -91,11 +91,10 @@ public class UIMemberList : UIList
 		foreach (var c in source)
 			if (Pass(c))
 				shown.Add(c);
-		var order = new List<Character>(shown);
-		shown.Sort((a, b) => {
-			int r = Order(sort.order1, a.data.rare, b.data.rare);
-			if (r == 0) r = Order(sort.order2, a.level, b.level);
-			return r != 0 ? r : order.IndexOf(a).CompareTo(order.IndexOf(b));
+		int byRare = sort.order1, byLevel = sort.order2;
+		StableSort(shown, (a, b) => {
+			int r = Order(byRare, a.data.rare, b.data.rare);
+			return r != 0 ? r : Order(byLevel, a.level, b.level);
 		});
 		slots = grid.Build<UICharacterSlot>(shown.Count);
 		for (int i = 0; i < slots.Count; i++)
@@ -117,17 +116,12 @@ public class UIMemberList : UIList
 		return (element & sort.element) != 0 && (c.data.job & sort.job) != 0 && (c.data.kind & sort.kind) != 0;
 	}
 
-	static int Order(int order, int a, int b)
-	{
-		return order == 0 ? 0 : order > 0 ? a.CompareTo(b) : b.CompareTo(a);
-	}
-
 	void OnClickSlot(UISlot cell)
 	{
 		var hero = ((UICharacterSlot)cell).character;
 		if (hero == null)
 			return;
 		selected = hero;
-		Report("OnClickMember", hero);
+		Report(hero, "OnClickMember");
 	}
 }
