@@ -1,12 +1,10 @@
 using System;
 using System.Collections.Generic;
-using System.Reflection;
 using UnityEngine;
 
 /// <summary>
-/// Shared part of the lists: the grid of cells, the loaded flag the popups wait on, and the
-/// reports to the owner (the nearest parent with a method of that name, such as OnSelectItem),
-/// which reach it through SendMessageController once it is active.
+/// Shared part of the lists: the grid of cells, the loaded flag the popups wait on, the reports
+/// to the owner (see UIOwner) and the sort keys.
 /// </summary>
 public class UIList : MonoBehaviour
 {
@@ -32,23 +30,9 @@ public class UIList : MonoBehaviour
 		gameObject.SetActive(val);
 	}
 
-	/// <summary>
-	/// Sends the value to the nearest parent that has one of the methods (tried in the order
-	/// given) taking such a value.
-	/// </summary>
 	protected void Report(object value, params string[] methods)
 	{
-		for (Transform t = transform.parent; t != null; t = t.parent)
-			foreach (string method in methods)
-				foreach (var c in t.GetComponents<MonoBehaviour>())
-					foreach (var m in c.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
-					{
-						var ps = m.GetParameters();
-						if (m.Name != method || ps.Length != 1 || (value != null && !ps[0].ParameterType.IsInstanceOfType(value)))
-							continue;
-						SendMessageController.SendMessage(t.gameObject, method, value, SendMessageOptions.DontRequireReceiver);
-						return;
-					}
+		UIOwner.Report(this, value, methods);
 	}
 
 	/// <summary>

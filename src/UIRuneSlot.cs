@@ -73,8 +73,6 @@ public class UIRuneSlot : UISlot
 	/// </summary>
 	public void OnEffect()
 	{
-		effect.SetActive(true);
-		LeanTween.cancel(effect);
-		LeanTween.value(effect, 0f, 1f, effectTime).setOnComplete(() => effect.SetActive(false));
+		Flash(effect, effectTime);
 	}
 }

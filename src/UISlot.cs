@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using TMPro;
 using UnityEngine;
 using UnityEngine.UI;
@@ -54,5 +55,26 @@ public class UISlot : MonoBehaviour
 	protected static void Show(GameObject go, bool on)
 	{
 		if (go != null) go.SetActive(on);
+	}
+
+	/// <summary>
+	/// Shows the effect object for time seconds.
+	/// </summary>
+	protected static void Flash(GameObject effect, float time)
+	{
+		effect.SetActive(true);
+		LeanTween.cancel(effect);
+		LeanTween.value(effect, 0f, 1f, time).setOnComplete(() => effect.SetActive(false));
+	}
+
+	/// <summary>
+	/// Scales the object to the size over time seconds; the caller waits on it.
+	/// </summary>
+	protected static IEnumerator ScaleTo(GameObject go, Vector3 to, float time)
+	{
+		bool done = false;
+		LeanTween.scale(go, to, time).setOnComplete(() => done = true);
+		while (!done)
+			yield return null;
 	}
 }

@@ -1,0 +1,29 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// An event of the event list: its banner image, loaded from the server; a tap opens the event's
+/// banner popup.
+/// </summary>
+public class UIEventListBanner : MonoBehaviour
+{
+	public RawImage img;
+
+	EventInfoResponse m_info;
+	public EventInfoResponse info
+	{
+		get { return m_info; }
+		set
+		{
+			m_info = value;
+			Galrarel.CoroutineRunner.Start(RemoteTextureLoader.Load(img, value.url1, RemoteTextureType.Event));
+		}
+	}
+
+	public RectTransform rt { get { return transform as RectTransform; } }
+
+	public void OnClickBanner()
+	{
+		PopupEventBanner.ShowPopup(info);
+	}
+}
