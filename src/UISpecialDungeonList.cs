@@ -1,14 +1,14 @@
 using System.Collections.Generic;
 
 /// <summary>
-/// The special dungeons open today, one UISpecialDungeonSlot each; a tap reports
-/// OnClickSlot(slot) to the lobby.
+/// The special dungeons open today (their numbers, as the special info reply lists them), one
+/// UISpecialDungeonSlot each; a tap reports OnClickSlot(slot) to the lobby.
 /// </summary>
 public class UISpecialDungeonList : UIList
 {
 	List<UISpecialDungeonSlot> slots = new List<UISpecialDungeonSlot>();
 
-	public void SetList(List<SpecialDungeonInfo> list)
+	public void SetList(List<string> list)
 	{
 		slots = grid.Build<UISpecialDungeonSlot>(list.Count);
 		for (int i = 0; i < slots.Count; i++)
@@ -16,7 +16,7 @@ public class UISpecialDungeonList : UIList
 			slots[i].gameObject.SetActive(i < list.Count);
 			if (i >= list.Count)
 				continue;
-			slots[i].info = list[i];
+			slots[i].info = new SpecialDungeonInfo(list[i]);
 			slots[i].SetOn(true);
 			slots[i].onClick = s => Report(s, "OnClickSlot");
 		}
