@@ -45,6 +45,14 @@ public static class SceneTable
         new[] { "01 init", "InitScene", "pOpening", "PanelOpening" },
     };
 
+    // scene, holder class, the object's name and tag (null: untagged) where the code finds it by them
+    static readonly string[][] names =
+    {
+        new[] { "02 lobby", "LobbyScene", "manager", null },
+        new[] { "09.2 week battle", "WeekBattleManager", "battle manager", "Battle Manager" },
+        new[] { "10.2 special battle", "SpecialBattleManager", "battle manager", "Battle Manager" },
+    };
+
     public static void Register()
     {
         var missing = new SortedSet<string>();
@@ -66,6 +74,11 @@ public static class SceneTable
         {
             Type holder = Find(l[1]), target = Find(l[3]);
             if (holder != null && target != null) SceneManager.Link(l[0], holder, l[2], target);
+        }
+        foreach (var n in names)
+        {
+            Type holder = Find(n[1]);
+            if (holder != null) SceneManager.Name(n[0], holder, n[2], n[3]);
         }
         if (missing.Count > 0) Debug.LogWarning("scene table: not in the build: " + string.Join(", ", missing));
     }

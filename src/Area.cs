@@ -38,10 +38,16 @@ public class Area
 	public bool isEnd { get { return endCount > 0; } }
 
 	/// <summary>
-	/// The cell at idx (0 is the first, numbered 1), or null past the last.
+	/// The cells are the entry cell 0, then the cellCount cells that each hold a battle (the last
+	/// the boss): FieldManager steps by cell number and ends on the cell numbered cellCount.
 	/// </summary>
-	public Cell GetCell(int idx)
+	public int CellCount { get { return data.cellCount + 1; } }
+
+	/// <summary>
+	/// The cell numbered no, or null past the last.
+	/// </summary>
+	public Cell GetCell(int no)
 	{
-		return idx < 0 || idx >= data.cellCount ? null : new Cell(this, idx + 1);
+		return no < 0 || no >= CellCount ? null : new Cell(this, no);
 	}
 }

@@ -1,5 +1,5 @@
 /// <summary>
-/// One cell of an area's exploration path, numbered from 1; idx names it with its area.
+/// One cell of an area's exploration path, numbered from 0 (the entry cell); idx names it with its area.
 /// </summary>
 public class Cell
 {

@@ -25,7 +25,7 @@ namespace UnityEngine.SceneManagement
     }
 
     // A scene is the list of game component types it holds (each on its own object named as the type), plus the
-    // links between them that the scene data would hold. A name with no entry loads empty.
+    // links between them and the object names and tags that the scene data would hold. A name with no entry loads empty.
     public static class SceneManager
     {
         internal const string DontDestroyScene = "DontDestroyOnLoad";
@@ -57,6 +57,18 @@ namespace UnityEngine.SceneManagement
                 if (h == null || t == null) return;
                 var f = holder.GetField(fieldName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
                 f.SetValue(h, f.FieldType == typeof(GameObject) ? (object)t.gameObject : t);
+            });
+        }
+
+        // Names (and tags, unless null) the scene's object holding holder, where the code finds it by name or tag.
+        public static void Name(string sceneName, Type holder, string objectName, string tag)
+        {
+            List<Action<List<GameObject>>> list;
+            if (!links.TryGetValue(sceneName, out list)) links[sceneName] = list = new List<Action<List<GameObject>>>();
+            list.Add(made =>
+            {
+                foreach (var go in made)
+                    if (go.GetComponent(holder) != null) { go.name = objectName; if (tag != null) go.tag = tag; return; }
             });
         }
 
