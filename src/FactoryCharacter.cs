@@ -180,7 +180,7 @@ public class FactoryCharacter : Player
             CharacterSkill s = unit.skills[i];
             if (s == null || s.data == null) continue;
 
-            if (s.data.actionType == (ActionType)n)
+            if (s.data.actionType == (SkillAction)n)
             {
                 skill = BattleSkill.GetSkill(null, s);
                 // Copies the current combo, so callers must set combo before calling this.

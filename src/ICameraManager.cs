@@ -24,4 +24,7 @@ public interface ICameraManager
 
     void SetGray(bool val);
     void SetBlur(bool val);
+
+    Camera dmgCam { get; }
+    BattleCameraIntro intro { get; }
 }

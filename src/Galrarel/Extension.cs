@@ -192,5 +192,42 @@ namespace Galrarel
         }
 
         #endregion object
+
+        #region battle
+
+        /// <summary>
+        /// 1 when the attacker's element beats the defender's (water over fire, fire over wood,
+        /// wood over water), -1 the other way round, else 0.
+        /// </summary>
+        public static float GetEleAdvantage(Element attacker, Element defender)
+        {
+            if (Beats(attacker, defender))
+            {
+                return 1f;
+            }
+            if (Beats(defender, attacker))
+            {
+                return -1f;
+            }
+            return 0f;
+        }
+
+        static bool Beats(Element a, Element b)
+        {
+            return (a == Element.WATER && b == Element.FIRE)
+                || (a == Element.FIRE && b == Element.WOOD)
+                || (a == Element.WOOD && b == Element.WATER);
+        }
+
+        /// <summary>
+        /// Bundles built for the device carry shaders the editor cannot draw, so each renderer under
+        /// the object (its children too with recursive) finds its shaders again by name. The engine
+        /// stand-in draws nothing and holds no renderers, so there is nothing to find here.
+        /// </summary>
+        public static void FixShader(MonoBehaviour target, bool recursive)
+        {
+        }
+
+        #endregion battle
     }
 }

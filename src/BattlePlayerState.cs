@@ -1,0 +1,36 @@
+/// <summary>
+/// One fighter's states (src/BattlePlayerStates.cs), in the order an action runs through them.
+/// </summary>
+public enum BattlePlayerState
+{
+    None = 0,
+    Init,
+    Intro,
+    BossIntro,
+    Idle,
+    AttackIntro,
+    CommonIntro,
+    IllustIntro,
+    SpecialIntro,
+    NoIntro,
+    Run,
+    Attack,
+    AttackSingle,
+    AttackCombo,
+    AttackSkill,
+    AttackMagic,
+    AttackSpecial,
+    AttackBoss,
+    AttackOut,
+    Guard,
+    Avoid,
+    Damage,
+    Item,
+    Rebirth,
+    Death,
+    Out,
+    Win,
+    Lose,
+    WaitingWaveChange,
+    WaveChange,
+}
