@@ -28,6 +28,9 @@ namespace UnityEngine
         public void SetBool(string name, bool value) { Change(name, value); }
         public void SetTrigger(string name) { Change(name, true); }
         public void ResetTrigger(string name) { parameters.Remove(name); }
+        // Layer weights are kept and do not restart the playing state.
+        readonly Dictionary<int, float> layerWeights = new Dictionary<int, float>();
+        public void SetLayerWeight(int layerIndex, float weight) { layerWeights[layerIndex] = weight; }
         public int GetInteger(string name) { return Get<int>(name); }
         public float GetFloat(string name) { return Get<float>(name); }
         public bool GetBool(string name) { return Get<bool>(name); }
