@@ -18,7 +18,7 @@ public static class SceneTable
     {
         new[] { "-1 start", "GameStarter" },
         new[] { "00 logo", "LogoScene" },
-        new[] { "01 patch", "PatchScene", "PanelPatch", "RemoteNotification" },
+        new[] { "01 patch", "PatchScene", "PanelPatch", "TipManager", "RemoteNotification" },
         new[] { "01 init", "InitScene", "PanelLogin", "PanelSignup", "PopupUserName", "PanelLoading", "PanelOpening" },
         new[] { "01 restart", "RestartScene", "RestartPanelLoading", "RestartPanelComplete" },
         new[] { "01.1 start battle", "StartBattleManager" },
