@@ -27,7 +27,9 @@ namespace UnityEngine
             this.url = url;
             if (url.StartsWith("file://", StringComparison.OrdinalIgnoreCase))
             {
-                string path = new Uri(url).LocalPath;
+                // "file:///" + an absolute path (as LocalPath.uri builds it) has four slashes; one is the path's own.
+                string path = Uri.UnescapeDataString(url.Substring("file://".Length));
+                while (path.StartsWith("//")) path = path.Substring(1);
                 if (File.Exists(path)) data = File.ReadAllBytes(path);
                 else err = "Couldn't open file " + path;
                 done = true;
