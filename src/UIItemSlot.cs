@@ -27,8 +27,7 @@ public class UIItemSlot : UISlot
 			SetText(count, value == null ? null : value.cnt.ToString());
 			// A rune's rank is its grade; other items take the rarity of their sheet row.
 			int rank = value == null || value.data == null ? 0 : value is RuneItem ? ((RuneItem)value).grade : value.data.rare;
-			for (int i = 0; i < stars.Length; i++)
-				stars[i].SetActive(i < rank);
+			Light(stars, rank);
 			Show(newMark, value != null && value.isNew);
 			isChecked = false;
 		}

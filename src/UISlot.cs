@@ -77,4 +77,13 @@ public class UISlot : MonoBehaviour
 		while (!done)
 			yield return null;
 	}
+
+	/// <summary>
+	/// Lights the first count marks (stars of a rank) and puts out the rest.
+	/// </summary>
+	protected static void Light(GameObject[] marks, int count)
+	{
+		for (int i = 0; i < marks.Length; i++)
+			marks[i].SetActive(i < count);
+	}
 }
