@@ -1,54 +1,59 @@
-using System.Collections.Generic;
+using UnityEngine;
 
 /// <summary>
-/// The battles of an area being explored: one per cell after the first, the last cell holding
-/// the area's boss group, the others drawn from its monster group at the area's level (each
-/// monster joins by its member_rate, up to level_range levels above). A won battle is cleared.
+/// The battles of the area being played, drawn when it starts (SetAreaStart reports each one's
+/// monster count and mean level): one for each cell after the entry cell, the last cell holding
+/// the area's boss group. A won battle is cleared, so its cell is passed freely afterwards.
 /// </summary>
+[Version("v4")]
 public class AreaManager
 {
 	public Area area { get; private set; }
-	Dictionary<int, BattleUnit> battles = new Dictionary<int, BattleUnit>();
-	System.Random random = new System.Random();
+
+	BattleUnit[] battles;
 
 	public AreaManager(Area area)
 	{
 		this.area = area;
-		for (int i = 1; i < area.CellCount; i++)
-			battles.Add(i, i == area.CellCount - 1 ? Boss() : Draw());
-	}
 
-	BattleUnit Boss()
-	{
-		FixMonGroup g = FixMonGroupSheet.sheet.GetGroup(area.data.bossGroup);
-		return g == null ? new BattleUnit() : new FixMonBattleUnitGenerator(g).Generate();
-	}
-
-	BattleUnit Draw()
-	{
-		BattleUnit unit = new BattleUnit();
-		RandomMonGroup g = RandomMonGroupSheet.sheet.GetGroup(area.data.monGroup);
-		if (g == null) return unit;
-		for (int i = 0; i < g.count; i++)
-		{
-			RandomMonGroupData m = g.GetMonster(i);
-			if (random.NextDouble() >= m.member_rate) continue;
-			unit.Add(m.monNo, area.data.monLv + random.Next(m.level_range + 1), unit.monCount);
+		int last = area.CellCount - 1;
+		battles = new BattleUnit[area.CellCount];
+		for (int no = 1; no < last; ++no) {
+			battles[no] = RandomBattle(RandomMonGroupSheet.sheet.GetGroup(area.detail.monGroup), area.detail.monLv);
 		}
-		return unit;
+		battles[last] = new FixMonBattleUnitGenerator(FixMonGroupSheet.sheet.GetGroup(area.detail.bossGroup)).Generate();
 	}
 
 	/// <summary>
-	/// The battle waiting in the cell, or null when there is none (or it was won).
+	/// The battle waiting in cell no, or null when the cell has none (the entry cell, or a cleared one).
 	/// </summary>
-	public BattleUnit GetBattle(int cellNo)
+	public BattleUnit GetBattle(int no)
 	{
-		BattleUnit b;
-		return battles.TryGetValue(cellNo, out b) ? b : null;
+		if (no < 0 || no >= battles.Length) {
+			return null;
+		}
+		return battles[no];
 	}
 
-	public void ClearBattle(int cellNo)
+	public void ClearBattle(int no)
 	{
-		battles.Remove(cellNo);
+		if (no >= 0 && no < battles.Length) {
+			battles[no] = null;
+		}
+	}
+
+	/// <summary>
+	/// One to five monsters of the group, each drawn by its member_rate, at the area's monster
+	/// level raised by up to the monster's level_range.
+	/// </summary>
+	static BattleUnit RandomBattle(RandomMonGroup group, int lv)
+	{
+		BattleUnit unit = new BattleUnit();
+		int count = Random.Range(1, BattleParty.MAX_MEMBER + 1);
+		for (int i = 0; i < count; ++i) {
+			RandomMonGroupData mon = group.GetMonster();
+			unit.Add(mon.monNo, lv + Random.Range(0, mon.level_range + 1), i);
+		}
+		return unit;
 	}
 }
