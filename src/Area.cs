@@ -32,7 +32,6 @@ public class Area
 	public string no { get { return data.no; } }
 	public int idx { get { return data.idx; } }
 	public AreaData detail { get { return data; } }
-	public int CellCount { get { return data.cellCount; } }
 	public World world { get { return field.world; } }
 	public string bgm { get { return data.bgm; } }
 	public bool isHard { get { return data.hard_mode == 1; } }
