@@ -58,6 +58,8 @@ public class DataTests
             var p = t.GetProperty("sheet");
             if (p == null || !p.GetGetMethod().IsStatic || !typeof(IDataBox).IsAssignableFrom(p.PropertyType)) continue;
             var sheet = (IDataBox)p.GetValue(null);
+            string file = (string)p.PropertyType.GetProperty("fileName").GetValue(sheet);
+            Assert.True(File.Exists(Path.Combine(src, "DB", file)), "src/DB has no " + file);
             Load(sheet);
             Assert.NotEmpty((IList)p.PropertyType.GetMethod("GetAllItems").Invoke(sheet, null));
             sheets++;
