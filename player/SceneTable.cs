@@ -29,6 +29,7 @@ public static class SceneTable
         new[] { "04 field", "FieldManager" },
         new[] { "05 battle", "BattleManager" },
         new[] { "06 gacha", "GachaScene" },
+        new[] { "06.1 special shop", "SpecialShopScene" },
         new[] { "09.1 week lobby", "WeekLobby" },
         new[] { "09.2 week battle", "WeekBattleManager" },
         new[] { "10.1 special lobby", "SpecialLobby" },
