@@ -81,7 +81,32 @@ public static class SceneTable
             Type holder = Find(n[1]);
             if (holder != null) SceneManager.Name(n[0], holder, n[2], n[3]);
         }
+        foreach (var s in scenes)
+            if (s[0] != "-1 start") SceneManager.Arrange(s[0], ArrangeLayers);
         if (missing.Count > 0) Debug.LogWarning("scene table: not in the build: " + string.Join(", ", missing));
+    }
+
+    // The popup layers as their prefab holds them: each with its cover as a child (the layers count their popups
+    // among their children), SystemLayer with the question, alarm and shortage popups it copies.
+    static void ArrangeLayers(List<GameObject> made)
+    {
+        Type cover = Find("UICover");
+        foreach (var go in made)
+            foreach (var layer in new[] { "PopupLayer", "SystemLayer" })
+            {
+                Type t = Find(layer);
+                Component c = t == null ? null : go.GetComponent(t);
+                if (c == null || cover == null) continue;
+                var child = new GameObject("cover");
+                child.transform.SetParent(go.transform, false);
+                t.GetField("cover").SetValue(c, child.AddComponent(cover));
+                if (layer != "SystemLayer") continue;
+                foreach (var f in new[] { "prefPopup", "prefAlarm", "prefShortage" })
+                {
+                    var field = t.GetField(f);
+                    field.SetValue(c, Resources.Load("popup " + field.FieldType.Name.ToLower(), field.FieldType));
+                }
+            }
     }
 
     public static Type Find(string name)

@@ -72,6 +72,15 @@ namespace UnityEngine.SceneManagement
             });
         }
 
+        // Runs build on the scene's new objects before they wake, where the host puts what a scene's data would hold
+        // (children, prefab references) that a class list cannot say.
+        public static void Arrange(string sceneName, Action<List<GameObject>> build)
+        {
+            List<Action<List<GameObject>>> list;
+            if (!links.TryGetValue(sceneName, out list)) links[sceneName] = list = new List<Action<List<GameObject>>>();
+            list.Add(build);
+        }
+
         public static Scene GetActiveScene() { return new Scene { sceneName = ActiveSceneName }; }
         public static Scene GetSceneByName(string name) { return new Scene { sceneName = loaded.Contains(name) ? name : null }; }
         public static bool SetActiveScene(Scene scene)
