@@ -1,40 +1,59 @@
-using System.Collections.Generic;
+using UnityEngine;
 
 /// <summary>
-/// The area being played and the battle waiting in each of its cells. setAreaStart reports the
-/// battle of every cell before the last (the boss cell, whose group the server knows); a cell's
-/// battle is cleared once won, so GetBattle then gives null and the cell is passed freely.
+/// The battles of the area being played, drawn when it starts (SetAreaStart reports each one's
+/// monster count and mean level): one for each cell after the entry cell, the last cell holding
+/// the area's boss group. A won battle is cleared, so its cell is passed freely afterwards.
 /// </summary>
+[Version("v4")]
 public class AreaManager
 {
-    public Area area { get; private set; }
+	public Area area { get; private set; }
 
-    readonly Dictionary<int, BattleUnit> battles = new Dictionary<int, BattleUnit>();
+	BattleUnit[] battles;
 
-    public AreaManager(Area area)
-    {
-        this.area = area;
-    }
+	public AreaManager(Area area)
+	{
+		this.area = area;
 
-    /// <summary>
-    /// Places the battle of cell cellNo (numbered from 1).
-    /// </summary>
-    public void SetBattle(int cellNo, BattleUnit battle)
-    {
-        battles[cellNo] = battle;
-    }
+		int last = area.CellCount - 1;
+		battles = new BattleUnit[area.CellCount];
+		for (int no = 1; no < last; ++no) {
+			battles[no] = RandomBattle(RandomMonGroupSheet.sheet.GetGroup(area.detail.monGroup), area.detail.monLv);
+		}
+		battles[last] = new FixMonBattleUnitGenerator(FixMonGroupSheet.sheet.GetGroup(area.detail.bossGroup)).Generate();
+	}
 
-    /// <summary>
-    /// The battle still waiting in cell cellNo, or null.
-    /// </summary>
-    public BattleUnit GetBattle(int cellNo)
-    {
-        BattleUnit battle;
-        return battles.TryGetValue(cellNo, out battle) ? battle : null;
-    }
+	/// <summary>
+	/// The battle waiting in cell no, or null when the cell has none (the entry cell, or a cleared one).
+	/// </summary>
+	public BattleUnit GetBattle(int no)
+	{
+		if (no < 0 || no >= battles.Length) {
+			return null;
+		}
+		return battles[no];
+	}
 
-    public void ClearBattle(int cellNo)
-    {
-        battles.Remove(cellNo);
-    }
+	public void ClearBattle(int no)
+	{
+		if (no >= 0 && no < battles.Length) {
+			battles[no] = null;
+		}
+	}
+
+	/// <summary>
+	/// One to five monsters of the group, each drawn by its member_rate, at the area's monster
+	/// level raised by up to the monster's level_range.
+	/// </summary>
+	static BattleUnit RandomBattle(RandomMonGroup group, int lv)
+	{
+		BattleUnit unit = new BattleUnit();
+		int count = Random.Range(1, BattleParty.MAX_MEMBER + 1);
+		for (int i = 0; i < count; ++i) {
+			RandomMonGroupData mon = group.GetMonster();
+			unit.Add(mon.monNo, lv + Random.Range(0, mon.level_range + 1), i);
+		}
+		return unit;
+	}
 }
