@@ -26,4 +26,12 @@ public class UIEventListBanner : MonoBehaviour
 	{
 		PopupEventBanner.ShowPopup(info);
 	}
+
+	/// <summary>
+	/// Takes the banner out of the list (the list popup clears its banners so).
+	/// </summary>
+	public void Destroy()
+	{
+		Destroy(gameObject);
+	}
 }
