@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 
 /// <summary>
-/// The worlds of the record, one cell each; the current one is marked.
+/// The worlds of the record, one cell each, built when first needed; the current one is marked.
 /// </summary>
 public class UIWorldList : UIList
 {
@@ -9,6 +9,13 @@ public class UIWorldList : UIList
 
 	void Start()
 	{
+		Build();
+	}
+
+	void Build()
+	{
+		if (loaded)
+			return;
 		var worlds = Reef.user.record.GetWorldList();
 		slots = grid.Build<UIWorldSlot>(worlds.Count);
 		for (int i = 0; i < slots.Count; i++)
@@ -18,12 +25,14 @@ public class UIWorldList : UIList
 
 	public void SetCurrentWorld(World world)
 	{
+		Build();
 		foreach (var s in slots)
 			s.selected = s.world == world;
 	}
 
 	public UIWorldSlot GetSlot(World world)
 	{
+		Build();
 		return slots.Find(s => s.world == world);
 	}
 }
