@@ -139,7 +139,12 @@ namespace UnityEngine
         internal static string root;
         static readonly Dictionary<string, Object> cache = new Dictionary<string, Object>();
 
-        internal static void ClearCache() { cache.Clear(); }
+        // A new engine is a new process: the settings assets the game keeps in statics are gone too (== null), so they load again.
+        internal static void ClearCache()
+        {
+            foreach (var o in cache.Values) if (o is ScriptableObject) o.destroyed = true;
+            cache.Clear();
+        }
 
         public static T Load<T>(string path) where T : Object { return (T)Load(path, typeof(T)); }
 
