@@ -18,7 +18,8 @@ public class GameReporter
     /// achievements receive cnt, not the new total; e.g. a total of 7 plus cnt 2 stores 9 but
     /// forwards 2.
     /// </summary>
-    public void SetGameReport(GameReportType type, int cnt, string target = null, bool isOverride = false)
+    // GachaScene reports a draw without a count: one is counted.
+    public void SetGameReport(GameReportType type, int cnt = 1, string target = null, bool isOverride = false)
     {
         // LoadReports adds every declared enum value, so this only matters for values outside that
         // set.
