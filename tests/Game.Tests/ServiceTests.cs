@@ -1,15 +1,19 @@
-using System;
 using System.Collections;
 using System.IO;
 using System.Linq;
 using System.Reflection;
 using Galrarel;
+using Galrarel.Network;
 using StandIn;
+using UnityEngine;
 using Xunit;
 
+// The patch, chat, store and notification jobs. This part needs only the asset flow; ServiceTests.Jobs.cs holds the
+// jobs that run through Reef and the scenes, and Game.Tests.csproj brings it in once their classes are in the build.
 [Collection("engine")]
-public class ServiceTests
+public partial class ServiceTests
 {
+
     // The "s/" bundles the stand-in's manifest lists.
     static string[] StaticBundles()
     {
@@ -19,10 +23,22 @@ public class ServiceTests
 
     static void PointAt(StandInServer server, string data)
     {
+        var settings = Resources.Load<ReefSettings>("ReefSettings");
+        settings.__devServerUri = settings.__devPatchServerUri = server.serverUri;
+        NetworkManager.Init(server.serverUri);
         PatchServer.uri = server.patchServerUri;
         LocalPath.path = data;
         // The game sets its data folder once per process and the list resolves its file once; each test has its own folder.
         typeof(AssetBundleLocalList).GetField("m_file", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+    }
+
+    // Every bundle is in the data folder and the asset list names each.
+    static void AssertSaved(string[] bundles)
+    {
+        foreach (var name in bundles)
+            Assert.True(File.Exists(Path.Combine(LocalPath.path, name)), name);
+        var list = File.ReadAllLines(Path.Combine(LocalPath.path, "assetlist")).Select(l => l.Split('|')[0]);
+        Assert.Equal(bundles.OrderBy(n => n), list.OrderBy(n => n));
     }
 
     static void Run(IEnumerator routine)
@@ -40,28 +56,6 @@ public class ServiceTests
         Run(patcher.DoPatch());
         Assert.False(patcher.isError, patcher.error);
         return patcher;
-    }
-
-    [Fact]
-    public void J3_PatchDownloadsTheStaticBundlesAndWritesTheList()
-    {
-        string data = Play.Fresh();
-        var server = Play.Server();
-        try
-        {
-            PointAt(server, data);
-            var patcher = Patch();
-            string[] bundles = StaticBundles();
-            Assert.Equal(bundles.Length, patcher.total);
-            foreach (var name in bundles)
-                Assert.True(File.Exists(Path.Combine(LocalPath.path, name)), name);
-            var list = File.ReadAllLines(Path.Combine(LocalPath.path, "assetlist")).Select(l => l.Split('|')[0]);
-            Assert.Equal(bundles.OrderBy(n => n), list.OrderBy(n => n));
-        }
-        finally
-        {
-            server.Stop();
-        }
     }
 
     [Fact]
