@@ -26,7 +26,7 @@ public static class SceneTable
         new[] { "02 lobby", "LobbyScene", "LobbyCharacterViewer", "MainUI", "Menu" },
         new[] { "03 area", "AreaScene" },
         new[] { "03.1 area select", "AreaSelectScene" },
-        new[] { "04 field", "FieldManager" },
+        new[] { "04 field", "FieldCamera", "FieldManager", "FieldCameraHandler", "FieldParty", "FieldHPBar", "UIField" },
         new[] { "05 battle", "BattleManager" },
         new[] { "06 gacha", "GachaScene" },
         new[] { "09.1 week lobby", "WeekLobby" },
@@ -49,6 +49,7 @@ public static class SceneTable
     static readonly string[][] names =
     {
         new[] { "02 lobby", "LobbyScene", "manager", null },
+        new[] { "04 field", "FieldCamera", "Main Camera", "MainCamera" },
         new[] { "09.2 week battle", "WeekBattleManager", "battle manager", "Battle Manager" },
         new[] { "10.2 special battle", "SpecialBattleManager", "battle manager", "Battle Manager" },
     };

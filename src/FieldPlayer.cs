@@ -1,0 +1,14 @@
+/// <summary>
+/// A hero of the party on the field: its model and the area character it plays.
+/// </summary>
+[Version("v4")]
+public class FieldPlayer : Player
+{
+	public FieldCharacter character;
+	public Direction dir;
+
+	public void SetAni(AniNo no)
+	{
+		animator.SetInteger("State", (int)no);
+	}
+}
