@@ -4,13 +4,13 @@
 public class Cell
 {
 	public int no { get; private set; }
-	public string map { get; private set; }
+	public int map { get; private set; }
 	public string idx { get; private set; }
 
 	public Cell(Area area, int no)
 	{
 		this.no = no;
-		map = area.data.map.ToString();
+		map = area.data.map;
 		idx = string.Format("{0}_{1}", area.no, no);
 	}
 }
