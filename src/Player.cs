@@ -12,6 +12,7 @@ public class Player : MonoBehaviour
 
 	Animator m_animator;
 	Transform m_body;
+	ModelSelector m_selector;
 
 	public Animator animator
 	{
@@ -28,6 +29,19 @@ public class Player : MonoBehaviour
 		{
 			if (m_body == null) m_body = transform.childCount > 0 ? transform.GetChild(0) : transform;
 			return m_body;
+		}
+	}
+
+	/// <summary>
+	/// The model variants under the body; a model without variants gets an empty selector.
+	/// </summary>
+	protected ModelSelector selector
+	{
+		get
+		{
+			if (m_selector == null) m_selector = GetComponentInChildren<ModelSelector>();
+			if (m_selector == null) m_selector = gameObject.AddComponent<ModelSelector>();
+			return m_selector;
 		}
 	}
 
