@@ -2,7 +2,8 @@ using UnityEngine;
 
 /// <summary>
 /// A character model as the previews and the test benches show it: the Animator on the model, the
-/// body (the model's first child, under which the bones are found) and the illustration effect.
+/// body (the model's first child, under which the bones are found), its model variants and the
+/// illustration effect.
 /// Animator states follow ViewerCharacter's numbering (2 idle/walk, 4 item, 5 win, 6 lose).
 /// </summary>
 [Version("v4")]
