@@ -1,5 +1,6 @@
 using System.Collections;
 using UnityEngine;
+using Galrarel;
 using UI;
 
 /// <summary>
