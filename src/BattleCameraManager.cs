@@ -14,8 +14,8 @@ public class BattleCameraManager : MonoBehaviour, ICameraManager
     public Camera damageCam;
     public BattleCameraIntro introRig;
     public Animator animator;
-    public BattlePlayer player;
-    public BattlePlayer target;
+    BattlePlayer player;
+    BattlePlayer target;
     public bool gray;
     public bool blur;
 
