@@ -67,17 +67,19 @@ public class BattleUser
                 continue;
             }
             int seat = member is FieldEnemy && ((FieldEnemy)member).position > 0 ? ((FieldEnemy)member).position - 1 : i;
-            var go = new GameObject(member.character.data.model_01);
-            BattlePlayer p = go.AddComponent<BattlePlayer>();
+            GameObject model = null;
             if (Galrarel.AssetBundleManager.isDone)
             {
-                GameObject model = null;
-                yield return Galrarel.ModelPool.GetCharacter(member.character.data.model_01, m => model = m);
-                if (model != null)
-                {
-                    model.transform.SetParent(go.transform, false);
-                    p.body = model.transform;
-                }
+                Galrarel.AssetLoader loader = Galrarel.ModelPool.GetCharacter(member.character.data.model_01);
+                yield return loader;
+                model = loader.isError ? null : loader.Instantiate<GameObject>();
+            }
+            var go = new GameObject(member.character.data.model_01);
+            BattlePlayer p = go.AddComponent<BattlePlayer>();
+            if (model != null)
+            {
+                model.transform.SetParent(go.transform, false);
+                p.body = model.transform;
             }
             p.Init(member, this, team, WaitPos(seat), i);
             players.Add(p);

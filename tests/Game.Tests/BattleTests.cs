@@ -50,6 +50,7 @@ public class BattleTests : IDisposable
         }
         yield return AssetBundleManager.Initialize(false);
         yield return ImagePool.Prepare();
+        yield return ModelPool.Prepare();
         done();
     }
 
@@ -74,7 +75,10 @@ public class BattleTests : IDisposable
     static BattleManager Story(BattleParty heroes, BattleParty monsters)
     {
         BattleManager battle = NewBattle<BattleManager>();
-        battle.area = new GameObject("area").AddComponent<AreaScene>();
+        // The area that holds the battle, asleep: only what the battle reads of it.
+        var area = new GameObject("area");
+        area.SetActive(false);
+        battle.area = area.AddComponent<AreaScene>();
         var info = new BattleInfo();
         info.team.Add(heroes);
         info.enemy.Add(monsters);
