@@ -139,7 +139,12 @@ namespace UnityEngine
         internal static string root;
         static readonly Dictionary<string, Object> cache = new Dictionary<string, Object>();
 
-        internal static void ClearCache() { cache.Clear(); }
+        // A new engine: the loaded assets are gone too, so code that kept one loads it again.
+        internal static void ClearCache()
+        {
+            foreach (Object o in cache.Values) if ((object)o != null) o.destroyed = true;
+            cache.Clear();
+        }
 
         public static T Load<T>(string path) where T : Object { return (T)Load(path, typeof(T)); }
 
