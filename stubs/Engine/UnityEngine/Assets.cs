@@ -139,17 +139,10 @@ namespace UnityEngine
         internal static string root;
         static readonly Dictionary<string, Object> cache = new Dictionary<string, Object>();
 
-<<<<<<< HEAD
-        // A new engine: the loaded assets are gone too, so code that kept one loads it again.
-        internal static void ClearCache()
-        {
-            foreach (Object o in cache.Values) if ((object)o != null) o.destroyed = true;
-=======
         // A new engine is a new process: the settings assets the game keeps in statics are gone too (== null), so they load again.
         internal static void ClearCache()
         {
             foreach (var o in cache.Values) if (o is ScriptableObject) o.destroyed = true;
->>>>>>> main
             cache.Clear();
         }
 
