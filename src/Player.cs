@@ -2,13 +2,15 @@ using UnityEngine;
 
 /// <summary>
 /// A character model as the previews and the test benches show it: the Animator on the model, the
-/// body (the model's first child, under which the bones are found) and the illustration effect.
+/// body (the model's first child, under which the bones are found), the illustration effect and
+/// the selector of the model's variant.
 /// Animator states follow ViewerCharacter's numbering (2 idle/walk, 4 item, 5 win, 6 lose).
 /// </summary>
 [Version("v4")]
 public class Player : MonoBehaviour
 {
 	public GameObject illustEffect;
+	public ModelSelector selector;
 
 	Animator m_animator;
 	Transform m_body;

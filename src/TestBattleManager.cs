@@ -42,6 +42,14 @@ public class TestBattleManager : BattleManager {
 		
 		state = BattleState.NONE;
 	}
+
+	// WIN, LOSE and CONTINUE_WAIT are not registered here: a wiped side ends the fight at EXIT, which replays it.
+	public override BattleState CheckGameEnd() {
+		BattleState next = base.CheckGameEnd();
+		if (next == BattleState.CHECK_ACTION || next == BattleState.WAVE_END) return next;
+		if (next == BattleState.CONTINUE_WAIT) SetLose();
+		return BattleState.EXIT;
+	}
 	
 	IEnumerator Loading() {
 		Galrarel.PatchServer.uri = ReefSettings.patchServerUri;
