@@ -1,19 +1,6 @@
 using UnityEngine;
 
 /// <summary>
-<<<<<<< HEAD
-/// Shows one of a model's variants (the children under the selector) and hides the others.
-/// </summary>
-public class ModelSelector : MonoBehaviour
-{
-    public void Select(int index)
-    {
-        for (int i = 0; i < transform.childCount; i++)
-        {
-            transform.GetChild(i).gameObject.SetActive(i == index);
-        }
-    }
-=======
 /// The model variants a character prefab carries (models[0] is variant 1, and so on): Select shows
 /// one and hides the others. A character with a single model has none and ignores it.
 /// </summary>
@@ -30,5 +17,4 @@ public class ModelSelector : MonoBehaviour
 			if (models[i] != null) models[i].SetActive(i == no - 1);
 		}
 	}
->>>>>>> main
 }

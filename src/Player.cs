@@ -2,20 +2,14 @@ using UnityEngine;
 
 /// <summary>
 /// A character model as the previews and the test benches show it: the Animator on the model, the
-<<<<<<< HEAD
-/// body (the model's first child, under which the bones are found), the illustration effect and
-/// the selector of the model's variant.
-=======
 /// body (the model's first child, under which the bones are found), its model variants and the
 /// illustration effect.
->>>>>>> main
 /// Animator states follow ViewerCharacter's numbering (2 idle/walk, 4 item, 5 win, 6 lose).
 /// </summary>
 [Version("v4")]
 public class Player : MonoBehaviour
 {
 	public GameObject illustEffect;
-	public ModelSelector selector;
 
 	Animator m_animator;
 	Transform m_body;
