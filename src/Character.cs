@@ -80,6 +80,11 @@ public class Character
 	public int maxLv { get { RankInfoData r = rankInfo; return r == null ? level : r.max_clv; } }
 
 	/// <summary>
+	/// The size the hero is drawn at outside battle (on the field), from its table row.
+	/// </summary>
+	public float scaleUI { get { return data.scaleUI; } }
+
+	/// <summary>
 	/// The total exp the table asks for the level (0 below the table).
 	/// </summary>
 	static int Exp(int level)
