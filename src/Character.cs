@@ -78,6 +78,8 @@ public class Character
 	public CharacterDetailData detail { get { return CharacterDetailSheet.sheet.GetItem(charNo); } }
 	public RankInfoData rankInfo { get { return data == null ? null : RankInfoSheet.sheet.GetItem(data.rare, rank); } }
 	public int maxLv { get { RankInfoData r = rankInfo; return r == null ? level : r.max_clv; } }
+	public bool isMaxLevel { get { return level >= maxLv; } }
+	public float scaleUI { get { return data.scaleUI; } }
 
 	/// <summary>
 	/// The total exp the table asks for the level (0 below the table).

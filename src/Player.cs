@@ -10,6 +10,14 @@ public class Player : MonoBehaviour
 {
 	public GameObject illustEffect;
 
+	/// <summary>
+	/// Picks which of the model's variants is shown.
+	/// </summary>
+	public ModelSelector selector
+	{
+		get { return GetComponent<ModelSelector>() ?? gameObject.AddComponent<ModelSelector>(); }
+	}
+
 	Animator m_animator;
 	Transform m_body;
 
