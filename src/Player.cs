@@ -17,14 +17,6 @@ public class Player : MonoBehaviour
 	public GameObject illustEffect;
 	public ModelSelector selector;
 
-	/// <summary>
-	/// Picks which of the model's variants is shown.
-	/// </summary>
-	public ModelSelector selector
-	{
-		get { return GetComponent<ModelSelector>() ?? gameObject.AddComponent<ModelSelector>(); }
-	}
-
 	Animator m_animator;
 	Transform m_body;
 	ModelSelector m_selector;
