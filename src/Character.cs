@@ -82,11 +82,6 @@ public class Character
 	public float scaleUI { get { return data.scaleUI; } }
 
 	/// <summary>
-	/// The size the hero is drawn at outside battle (on the field), from its table row.
-	/// </summary>
-	public float scaleUI { get { return data.scaleUI; } }
-
-	/// <summary>
 	/// The total exp the table asks for the level (0 below the table).
 	/// </summary>
 	static int Exp(int level)

@@ -1,0 +1,237 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.IO;
+using Galrarel;
+using StandIn;
+using UnityEngine;
+using Xunit;
+
+// Battles through BattleManager's own states on the engine's frame loop, with the tables of src/DB and the
+// bundles of the stand-in patch server.
+[Collection("engine")]
+public class BattleTests : IDisposable
+{
+    readonly StandInServer server;
+    readonly HashSet<BattleState> seen = new HashSet<BattleState>();
+
+    public BattleTests()
+    {
+        string data = Play.Fresh();
+        server = Play.Server();
+        Resources.Load<ReefSettings>("ReefSettings").__devServerUri = server.serverUri;
+        Reef.Initialize();
+        Reef.CleanUser();
+        PatchServer.uri = server.patchServerUri;
+        LocalPath.path = data;
+        DBPath.path = Path.Combine(Play.root, "src");
+        ReefPrefs.battleAuto = true;
+        new GameObject("screen").AddComponent<ReefScreen>();
+        // The popups' parts are found among the objects already there.
+        new GameObject("cover").AddComponent<UICover>();
+        new GameObject("toggle").AddComponent<UIToggle>();
+        new GameObject("exit popup").AddComponent<StartBattleExit>();
+        new GameObject("system layer").AddComponent<SystemLayer>();
+        UnityEngine.Random.InitState(11);
+        bool done = false;
+        CoroutineRunner.Start(Load(() => done = true));
+        Assert.True(Play.Until(() => done), "tables and bundles");
+    }
+
+    public void Dispose()
+    {
+        server.Stop();
+        EngineLoop.Reset();
+    }
+
+    static IEnumerator Load(Action done)
+    {
+        var helper = new DBHelper();
+        yield return helper.Initialize();
+        // Conditions first: a skill's options look their condition up as its row is read.
+        foreach (IDataBox sheet in new IDataBox[] { ConditionSheet.sheet, CharacterSheet.sheet, CharacterDetailSheet.sheet,
+            SkillSheet.sheet, SkillDetailSheet.sheet, ExpSheet.sheet, RankInfoSheet.sheet, MapSheet.sheet })
+        {
+            yield return sheet.Load(helper);
+            sheet.Init();
+        }
+        yield return AssetBundleManager.Initialize(false);
+        yield return ImagePool.Prepare();
+        yield return ModelPool.Prepare();
+        done();
+    }
+
+    // A battle manager of type T with its UI, skill cut-in and wave effect; its object wakes when started.
+    static T NewBattle<T>(Action<T> setup = null) where T : BattleManager
+    {
+        return NewBattle<T, BattleUI>(setup);
+    }
+
+    static T NewBattle<T, U>(Action<T> setup) where T : BattleManager where U : BattleUI
+    {
+        var go = new GameObject("battle");
+        go.SetActive(false);
+        T battle = go.AddComponent<T>();
+        battle.mainUI = new GameObject("battle ui").AddComponent<U>();
+        var cut = new GameObject("skill effect");
+        cut.SetActive(false);
+        battle.skillEffect = cut.AddComponent<BattleSkillEffect>();
+        battle.skillEffect.illust = cut.AddComponent<ImageWithAlpha>();
+        battle.skillEffect.motion = cut.AddComponent<UIMotion>();
+        battle.waveEffectPref = new GameObject("wave effect");
+        if (setup != null) setup(battle);
+        go.SetActive(true);
+        return battle;
+    }
+
+    static BattleManager Story(BattleParty heroes, BattleParty monsters)
+    {
+        BattleManager battle = NewBattle<BattleManager>();
+        // The area that holds the battle, asleep: only what the battle reads of it.
+        var area = new GameObject("area");
+        area.SetActive(false);
+        battle.area = area.AddComponent<AreaScene>();
+        var info = new BattleInfo();
+        info.team.Add(heroes);
+        info.enemy.Add(monsters);
+        battle.Init(info);
+        return battle;
+    }
+
+    static BattleParty Heroes(int level, params string[] nos)
+    {
+        var list = new List<FieldCharacter>();
+        foreach (string no in nos) list.Add(new FieldCharacter(new Character(CharacterSheet.sheet.GetItem(no), RankType.SSR, level), null));
+        return new BattleParty(list);
+    }
+
+    static BattleParty Monsters(int level, params string[] nos)
+    {
+        var list = new List<FieldEnemy>();
+        foreach (string no in nos) list.Add(new FieldEnemy(new Enemy(CharacterSheet.sheet.GetItem(no), level)));
+        return new BattleParty(list);
+    }
+
+    bool Until(BattleManager battle, Func<bool> done, int frames = 20000)
+    {
+        return Play.Until(() => { seen.Add(battle.state); return done(); }, frames);
+    }
+
+    [Fact]
+    public void AutoPartyBeatsAWeakWaveWithDamageFromTheStats()
+    {
+        BattleManager battle = Story(Heroes(50, "1021", "1051"), Monsters(1, "2041", "2051"));
+
+        // The first plain hit of an ally: atk times the skill's power, by the elements, cut by def.
+        SkillAttackInfo hit = null;
+        Assert.True(Until(battle, () =>
+        {
+            if (battle.state != BattleState.ACTION || !battle.turnPlayer.isAlly || !(battle.turnSkill is AttackSkill)) return false;
+            hit = battle.turnSkill.attackInfo[0][1][0];
+            return !hit.miss && hit.crit == 0;
+        }));
+        BattlePlayer from = hit.player, to = hit.target;
+        int before = to.hp;
+        float ele = 1f + Extension.GetEleAdvantage(hit.skill.ele, to.ele) * ReefDefine.ele_dmg;
+        int expected = (int)(from.stat.atk * hit.skill.skill.power * ele * 100f / (100f + to.stat.def)) / hit.skill.GetRepeat(1);
+        Assert.Equal(Math.Max(1, expected), hit.damage);
+        Assert.True(Until(battle, () => battle.state != BattleState.ACTION));
+        Assert.Equal(Math.Max(0, before - hit.damage), to.hp);
+
+        Assert.True(Until(battle, () => battle.state == BattleState.EXIT));
+        Assert.Equal(BattleResultType.Win, battle.info.result);
+        Assert.Subset(seen, new HashSet<BattleState> { BattleState.WIN, BattleState.RESULT, BattleState.EXIT });
+        Assert.True(battle.enemy.isAllDead);
+    }
+
+    [Fact]
+    public void AutoPartyFallsToAStrongWave()
+    {
+        BattleParty heroes = Heroes(1, "1021", "1051");
+        foreach (FieldCharacter c in heroes.slots) if (c != null) c.no_continue = true;
+        BattleManager battle = Story(heroes, Monsters(60, "5021"));
+
+        Assert.True(Until(battle, () => battle.state == BattleState.EXIT));
+        Assert.Equal(BattleResultType.Lose, battle.info.result);
+        Assert.Subset(seen, new HashSet<BattleState> { BattleState.LOSE, BattleState.RESULT, BattleState.EXIT });
+        Assert.DoesNotContain(BattleState.CONTINUE_WAIT, seen);
+        Assert.True(battle.ally.isAllDead);
+    }
+
+    [Fact]
+    public void AWipeIsContinuedWhenBoughtAndLostWhenRefused()
+    {
+        BattleManager battle = Story(Heroes(1, "1021", "1051"), Monsters(60, "5021"));
+
+        Assert.True(Until(battle, () => battle.state == BattleState.CONTINUE_WAIT));
+        PopupChargeShop shop = UnityEngine.Object.FindObjectOfType<PopupChargeShop>();
+        var goods = new ChargeShopItem(new ChargeItemResponse { item_no = "90002001" });
+        shop.onCharge(shop, goods);
+        Assert.True(Until(battle, () => battle.state == BattleState.CHECK_ACTION && seen.Contains(BattleState.CONTINUE)));
+        Assert.Contains(server.api.Received("shop/setBuyChargeItem"), r => r["shop_no"] == "90002");
+        Assert.Equal(2, battle.ally.livingPlayers.Count);
+
+        Assert.True(Until(battle, () => battle.state == BattleState.CONTINUE_WAIT));
+        shop = UnityEngine.Object.FindObjectOfType<PopupChargeShop>();
+        shop.onCancel();
+        Assert.True(Until(battle, () => battle.state == BattleState.EXIT));
+        Assert.Equal(BattleResultType.Lose, battle.info.result);
+    }
+
+    [Fact]
+    public void SkillOptionsDebuffHealAndRaiseAsTheirClassesSay()
+    {
+        BattleParty heroes = Heroes(50, "1051", "1061", "1071", "1021", "1031");
+        heroes[3].hp = 10;
+        heroes[4].hp = 0;
+        BattleManager battle = Story(heroes, Monsters(50, "2041", "2051"));
+
+        BattlePlayer hurt = null, fallen = null;
+        Assert.True(Until(battle, () =>
+        {
+            if (battle.ally == null || battle.state < BattleState.WAVE_START) return false;
+            hurt = battle.ally.players[3];
+            fallen = battle.ally.players[4];
+            bool debuffed = false;
+            foreach (BattlePlayer e in battle.enemy.players) debuffed |= e.stat.changer.atk < 0f;
+            return debuffed && hurt.hp > 10 && !fallen.isDead;
+        }));
+        // Option_12002 takes 0.2 off the atk changer; Option_13005 raises with half the hp max.
+        foreach (BattlePlayer e in battle.enemy.players)
+            if (e.stat.changer.atk < 0f) Assert.Equal(-0.2f, e.stat.changer.atk, 3);
+        Assert.Equal(fallen.stat.hpMax / 2, fallen.hp);
+    }
+
+    [Fact]
+    public void GivingUpFromThePauseEndsInGiveup()
+    {
+        BattleManager battle = Story(Heroes(50, "1021"), Monsters(50, "2041"));
+        Assert.True(Until(battle, () => battle.state == BattleState.COMMAND));
+        battle.pause = true;
+        Assert.True(Until(battle, () => battle.state == BattleState.PAUSE));
+        UnityEngine.Object.FindObjectOfType<PopupBattleOption>().onGiveup();
+        Assert.True(Until(battle, () => battle.state == BattleState.EXIT));
+        Assert.Contains(BattleState.GIVEUP, seen);
+        Assert.Equal(BattleResultType.Giveup, battle.info.result);
+    }
+
+    [Fact]
+    public void OpeningBattlePicksAHeroFightsAndGetsItsCard()
+    {
+        StartBattleManager battle = NewBattle<StartBattleManager, StartBattleUI>(b =>
+        {
+            b.mapNumber = 1;
+            b.allyCharacters = new List<string>();
+            b.enemyCharacters = new List<string> { "2041" };
+        });
+        Assert.True(Until(battle, () => battle.state == BattleState.SELECTMEMBER));
+        battle.SetAllyCharacter("1021");
+        Assert.Equal(new List<string> { "1021" }, battle.allyCharacters);
+        Assert.True(Until(battle, () => battle.state == BattleState.EXIT));
+        Assert.Contains(battle.info.result, new[] { BattleResultType.Win, BattleResultType.Lose });
+
+        battle.GetCard();
+        Assert.True(Play.Until(() => server.api.Received("init/setGameInfo").Exists(r => r["start_step"] == "3")));
+        Assert.Contains(server.api.Received("init/setGameInfo"), r => r["start_step"] == "3" && r["char_no"] == "1021");
+    }
+}
