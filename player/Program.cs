@@ -16,7 +16,7 @@ public static class Program
         var rest = new List<string>(args);
         string until = Option(rest, "--until");
         string frames = Option(rest, "--frames");
-        string data = rest.Count > 0 ? rest[0] : Path.Combine(root ?? ".", "run", "data");
+        string data = Path.GetFullPath(rest.Count > 0 ? rest[0] : Path.Combine(root ?? ".", "run", "data"));
         int maxFrames = frames != null ? int.Parse(frames) : int.MaxValue;
 
         EngineLoop.Setup(data, Path.Combine(root ?? ".", "src", "Resources"));

@@ -21,19 +21,19 @@ public static class SceneTable
         new[] { "01 patch", "PatchScene", "PanelPatch", "TipManager", "RemoteNotification" },
         new[] { "01 init", "InitScene", "PanelLogin", "PanelSignup", "PopupUserName", "PanelLoading", "PanelOpening" },
         new[] { "01 restart", "RestartScene", "RestartPanelLoading", "RestartPanelComplete" },
-        new[] { "01.1 start battle", "StartBattleManager" },
+        new[] { "01.1 start battle", "StartBattleManager", "StartBattleUI", "BattleCameraManager" },
         new[] { "02.1 new char checker", "NewCharChecker" },
         new[] { "02 lobby", "LobbyScene", "LobbyCharacterViewer", "MainUI", "Menu", "LocalNotification", "InApp", "ChatManager" },
         new[] { "03 area", "AreaScene" },
         new[] { "03.1 area select", "AreaSelectScene" },
         new[] { "04 field", "FieldCamera", "FieldManager", "FieldCameraHandler", "FieldParty", "FieldHPBar", "UIField" },
-        new[] { "05 battle", "BattleManager" },
+        new[] { "05 battle", "BattleManager", "BattleUI", "BattleResultUI", "BattleCameraManager" },
         new[] { "06 gacha", "GachaScene" },
         new[] { "06.1 special shop", "SpecialShopScene" },
         new[] { "09.1 week lobby", "WeekLobby" },
-        new[] { "09.2 week battle", "WeekBattleManager" },
+        new[] { "09.2 week battle", "WeekBattleManager", "BattleUI", "BattleResultUI", "BattleCameraManager" },
         new[] { "10.1 special lobby", "SpecialLobby" },
-        new[] { "10.2 special battle", "SpecialBattleManager" },
+        new[] { "10.2 special battle", "SpecialBattleManager", "BattleUI", "BattleResultUI", "BattleCameraManager" },
     };
 
     // scene, holder class, field, class of the object it points at
@@ -44,6 +44,13 @@ public static class SceneTable
         new[] { "01 init", "InitScene", "pSignup", "PanelSignup" },
         new[] { "01 init", "InitScene", "pLoading", "PanelLoading" },
         new[] { "01 init", "InitScene", "pOpening", "PanelOpening" },
+        new[] { "01.1 start battle", "StartBattleManager", "mainUI", "StartBattleUI" },
+        new[] { "05 battle", "BattleManager", "mainUI", "BattleUI" },
+        new[] { "05 battle", "BattleManager", "resultUI", "BattleResultUI" },
+        new[] { "09.2 week battle", "WeekBattleManager", "mainUI", "BattleUI" },
+        new[] { "09.2 week battle", "WeekBattleManager", "resultUI", "BattleResultUI" },
+        new[] { "10.2 special battle", "SpecialBattleManager", "mainUI", "BattleUI" },
+        new[] { "10.2 special battle", "SpecialBattleManager", "resultUI", "BattleResultUI" },
     };
 
     // scene, holder class, the object's name and tag (null: untagged) where the code finds it by them
@@ -53,6 +60,14 @@ public static class SceneTable
         new[] { "04 field", "FieldCamera", "Main Camera", "MainCamera" },
         new[] { "09.2 week battle", "WeekBattleManager", "battle manager", "Battle Manager" },
         new[] { "10.2 special battle", "SpecialBattleManager", "battle manager", "Battle Manager" },
+    };
+
+    // scene, holder class, field, the value the scene gives it
+    static readonly object[][] values =
+    {
+        new object[] { "01.1 start battle", "StartBattleManager", "mapNumber", 1 },
+        new object[] { "01.1 start battle", "StartBattleManager", "enemyCharacters", new[] { "2041", "2051" } },
+        new object[] { "01.1 start battle", "StartBattleManager", "sound", "bgm_field" },
     };
 
     public static void Register()
@@ -84,6 +99,11 @@ public static class SceneTable
         }
         foreach (var s in scenes)
             if (s[0] != "-1 start") SceneManager.Arrange(s[0], ArrangeLayers);
+        foreach (var v in values)
+        {
+            Type holder = Find((string)v[1]);
+            if (holder != null) SceneManager.Value((string)v[0], holder, (string)v[2], v[3]);
+        }
         if (missing.Count > 0) Debug.LogWarning("scene table: not in the build: " + string.Join(", ", missing));
     }
 

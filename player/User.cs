@@ -9,7 +9,7 @@ using UnityEngine.UI;
 public static class User
 {
     static readonly string name = "p" + Environment.TickCount % 100000;
-    static object lastPatchState;
+    static object lastPatchState, lastBattleState;
 
     public static void Tap()
     {
@@ -32,9 +32,11 @@ public static class User
             Call(userName, "OnClickOk");
         }
         // the opening battle: the first hero offered, and its card at the end
-        var selector = Find("StartBattleUI");
-        if (selector != null && ((GameObject)Get(selector, "selectorContents")).activeInHierarchy)
-            Call(selector, "OnSelectCharacter", "1021");
+        var battle = Find("StartBattleManager");
+        object battleState = battle == null ? null : Get(battle, "stateValue");
+        if (battleState != null && battleState.ToString() == "SELECTMEMBER" && !battleState.Equals(lastBattleState))
+            Call(Find("StartBattleUI"), "OnSelectCharacter", "1021");
+        lastBattleState = battleState;
         var exit = Find("StartBattleExit");
         if (exit != null) Call(exit, "OnClickOk");
         // a new hero's popup: close it

@@ -9,7 +9,8 @@ using Galrarel.Network;
 
 /// <summary>
 /// The init scene's loading step, after login or sign-up: the game info (InitGame), the data
-/// tables, then the player's own data, one request after another. Any failure stops the load.
+/// tables, the player's own data (one request after another), then the resource pools. Any
+/// failure stops the load.
 /// </summary>
 [Version("v4")]
 public class PanelLoading : FSMManager<LoadingState>
@@ -26,7 +27,8 @@ public class PanelLoading : FSMManager<LoadingState>
 		AddState(new LoadingStateEnter(this));
 		AddState(new LoadingStateStep(this, LoadingState.Init, LoadingState.DB, LoadGame));
 		AddState(new LoadingStateStep(this, LoadingState.DB, LoadingState.Data, LoadDB));
-		AddState(new LoadingStateStep(this, LoadingState.Data, LoadingState.Complete, LoadUserData));
+		AddState(new LoadingStateStep(this, LoadingState.Data, LoadingState.Resources, LoadUserData));
+		AddState(new LoadingStateStep(this, LoadingState.Resources, LoadingState.Complete, LoadResources));
 		AddState(new LoadingStateComplete(this));
 		AddState(new LoadingStateError(this));
 
@@ -104,6 +106,17 @@ public class PanelLoading : FSMManager<LoadingState>
 		yield return Send(Reef.GetBoost());
 		yield return Send(Reef.GetEventInfo());
 		yield return Send(Reef.GetNoticeInfo());
+	}
+
+	/// <summary>
+	/// The pools of models, effects and images, which must be ready before anything is shown from
+	/// them.
+	/// </summary>
+	IEnumerator LoadResources()
+	{
+		yield return ModelPool.Prepare();
+		yield return EffectPool.Prepare();
+		yield return ImagePool.Prepare();
 	}
 
 	/// <summary>

@@ -25,7 +25,7 @@ namespace UnityEngine.SceneManagement
     }
 
     // A scene is the list of game component types it holds (each on its own object named as the type), plus the
-    // links between them and the object names and tags that the scene data would hold. A name with no entry loads empty.
+    // links between them and the object names, tags and field values that the scene data would hold. A name with no entry loads empty.
     public static class SceneManager
     {
         internal const string DontDestroyScene = "DontDestroyOnLoad";
@@ -57,6 +57,24 @@ namespace UnityEngine.SceneManagement
                 if (h == null || t == null) return;
                 var f = holder.GetField(fieldName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
                 f.SetValue(h, f.FieldType == typeof(GameObject) ? (object)t.gameObject : t);
+            });
+        }
+
+        // Sets a field of the scene's object holding holder to a value the scene data gives it (a number, text, list).
+        public static void Value(string sceneName, Type holder, string fieldName, object value)
+        {
+            List<Action<List<GameObject>>> list;
+            if (!links.TryGetValue(sceneName, out list)) links[sceneName] = list = new List<Action<List<GameObject>>>();
+            list.Add(made =>
+            {
+                foreach (var go in made)
+                {
+                    var h = go.GetComponent(holder);
+                    if (h == null) continue;
+                    var f = holder.GetField(fieldName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+                    f.SetValue(h, value is string[] && f.FieldType != typeof(string[]) ? Activator.CreateInstance(f.FieldType, value) : value);
+                    return;
+                }
             });
         }
 
