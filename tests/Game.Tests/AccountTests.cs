@@ -1,0 +1,169 @@
+using System;
+using System.IO;
+using System.Linq;
+using Galrarel;
+using StandIn;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using Xunit;
+
+// The account jobs (J1, J4, J5, J12, J13) through Reef, the request classes and NetworkManager,
+// against the game-server stand-in on a free loopback port.
+[Collection("engine")]
+public class AccountTests : IDisposable
+{
+    readonly StandInServer server;
+
+    public AccountTests()
+    {
+        EngineLoop.Reset();
+        string root = AppContext.BaseDirectory;
+        while (!File.Exists(Path.Combine(root, "Game.sln"))) root = Path.GetDirectoryName(root);
+        EngineLoop.Setup(Path.Combine(Path.GetTempPath(), "account-tests-" + Guid.NewGuid()), Path.Combine(root, "src", "Resources"));
+        server = StandInServer.Start();
+        Resources.Load<ReefSettings>("ReefSettings").__devServerUri = server.serverUri;
+        Reef.CleanUser();
+        EngineLoop.Step();
+        new GameObject("fcm").AddComponent<RemoteNotification>();
+    }
+
+    public void Dispose()
+    {
+        server.Stop();
+        EngineLoop.Reset();
+    }
+
+    static void Wait(Func<bool> done)
+    {
+        Assert.True(EngineLoop.RunUntil(done, 3000), "timed out");
+    }
+
+    void Start()
+    {
+        Reef.Initialize();
+        GameString.Initialize();
+        Curse.Initialize();
+    }
+
+    IssuedAccount Issue(string nname)
+    {
+        var account = new IssuedAccount { unum = "900001", id = "ID" + nname, pw = "PW" + nname, nname = nname };
+        server.accounts.Add(account);
+        return account;
+    }
+
+    static InitScene Scene()
+    {
+        var scene = new GameObject("init").AddComponent<InitScene>();
+        scene.enabled = false;
+        return scene;
+    }
+
+    static SystemLayer Layer()
+    {
+        new GameObject("cover").AddComponent<UICover>();
+        new GameObject("alarm").AddComponent<Alarm>();
+        new GameObject("ask").AddComponent<Ask>();
+        return new GameObject("system layer").AddComponent<SystemLayer>();
+    }
+
+    [Fact]
+    public void LaunchInitialisesNetworkStringsFilterAndKeys()
+    {
+        new GameObject("starter").AddComponent<GameStarter>();
+
+        Assert.True(SecInt._key >= 1000 && SecFloat._key >= 1000 && SecLong._key >= 1000);
+        Assert.True(GameString.HasString("label_warning"));
+        Assert.True(Curse.IsValidName("ab"));
+        Wait(() => SceneManager.GetActiveScene().name == "00 logo");
+
+        var req = Reef.GetUser();
+        Wait(() => req.isDone);
+        Assert.Single(server.api.Received("login_new/getUserInfo"));
+    }
+
+    [Theory]
+    [InlineData(null, LoginState.Complete)]
+    [InlineData("506", LoginState.Signup)]
+    [InlineData("7303", LoginState.Blocked)]
+    [InlineData("505", LoginState.InvalidVer)]
+    public void LoginReachesTheStateOfTheReply(string code, LoginState expected)
+    {
+        Start();
+        var issued = Issue("kai");
+        new Account { id = issued.id, pw = code == "506" ? "other" : issued.pw }.Save();
+        if (code == "7303") issued.ustatus = "0";
+        if (code == "505") server.api.minVersion = "99.0";
+        var scene = Scene();
+
+        var panel = new GameObject("login").AddComponent<PanelLogin>();
+        Wait(() => panel.state == expected);
+
+        Assert.Equal(code == null ? issued.unum : "", Account.Read().unum);
+        Assert.Equal(code == null ? InitState.Loading : code == "506" ? InitState.Language : InitState.Enter, scene.state);
+    }
+
+    [Fact]
+    public void SignupSendsTheNicknameAndSavesTheIssuedAccount()
+    {
+        Start();
+        var layer = Layer();
+        var scene = Scene();
+        var name = new GameObject("name").AddComponent<PopupUserName>();
+        var panel = new GameObject("signup").AddComponent<PanelSignup>();
+
+        name.input.text = "a";
+        name.OnClickOk();
+        Assert.Equal(GameString.GetStringFormat("form_nname_invalid_length", 2, 12), layer.GetComponentInChildren<Alarm>().message.text);
+
+        name.input.text = "kai";
+        name.OnClickOk();
+        Wait(() => panel.state == SignupState.Complete);
+
+        Assert.Equal("kai", server.api.Received("login_new/addUserInfo").Single()["n_nm"]);
+        var issued = server.accounts.Single();
+        Assert.Equal(issued.id, Account.Read().id);
+        Assert.Equal(issued.unum, Reef.user.unum);
+        Assert.Equal(InitState.Loading, scene.state);
+    }
+
+    [Fact]
+    public void DeleteSendsTheStatusAndEmptiesThePrefs()
+    {
+        Start();
+        var layer = Layer();
+        var issued = Issue("kai");
+        Reef.user.account = new Account { unum = issued.unum, id = issued.id, pw = issued.pw };
+        Reef.user.account.Save();
+
+        PopupGameSetting.ShowPopup().OnClickRemoveAccount();
+        layer.GetComponentInChildren<Ask>().OnClickOk();
+        Wait(() => server.api.Received("login_new/disUserInfo").Count == 1 && Account.Read() == null);
+
+        Assert.Equal(((int)DisconnectType.delete).ToString(), server.api.Received("login_new/disUserInfo")[0]["u_status"]);
+        Assert.True(issued.deleted);
+    }
+
+    [Fact]
+    public void TakeoverSavesTheAccountOrShowsTheFailure()
+    {
+        Start();
+        var toast = new GameObject("toast").AddComponent<Toast>();
+        toast.pref = new GameObject("toast message").AddComponent<ToastMessage2>();
+        var issued = Issue("kai");
+        var popup = new GameObject("takeover").AddComponent<PopupTakeoverInput>();
+
+        popup.id.text = issued.id;
+        popup.pw.text = "wrong";
+        popup.OnClickOk();
+        Wait(() => toast.transform.childCount > 0);
+        Assert.Equal(GameString.GetString("msg_login_fail"), toast.GetComponentInChildren<ToastMessage2>().message);
+        Assert.Null(Account.Read());
+
+        popup.pw.text = issued.pw;
+        popup.OnClickOk();
+        Wait(() => !popup.gameObject.activeSelf);
+        Assert.Equal(issued.unum, Account.Read().unum);
+        Assert.Equal(issued.pw, Account.Read().pw);
+    }
+}
