@@ -1,6 +1,6 @@
 // The host: sets the engine's data folder and src/Resources, registers the scene table, loads "-1 start"
 // (GameStarter) and runs frames until Application.Quit (or until the scene named by --until has loaded), printing
-// the engine's log and each scene as it loads. Usage: Player [dataFolder] [--until sceneName] [--frames n]
+// the engine's log and each scene as it loads; User answers what the game waits on. Usage: Player [dataFolder] [--until sceneName] [--frames n]
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -16,7 +16,7 @@ public static class Program
         var rest = new List<string>(args);
         string until = Option(rest, "--until");
         string frames = Option(rest, "--frames");
-        string data = rest.Count > 0 ? rest[0] : Path.Combine(root ?? ".", "run", "data");
+        string data = Path.GetFullPath(rest.Count > 0 ? rest[0] : Path.Combine(root ?? ".", "run", "data"));
         int maxFrames = frames != null ? int.Parse(frames) : int.MaxValue;
 
         EngineLoop.Setup(data, Path.Combine(root ?? ".", "src", "Resources"));
@@ -26,6 +26,7 @@ public static class Program
         int settled = 0;
         EngineLoop.RunUntil(() =>
         {
+            User.Tap();
             string now = SceneManager.GetActiveScene().name;
             if (now != scene && now != "") Console.WriteLine("scene: " + (scene = now));
             // the scene asked for has run a few frames
