@@ -1,29 +1,22 @@
-using Galrarel;
-
 /// <summary>
-/// An open limit met by a trophy: the achievement numbered in values[0] must be cleared or
-/// rewarded.
+/// Open once the player has taken the reward of the achievement (trophy) numbered values[0].
+/// The spelling is the one OpenLimit.GetOpenLimit uses.
 /// </summary>
 public class OpenLimitThrophy : OpenLimit
 {
-	int achieve;
+    private int achieveNo;
 
-	public OpenLimitThrophy(OpenLimitGroupData data) : base(data)
-	{
-		achieve = int.Parse(data.values[0]);
-	}
+    public OpenLimitThrophy(OpenLimitGroupData data) : base(data)
+    {
+        achieveNo = int.Parse(data.values[0]);
+    }
 
-	public override bool isOpen
-	{
-		get
-		{
-			AchieveItem item = Reef.user.achieveMgr.GetItem(achieve);
-			return item != null && (item.isClear || item.isRewarded);
-		}
-	}
-
-	public override string ToString()
-	{
-		return GameString.GetStringFormat("form_limit_trophy", GameString.GetString("achieve_name_" + achieve));
-	}
+    public override bool isOpen
+    {
+        get
+        {
+            AchieveItem item = Reef.user.achieveMgr.GetItem(achieveNo);
+            return item != null && item.isRewarded;
+        }
+    }
 }
