@@ -1,0 +1,398 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using Galrarel;
+using Galrarel.Network;
+using StandIn;
+using UnityEngine;
+using Xunit;
+
+// The player's model (issue 5): each job from the handler it starts from, against the stand-in
+// server, reading what it changed in Reef.user.
+[Collection("engine")]
+public class ModelTests : IDisposable
+{
+	readonly StandInServer server;
+
+	public ModelTests()
+	{
+		string data = Play.Fresh();
+		server = Play.Server();
+		PatchServer.uri = server.patchServerUri;
+		LocalPath.path = data;
+		Resources.Load<ReefSettings>("ReefSettings").__devServerUri = server.serverUri;
+		Reef.Initialize();
+		Reef.CleanUser();
+		Reef.user.account.unum = "900001";
+		server.accounts.Add(new IssuedAccount { unum = "900001", id = "ID", pw = "PW", nname = "kai" });
+		LoadSheets();
+	}
+
+	public void Dispose()
+	{
+		server.Stop();
+		EngineLoop.Reset();
+	}
+
+	static void LoadSheets()
+	{
+		DBPath.path = Path.Combine(Play.root, "src");
+		var helper = new DBHelper();
+		Run(helper.Initialize());
+		IDataBox[] sheets = { ItemSheet.sheet, CharacterSheet.sheet, CharacterDetailSheet.sheet, ExpSheet.sheet,
+			RankInfoSheet.sheet, SkillSheet.sheet, SkillUpgradeSheet.sheet, RuneInfoSheet.sheet, CardInfoSheet.sheet,
+			ExpeditionSheet.sheet, ExpeditionRefreshSheet.sheet, BoxItemSheet.sheet, TrainingSheet.sheet,
+			SoulPieceSheet.sheet, SoulPieceEnhanceSheet.sheet, SoulPieceEnhancePatternSheet.sheet,
+			AchieveInfoSheet.sheet, RelayQuestSheet.sheet, BattleItemSheet.sheet };
+		foreach (var s in sheets) { Run(s.Load(helper)); s.Init(); }
+		Run(AssetBundleManager.Initialize(false));
+		Run(ImagePool.Prepare());
+	}
+
+	static void Run(IEnumerator routine)
+	{
+		bool done = false;
+		CoroutineRunner.Start(routine, () => done = true);
+		Assert.True(Play.Until(() => done), "timed out");
+	}
+
+	static T Send<T>(T req) where T : Request
+	{
+		Assert.True(Play.Until(() => req.isDone), "timed out");
+		Assert.False(req.isError, req.error);
+		return req;
+	}
+
+	ApiRequest Last(string target)
+	{
+		return server.api.Received(target).Last();
+	}
+
+	static Character Hero(string no, int lv = 1)
+	{
+		Reef.user.AddorUpdateCharacter(new CharacterResponse { char_no = no, lv = lv, exp = ExpSheet.sheet.GetItem(lv).char_exp, skill_lv_0 = 1 });
+		return Reef.user.characters[no];
+	}
+
+	static Item Give(string inum, string no, int cnt)
+	{
+		Reef.user.inventory.AddOrUpdateItem(new ItemResponse { i_num = inum, item_no = no, item_cnt = cnt, status = ItemStatus.ON });
+		return Reef.user.inventory.FindItem(no);
+	}
+
+	static bool Locked { get { return GameObject.Find("(dont destroy) locker") != null; } }
+
+	[Fact]
+	public void J9_InitGameAndTheGettersFillTheUser()
+	{
+		Send(Reef.InitGame());
+		Send(Reef.GetCharacters());
+		Send(Reef.GetParties());
+		Send(Reef.GetBoxInfo());
+		Send(Reef.GetTrainingInfo());
+
+		var user = Reef.user;
+		Assert.Equal(5, user.level);
+		Assert.Equal(10000, user.gold);
+		Assert.Equal(100, user.tp);
+		Assert.Equal(300, (int)Reef.AP_SEC);
+		Assert.True(user.characters.Count > 0);
+		Assert.Equal(ExpSheet.sheet.GetItem(5).max_ap, user.apMax);
+		Assert.False(user.boxes.busy);
+		Assert.True(user.training.GetSlot(1).isEmpty);
+	}
+
+	[Fact]
+	public void J28_EnhanceRaisesTheHeroAndTakesTheGold()
+	{
+		Reef.user.gold = 5000;
+		var hero = Hero("1021");
+
+		Send(Reef.SetEnhanceup("1021"));
+
+		Assert.Equal("1021", Last("character/setCharEnhanceUp")["char_no"]);
+		Assert.Equal(1, hero.enhance);
+		Assert.Equal(4900, Reef.user.gold);
+		Assert.True(hero.atkPlus > 0);
+	}
+
+	[Fact]
+	public void J29_SkillUpTakesTheLevelsAndTheGoldFromTheReply()
+	{
+		Reef.user.gold = 10000;
+		var hero = Hero("1021");
+
+		Send(Reef.SetSkillup("1021", 0, hero.skills[0].no));
+
+		Assert.Equal("10211011", Last("character/setCharSkillUp")["skill_no"]);
+		Assert.Equal(9900, Reef.user.gold);
+		Assert.False(hero.skills[0].isMaxLevel);
+		Assert.Equal(100, hero.skills[0].upgradeGroupData.Get(1).gold);
+	}
+
+	[Fact]
+	public void J30_GrowEditorPreviewsTheLevelAndRefusesMoreThanHeld()
+	{
+		var hero = Hero("1021");
+		var fire = (GrowItem)Give("31", "3001", 2);
+		var water = (GrowItem)Give("32", "3002", 1);
+		var editor = new CharacterGrowEditor(hero);
+		var slot = UnityEngine.Object.Instantiate(Resources.Load<UIGrowItemSlot>("slot"));
+
+		slot.item = fire;
+		Assert.Equal(1, editor.AddMaterial(slot, true));
+		Assert.Equal(1, editor.AddMaterial(slot, true));
+		Assert.Equal(-1, editor.AddMaterial(slot, true));
+		slot.item = water;
+		Assert.Equal(1, editor.AddMaterial(slot, true));
+		Assert.Equal(250, editor.exp);
+		Assert.Equal(3, editor.level);
+
+		Assert.True(editor.SubMaterial(slot));
+		Assert.Equal(200, editor.exp);
+		Send(Reef.SetGrowup("1021", editor.list));
+		Assert.Null(Reef.user.inventory.FindItem("3001"));
+		Assert.Equal(100, (int)hero.exp);
+		Assert.Equal(2, hero.level);
+	}
+
+	[Fact]
+	public void J31_CoreCardOfAnUnheldHeroAddsIt()
+	{
+		var card = CardInfoSheet.sheet.GetItem("5002");
+		Send(Reef.AddCharacter(card.char_no, card.card_no));
+
+		Assert.Equal("5002", Last("character/addCharInfo")["item_no"]);
+		Assert.True(Reef.user.characters["1031"].isNew);
+		Assert.Equal(2, Reef.user.characters["1031"].skills.Count(k => k.data != null));
+	}
+
+	[Fact]
+	public void J32_J33_J34_J35_RunesAreMadeWornEnhancedAndCracked()
+	{
+		var hero = Hero("1021");
+		Send(Reef.SetRuneMake("7001"));
+		Assert.Single(Reef.user.runes.GetNotEquipItems());
+
+		Send(Reef.SetRunePutOn("1021", "2001", 0));
+		Assert.Equal("2001", Last("rune/setRunePutOn")["rune_num"]);
+		Send(Reef.SetRuneEnchant("2001"));
+		Assert.Equal(2, Reef.user.runes.FindItem("2001").grade);
+		Send(Reef.SetRuneCrack("2001"));
+		Assert.Null(Reef.user.runes.FindItem("2001"));
+		Assert.Equal(1, Reef.user.inventory.FindItemByNum("1001").cnt);
+	}
+
+	[Fact]
+	public void J36_AbilityLevelUpSpendsGoldAndTakesTheLevels()
+	{
+		Reef.user.gold = 1000;
+		Send(Reef.SetAbilityLevelup(1, 1));
+
+		Assert.Equal("1", Last("ability/setAbilityEnhance")["ability_job"]);
+		Assert.Equal(900, Reef.user.gold);
+		Assert.Equal(1, Reef.user.ability.GetAbility(1, 1).lv);
+	}
+
+	[Fact]
+	public void J37_SetPartySeatsTheHeroesAndTheMainParty()
+	{
+		var a = Hero("1021");
+		var b = Hero("1031");
+		var editor = new PartyEditor(Reef.user.parties[1]);
+		editor.SetMember(0, "1021");
+		editor.SetMember(1, "1031");
+		editor.SetMember(2, "1021");
+
+		Send(Reef.SetParty(PartyType.normal, 1, 1, 0, editor.slots[0], editor.slots[1], editor.slots[2], editor.slots[3], editor.slots[4], PartyStatus.OPEN));
+
+		var party = Reef.user.parties.mainParty;
+		Assert.Equal(1, Reef.user.parties.main_idx);
+		Assert.Equal(2, party.memberCount);
+		Assert.Same(a, party[2]);
+		Assert.True(a.isJoinNormalParty && b.isJoinAnyParty);
+	}
+
+	[Fact]
+	public void J38_InventoryKindsNewFlagsAndWeight()
+	{
+		Give("1", "1001", 2);
+		Give("2", "1002", 3);
+		Give("3", "3001", 4);
+
+		var inv = Reef.user.inventory;
+		Assert.IsType<BoostItem>(inv.FindItem("1001"));
+		Assert.IsType<ConsumeItem>(inv.FindItem("1002"));
+		Assert.Equal(2, inv.GetItems(ItemType.FIELD).Count);
+		Assert.True(inv.HaveNewItem(4));
+		Assert.Equal("9", inv.weight);
+		inv.ClearNewFlag();
+		Assert.False(inv.HaveNewItem(ItemType.ALL));
+	}
+
+	[Fact]
+	public void J39_UsingAnItemSendsTheCountAndReleasesTheLock()
+	{
+		var item = Give("7", "1002", 3);
+		bool? ok = null;
+
+		Run(ItemConsumer.SetItemConsume(item, 2, r => ok = r));
+
+		Assert.True(ok);
+		Assert.Equal("2", Last("item/setUsingItem")["item_cnt_0"]);
+		Assert.Null(Reef.user.inventory.FindItem("1002"));
+		Assert.False(Locked);
+	}
+
+	[Fact]
+	public void J39_FailedOrEmptyUseReleasesTheLock()
+	{
+		Run(ItemConsumer.SetItemAutoConsume(null, 1));
+		Assert.False(Locked);
+
+		NetworkManager.Init("http://127.0.0.1:9/");
+		bool? ok = null;
+		Run(ItemConsumer.SetItemConsume(Give("7", "1002", 3), 1, r => ok = r));
+		Assert.False(ok);
+		Assert.False(Locked);
+	}
+
+	[Fact]
+	public void J40_J42_SellingAndDisassemblingAddGold()
+	{
+		Reef.user.gold = 0;
+		var item = Give("8", "2001", 5);
+		Send(Reef.SetItemSell(item, 5));
+		Assert.Equal("8", Last("item/delItemInfo")["i_num_0"]);
+		Assert.Equal(100, Reef.user.gold);
+		Assert.Null(Reef.user.inventory.FindItem("2001"));
+
+		Send(Reef.SetDisassembleCore(Give("9", "5001", 1)));
+		Assert.Equal(200, Reef.user.gold);
+		Assert.Null(Reef.user.inventory.FindItem("5001"));
+	}
+
+	[Fact]
+	public void J41_SellAllSendsAtMostTenItems()
+	{
+		var items = Enumerable.Range(0, 12).Select(i => Give("s" + i, "600" + (i % 3 + 1), 1)).ToList();
+
+		Send(Reef.SetItemSellAll(items));
+
+		var sent = Last("item/delItemInfo");
+		Assert.NotNull(sent["i_num_9"]);
+		Assert.Null(sent["i_num_10"]);
+	}
+
+	[Fact]
+	public void J43_BattlePocketIsSentAndTakenBack()
+	{
+		Give("21", "2001", 3);
+		Reef.user.pocket.Init(2, new string[0]);
+		Reef.user.pocket.SetItem(0, "21");
+		Reef.user.pocket.SetItem(1, "21");
+
+		Send(Reef.SetBattleItem());
+
+		Assert.Equal("0", Last("battle_item/setBattleItem")["i_num_0"]);
+		Assert.Equal("21", Reef.user.pocket.GetSlot(1).inum);
+		Assert.Equal(3, (int)Reef.user.pocket.GetSlot(1).count);
+		Assert.True(Reef.user.pocket.GetSlot(2).isLock);
+	}
+
+	[Fact]
+	public void J44_J45_BoxesOpenAndCraftingAddsItems()
+	{
+		Send(Reef.SetOpenBoxStart(1));
+		Assert.Equal("1", Last("box/setOpenBoxStart")["box_idx"]);
+		Assert.Equal(5, Reef.user.boxes.count);
+
+		Send(Reef.SetItemCraft("1"));
+		Assert.Equal(9900, Reef.user.gold);
+		Assert.NotNull(Reef.user.inventory.FindItemByNum("1001"));
+	}
+
+	[Fact]
+	public void J47_J48_ExpeditionRunsOnTheServerClock()
+	{
+		var hero = Hero("1021");
+		var exp = Reef.user.expedition;
+		exp.ResetExpeditions();
+		Assert.Equal(ExpeditionSheet.sheet.GetAllItems().Count, exp.GetExpeditionsToShow().Count);
+		var party = exp.parties[0];
+		party.SetMember(0, hero);
+
+		Send(Reef.SetExpeditionStart("2", 0, party, 10));
+		exp.AddEndMissions("2");
+
+		var e = exp.GetDoingExpeditionOrNull(0);
+		Assert.Equal(ExpeditionState.Progress, e.state);
+		Assert.Equal(7200, e.data.time);
+		Assert.InRange(e.leftTime, 3590, 3600);
+		Assert.Equal(ExpeditionSheet.sheet.GetAllItems().Count, exp.GetExpeditionsToShow().Count);
+		Assert.True(hero.isOnExpedition);
+		Assert.Equal("10", Last("expedition/setExpeditionStart")["ap"]);
+
+		Send(Reef.SetExpeditionCancel(0));
+		Assert.Null(exp.GetDoingExpeditionOrNull(0));
+	}
+
+	[Fact]
+	public void J49_TrainingEarnsExpWithTheTimeSpent()
+	{
+		var hero = Hero("1021");
+		var slot = Reef.user.training.GetSlot(2);
+		var res = new TrainingResponse(2);
+		res.FromJson(new Dictionary<string, object> { { "char_no_2", "1021" }, { "s_dtm_2", (RealTime.second - 300).ToString() }, { "e_dtm_2", (RealTime.second + 300).ToString() } });
+		Reef.user.training.SetSlot(res);
+
+		Assert.True(hero.isTraining);
+		Assert.Equal(100, slot.currentExp);
+		Assert.True(slot.canEnd && !slot.isEnd);
+
+		Send(Reef.SetTrainingTitanEnd(2));
+		Assert.Equal("2", Last("training/setTitanTrainingEnd")["train_idx"]);
+		Assert.True(slot.isEmpty);
+	}
+
+	[Fact]
+	public void J26_ReportsCountRelayQuestsAndAchievements()
+	{
+		Reef.user.relayQuestMgr.relay_quest_no = 0;
+		Reef.user.relayQuestMgr.ResetRelayQuestProgress();
+		Send(Reef.GetAchieveInfo(1, 1, 1));
+
+		Reef.user.gameReporter.SetGameReport(GameReportType.BattleClear, 1);
+
+		Assert.True(Reef.user.relayQuestMgr.IsClearRelayQuest());
+		Assert.True(Play.Until(() => server.api.Received("quest/setAchieveInfo").Count > 0));
+		Assert.Equal("1", Last("quest/setAchieveInfo")["goal_ing"]);
+	}
+
+	[Fact]
+	public void J62_LoginStampGivesTheDayAndItems()
+	{
+		Send(Reef.SetLoginStamp());
+
+		Assert.Equal(1, Reef.user.loginStampDay);
+		Assert.NotNull(Reef.user.inventory.FindItemByNum("1001"));
+	}
+
+	[Fact]
+	public void J66_QueuedPlayerExpIsSentOnceEach()
+	{
+		Reef.user.expMgr.AddPlayerExp(PlayerExpType.EXPEDITION_1);
+		Reef.user.expMgr.AddPlayerExp(PlayerExpType.EXPEDITION_2);
+		Reef.user.expMgr.ExecutePlayerExpUpAll();
+
+		Assert.True(Play.Until(() => server.api.Received("player/setPlayerExp").Count >= 2));
+		EngineLoop.RunFrames(30);
+		int sent = server.api.Received("player/setPlayerExp").Count;
+		Reef.user.expMgr.ExecutePlayerExpUpAll();
+		EngineLoop.RunFrames(30);
+		Assert.Equal(sent, server.api.Received("player/setPlayerExp").Count);
+		Assert.Equal(5, Reef.user.level);
+	}
+}
