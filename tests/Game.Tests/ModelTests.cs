@@ -28,6 +28,8 @@ public class ModelTests : IDisposable
 		Reef.user.account.unum = "900001";
 		server.accounts.Add(new IssuedAccount { unum = "900001", id = "ID", pw = "PW", nname = "kai" });
 		LoadSheets();
+		// The lock count is static: other tests may leave it held, and extra releases stop at zero.
+		for (int i = 0; i < 100; i++) Locker.Release();
 	}
 
 	public void Dispose()
