@@ -79,21 +79,9 @@ public class Character
 	public RankInfoData rankInfo { get { return data == null ? null : RankInfoSheet.sheet.GetItem(data.rare, rank); } }
 	public int maxLv { get { RankInfoData r = rankInfo; return r == null ? level : r.max_clv; } }
 	public bool isMaxLevel { get { return level >= maxLv; } }
-<<<<<<< HEAD
-	public float scaleUI { get { return data == null ? 1f : data.scaleUI; } }
-=======
 	public float scaleUI { get { return data.scaleUI; } }
 
 	/// <summary>
-<<<<<<< HEAD
-	/// The size the hero is drawn at outside battle (on the field), from its table row.
-	/// </summary>
-	public float scaleUI { get { return data.scaleUI; } }
->>>>>>> main
-
-	/// <summary>
-=======
->>>>>>> main
 	/// The total exp the table asks for the level (0 below the table).
 	/// </summary>
 	static int Exp(int level)
