@@ -31,8 +31,4 @@ public class World
 	/// </summary>
 	public bool canOpen { get { return !isOpen && limits.TrueForAll(l => l.isOpen); } }
 
-	/// <summary>
-	/// Open, not cleared yet, and every field of it cleared.
-	/// </summary>
-	public bool canClear { get { return isOpen && !isClearOrPerfect && Reef.user.record.GetFieldList(no).TrueForAll(f => f.isClear); } }
 }
