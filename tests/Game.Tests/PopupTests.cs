@@ -18,6 +18,7 @@ public class PopupTests : IDisposable
     public PopupTests()
     {
         data = Play.Fresh();
+        Reef.CleanUser();
         new GameObject("strings").AddComponent<GameString>();
         new GameObject("screen").AddComponent<ReefScreen>();
         new GameObject("toast").AddComponent<Toast>();
