@@ -30,5 +30,4 @@ public class World
 	/// Still locked, with every open limit met.
 	/// </summary>
 	public bool canOpen { get { return !isOpen && limits.TrueForAll(l => l.isOpen); } }
-
 }
