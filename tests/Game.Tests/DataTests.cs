@@ -96,6 +96,22 @@ public class DataTests
         done();
     }
 
+    [Fact]
+    public void FormulaGrowsStatsAlongThePatternAndMeasuresExpByTheTable()
+    {
+        Load(ExpSheet.sheet);
+        Load(CharacterSheet.sheet);
+        Load(CharacterDetailSheet.sheet);
+        var ranger = new Character(CharacterSheet.sheet.GetItem("1031"), RankType.C, 2);
+        var boss = new Character(CharacterSheet.sheet.GetItem("5021"), RankType.C, 1);
+        Assert.Equal(40 + 4 * 4, Formula.atk(ranger, 5, false));
+        Assert.Equal(605, Formula.hpMax(boss, 3, false));
+        Assert.Equal(0f, Formula.normalizedExp(ranger));
+        Assert.Equal(0.5f, Formula.normalizedExp(ranger, 2, 100));
+        Assert.Equal(-1f, Formula.normalizedExp(ranger, 3, 0));
+        Assert.Equal(0f, Formula.normalizedExp(ranger, 30, 1000000));
+    }
+
     [Theory]
     [InlineData("no\ttype\tval\tturn\n9\t40001\t0.5\n", typeof(IndexOutOfRangeException))]
     [InlineData("no\ttype\tval\tturn\n9\t40001\thalf\t0\n", typeof(FormatException))]
