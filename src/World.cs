@@ -22,6 +22,11 @@ public class World
 	public bool isClearOrPerfect { get { return status == WorldStatus.Clear; } }
 
 	/// <summary>
+	/// Open, not yet cleared, with every field of it cleared.
+	/// </summary>
+	public bool canClear { get { return isOpen && !isClearOrPerfect && Reef.user.record.GetFieldList(no).TrueForAll(f => f.isClear); } }
+
+	/// <summary>
 	/// Still locked, with every open limit met.
 	/// </summary>
 	public bool canOpen { get { return !isOpen && limits.TrueForAll(l => l.isOpen); } }
