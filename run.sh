@@ -8,5 +8,5 @@ dotnet stubs/Server/bin/Debug/net10.0/Server.dll 8080 8081 &
 server=$!
 trap 'kill $server' EXIT
 sleep 2
-dotnet player/bin/Debug/net10.0/Player.dll run/data --until "02 lobby" &&
-dotnet player/bin/Debug/net10.0/Player.dll run/data --until "02 lobby"
+dotnet player/bin/Debug/net10.0/Player.dll run/data --until "02 lobby" --frames 20000 &&
+dotnet player/bin/Debug/net10.0/Player.dll run/data --until "02 lobby" --frames 20000
