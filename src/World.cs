@@ -15,10 +15,16 @@ public class World
 	}
 
 	public string no { get { return data.no; } }
+	public int idx { get { return data.idx; } }
 	public string displayName { get { return data.displayName; } }
 	public List<OpenLimit> limits { get { return OpenLimitGroupSheet.sheet.GetLimits(data.open); } }
 	public bool isOpen { get { return status != WorldStatus.Lock; } }
 	public bool isClearOrPerfect { get { return status == WorldStatus.Clear; } }
+
+	/// <summary>
+	/// Open, not yet cleared, with every field of it cleared.
+	/// </summary>
+	public bool canClear { get { return isOpen && !isClearOrPerfect && Reef.user.record.GetFieldList(no).TrueForAll(f => f.isClear); } }
 
 	/// <summary>
 	/// Still locked, with every open limit met.
