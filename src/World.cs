@@ -24,7 +24,6 @@ public class World
 	/// <summary>
 	/// Open, not yet cleared, with every field of it cleared.
 	/// </summary>
-	public bool canClear { get { return isOpen && !isClearOrPerfect && Reef.user.record.GetFieldList(no).TrueForAll(f => f.isClear); } }
 
 	/// <summary>
 	/// Still locked, with every open limit met.
