@@ -22,10 +22,6 @@ public class World
 	public bool isClearOrPerfect { get { return status == WorldStatus.Clear; } }
 
 	/// <summary>
-	/// Open, not yet cleared, with every field of it cleared.
-	/// </summary>
-
-	/// <summary>
 	/// Still locked, with every open limit met.
 	/// </summary>
 	public bool canOpen { get { return !isOpen && limits.TrueForAll(l => l.isOpen); } }
