@@ -1,0 +1,112 @@
+using System;
+using System.IO;
+using StandIn;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.Video;
+using Xunit;
+
+// The start of the game through its scenes and their controllers, with the stand-in server.
+[Collection("engine")]
+public class StartTests : IDisposable
+{
+    StandInServer server;
+
+    public StartTests()
+    {
+        Play.Fresh();
+    }
+
+    public void Dispose()
+    {
+        if (server != null) server.Stop();
+        EngineLoop.Reset();
+    }
+
+    static string Active { get { return SceneManager.GetActiveScene().name; } }
+
+    void Serve(string replies = null)
+    {
+        server = StandInServer.Start(repliesFolder: replies);
+        var settings = Resources.Load<ReefSettings>("ReefSettings");
+        settings.__devServerUri = server.serverUri + "/";
+        settings.__devPatchServerUri = server.patchServerUri;
+        Reef.Initialize();
+        Reef.CleanUser();
+    }
+
+    [Fact]
+    public void LaunchReachesThePatchScene()
+    {
+        Serve();
+        SceneManager.LoadScene(ReefScene.START);
+        Assert.True(Play.Until(() => Active == ReefScene.PATCH));
+    }
+
+    [Theory]
+    [InlineData("1", PatchSceneState.Quit)]
+    [InlineData("0", PatchSceneState.Patch)]
+    public void ServerStatusClosesOrGoesOn(string isOut, PatchSceneState expected)
+    {
+        string replies = Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N"));
+        CopyDir(Path.Combine(AppContext.BaseDirectory, "replies"), replies);
+        File.WriteAllText(Path.Combine(replies, "etc", "getServerStatus.json"), "{\"is_out\":\"" + isOut + "\",\"msg\":\"maintenance\"}");
+        Serve(replies);
+        SceneManager.LoadScene(ReefScene.PATCH);
+        PatchScene scene = null;
+        Assert.True(Play.Until(() => (scene = UnityEngine.Object.FindObjectOfType<PatchScene>()) != null
+            && (scene.stateValue >= PatchSceneState.Init || UnityEngine.Object.FindObjectOfType<AlarmText>() != null)));
+        var notice = UnityEngine.Object.FindObjectOfType<AlarmText>();
+        Assert.Equal(isOut == "1", notice != null);
+        if (notice != null)
+        {
+            Assert.False(EngineLoop.quitRequested);
+            notice.OnClickOk();
+        }
+        Assert.True(Play.Until(() => scene.stateValue == expected));
+        Assert.Equal(isOut == "1", EngineLoop.quitRequested);
+    }
+
+    [Fact]
+    public void OpeningEndsOnATouch()
+    {
+        new GameObject("screen").AddComponent<ReefScreen>();
+        var scene = new GameObject("init").AddComponent<InitScene>();
+        var opening = new GameObject("opening").AddComponent<PanelOpening>();
+        opening.scene = scene;
+        opening.player = opening.gameObject.AddComponent<VideoPlayer>();
+        opening.player.clip = new VideoClip { length = 60 };
+        EngineLoop.RunFrames(5);
+        Assert.NotEqual(InitState.Complete, scene.stateValue);
+        Input.touchCount = 1;
+        Assert.True(Play.Until(() => scene.oldState == InitState.Complete || scene.stateValue == InitState.Complete, 60));
+    }
+
+    [Fact]
+    public void RestartReachesTheLobbyAgain()
+    {
+        Serve();
+        new GameObject("push").AddComponent<RemoteNotification>();
+        var signup = Reef.AddUser("restart");
+        Assert.True(Play.Until(() => signup.isDone));
+        var card = Reef.GetCardStartBattle("1021");
+        Assert.True(Play.Until(() => card.isDone));
+        SceneManager.LoadScene(ReefScene.RESTART);
+        RestartPanelComplete complete = null;
+        Assert.True(Play.Until(() => (complete = UnityEngine.Object.FindObjectOfType<RestartPanelComplete>()) != null));
+        Assert.Single(server.api.Received("init/initGameInfo"));
+        EngineLoop.RunFrames(2);
+        complete.OnTap();
+        Assert.True(Play.Until(() => Active == ReefScene.LOBBY));
+    }
+
+    static void CopyDir(string from, string to)
+    {
+        foreach (var f in Directory.GetFiles(from, "*", SearchOption.AllDirectories))
+        {
+            string dst = Path.Combine(to, Path.GetRelativePath(from, f));
+            Directory.CreateDirectory(Path.GetDirectoryName(dst));
+            File.Copy(f, dst);
+        }
+    }
+}
