@@ -25,4 +25,9 @@ public class World
 	/// Still locked, with every open limit met.
 	/// </summary>
 	public bool canOpen { get { return !isOpen && limits.TrueForAll(l => l.isOpen); } }
+
+	/// <summary>
+	/// Open, not cleared yet, and every field of it cleared.
+	/// </summary>
+	public bool canClear { get { return isOpen && !isClearOrPerfect && Reef.user.record.GetFieldList(no).TrueForAll(f => f.isClear); } }
 }
