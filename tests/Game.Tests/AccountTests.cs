@@ -7,7 +7,7 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
 
-// The account jobs (J1, J4, J5, J12, J13) through Reef, the request classes and NetworkManager,
+// The account jobs (J4, J5, J12, J13) through Reef, the request classes and NetworkManager,
 // against the game-server stand-in on a free loopback port.
 [Collection("engine")]
 public class AccountTests : IDisposable
@@ -65,21 +65,6 @@ public class AccountTests : IDisposable
         new GameObject("alarm").AddComponent<Alarm>();
         new GameObject("ask").AddComponent<Ask>();
         return new GameObject("system layer").AddComponent<SystemLayer>();
-    }
-
-    [Fact]
-    public void LaunchInitialisesNetworkStringsFilterAndKeys()
-    {
-        new GameObject("starter").AddComponent<GameStarter>();
-
-        Assert.True(SecInt._key >= 1000 && SecFloat._key >= 1000 && SecLong._key >= 1000);
-        Assert.True(GameString.HasString("label_warning"));
-        Assert.True(Curse.IsValidName("ab"));
-        Wait(() => SceneManager.GetActiveScene().name == "00 logo");
-
-        var req = Reef.GetUser();
-        Wait(() => req.isDone);
-        Assert.Single(server.api.Received("login_new/getUserInfo"));
     }
 
     [Theory]

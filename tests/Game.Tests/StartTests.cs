@@ -41,6 +41,7 @@ public class StartTests : IDisposable
         Serve();
         SceneManager.LoadScene(ReefScene.START);
         Assert.True(Play.Until(() => Active == ReefScene.PATCH));
+        Assert.True(SecInt._key >= 1000 && SecFloat._key >= 1000 && SecLong._key >= 1000);
     }
 
     [Theory]
