@@ -107,6 +107,19 @@ public class ModelTests : IDisposable
 	}
 
 	[Fact]
+	public void J27_HeroListKeepsItsSortAndClearsTheNewTags()
+	{
+		Send(Reef.AddCharacter("1021", "5001"));
+		Assert.True(Reef.user.characters["1021"].isNew);
+
+		MemberSort.Read(MemberSortSaveType.Normal).job = JobType.defender;
+		Assert.Equal(JobType.defender, MemberSort.Read(MemberSortSaveType.Normal).job);
+		Assert.Equal(JobType.all, MemberSort.Read(MemberSortSaveType.Normal, true).job);
+		Reef.user.characters.ClearNewTag();
+		Assert.False(Reef.user.characters.GetAllCharacters().Any(c => c.isNew));
+	}
+
+	[Fact]
 	public void J28_EnhanceRaisesTheHeroAndTakesTheGold()
 	{
 		Reef.user.gold = 5000;
