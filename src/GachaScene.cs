@@ -328,7 +328,7 @@ public class GachaScene : MonoBehaviour
         baseLayer.SetActive(true);
         SoundControl.PlayFxs("21005", 1f);
         PopupGachaResult.Show(req.response, this);
-        Reef.user.gameReporter.SetGameReport(GameReportType.Gacha, 1);
+        Reef.user.gameReporter.SetGameReport(GameReportType.Gacha);
     }
 
     public void OnClickSkip()
