@@ -13,7 +13,9 @@ public static class SceneTable
 
     // scene name -> the classes it holds, in the order they are created: ui first (controllers fade in
     // their Awake), then the scene's controller (its Awake hides the panels that wait for their step).
-    // Every scene but "-1 start" holds ui.
+    // Every scene but these holds ui: "-1 start", and the field and battle, which load into the area's scene and
+    // use its ui (their own would go, and take the static ui calls with them, when they unload).
+    static readonly string[] noUi = { "-1 start", "04 field", "05 battle" };
     static readonly string[][] scenes =
     {
         new[] { "-1 start", "GameStarter" },
@@ -27,7 +29,7 @@ public static class SceneTable
         new[] { "03 area", "AreaScene" },
         new[] { "03.1 area select", "AreaSelectScene" },
         new[] { "04 field", "FieldCamera", "FieldManager", "FieldCameraHandler", "FieldParty", "FieldHPBar", "UIField" },
-        new[] { "05 battle", "BattleManager", "BattleUI", "BattleResultUI", "BattleCameraManager", "BattleSkillEffect" },
+        new[] { "05 battle", "BattleManager", "BattleUI", "BattleResultUI", "BattleCameraManager", "BattleSkillEffect", "ImageWithAlpha", "UIMotion" },
         new[] { "06 gacha", "GachaScene" },
         new[] { "06.1 special shop", "SpecialShopScene" },
         new[] { "09.1 week lobby", "WeekLobby" },
@@ -47,6 +49,8 @@ public static class SceneTable
         new[] { "01.1 start battle", "StartBattleManager", "mainUI", "StartBattleUI" },
         new[] { "05 battle", "BattleManager", "mainUI", "BattleUI" },
         new[] { "05 battle", "BattleManager", "resultUI", "BattleResultUI" },
+        new[] { "05 battle", "BattleSkillEffect", "illust", "ImageWithAlpha" },
+        new[] { "05 battle", "BattleSkillEffect", "motion", "UIMotion" },
         new[] { "09.2 week battle", "WeekBattleManager", "mainUI", "BattleUI" },
         new[] { "09.2 week battle", "WeekBattleManager", "resultUI", "BattleResultUI" },
         new[] { "10.2 special battle", "SpecialBattleManager", "mainUI", "BattleUI" },
@@ -77,7 +81,7 @@ public static class SceneTable
         {
             var types = new List<Type>();
             var names = new List<string> { s[0] };
-            if (s[0] != "-1 start") names.AddRange(ui);
+            if (Array.IndexOf(noUi, s[0]) < 0) names.AddRange(ui);
             for (int i = 1; i < s.Length; i++) names.Add(s[i]);
             for (int i = 1; i < names.Count; i++)
             {

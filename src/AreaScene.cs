@@ -86,11 +86,11 @@ public class AreaScene : FSMManager<AreaState>
 	}
 
 	/// <summary>
-	/// Removes the battle scene; the field shows again.
+	/// Removes the battle scene; the field shows again. battle is kept: the field reads its
+	/// result (BattleOut).
 	/// </summary>
 	public IEnumerator UnloadBattle()
 	{
-		battle = null;
 		yield return SceneManager.UnloadSceneAsync(ReefScene.BATTLE);
 		field.SetActive(true);
 	}

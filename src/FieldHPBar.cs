@@ -11,6 +11,7 @@ public class FieldHPBar : MonoBehaviour
 	public Vector3 offset = new Vector3(0, 2f, 0);
 
 	FieldPlayer player;
+	bool bound;
 	Transform m_cachedTransform;
 
 	public Transform cachedTransform
@@ -27,11 +28,18 @@ public class FieldHPBar : MonoBehaviour
 	public void Init(FieldPlayer player)
 	{
 		this.player = player;
+		bound = true;
 		Refresh();
 	}
 
+	/// <summary>
+	/// A bar goes with its player; one not given a player yet (the field's template) waits.
+	/// </summary>
 	void LateUpdate()
 	{
+		if (!bound) {
+			return;
+		}
 		if (player == null) {
 			Destroy(gameObject);
 			return;

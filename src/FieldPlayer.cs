@@ -9,6 +9,7 @@ public class FieldPlayer : Player
 
 	public void SetAni(AniNo no)
 	{
+		if (animator == null) return;
 		animator.SetInteger("State", (int)no);
 	}
 }
