@@ -28,7 +28,7 @@ public static class SceneTable
         new[] { "03.1 area select", "AreaSelectScene" },
         new[] { "04 field", "FieldCamera", "FieldManager", "FieldCameraHandler", "FieldParty", "FieldHPBar", "UIField" },
         new[] { "05 battle", "BattleManager", "BattleUI", "BattleResultUI", "BattleCameraManager", "BattleSkillEffect" },
-        new[] { "06 gacha", "GachaScene" },
+        new[] { "06 gacha", "GachaScene", "Protocols.UIGachaInfo", "Protocols.UIGachaItemList", "GachaCamera" },
         new[] { "06.1 special shop", "SpecialShopScene" },
         new[] { "09.1 week lobby", "WeekLobby" },
         new[] { "09.2 week battle", "WeekBattleManager", "BattleUI", "BattleResultUI", "BattleCameraManager", "BattleSkillEffect" },
@@ -70,6 +70,15 @@ public static class SceneTable
         new object[] { "01.1 start battle", "StartBattleManager", "sound", "bgm_field" },
     };
 
+    // scene, holder class, array field, how many the scene holds, the engine part each one carries (or null), where
+    // the code indexes into them: blank objects under the holder (the field's element type on each)
+    static readonly object[][] arrays =
+    {
+        new object[] { "02 lobby", "LobbyCharacterViewer", "seats", 5, null },
+        new object[] { "06 gacha", "GachaScene", "boxes", 7, typeof(Animator) },
+        new object[] { "06 gacha", "GachaScene", "effects", 3, null },
+    };
+
     public static void Register()
     {
         var missing = new SortedSet<string>();
@@ -99,6 +108,8 @@ public static class SceneTable
         }
         foreach (var s in scenes)
             if (s[0] != "-1 start") SceneManager.Arrange(s[0], ArrangeLayers);
+        foreach (var a in arrays)
+            if (Find((string)a[1]) != null) SceneManager.Arrange((string)a[0], made => Fill(made, a));
         foreach (var v in values)
         {
             Type holder = Find((string)v[1]);
@@ -128,6 +139,29 @@ public static class SceneTable
                     field.SetValue(c, Resources.Load("popup " + field.FieldType.Name.ToLower(), field.FieldType));
                 }
             }
+    }
+
+    // One row of arrays: the blank objects under the scene's holder, set as its array field.
+    static void Fill(List<GameObject> made, object[] a)
+    {
+        Type t = Find((string)a[1]);
+        foreach (var go in made.ToArray())
+        {
+            Component c = go.GetComponent(t);
+            if (c == null) continue;
+            var field = t.GetField((string)a[2]);
+            Type et = field.FieldType.GetElementType();
+            var list = Array.CreateInstance(et, (int)a[3]);
+            for (int i = 0; i < list.Length; i++)
+            {
+                var child = new GameObject(a[2] + " " + i);
+                child.transform.SetParent(go.transform, false);
+                made.Add(child);
+                if (a[4] != null) child.AddComponent((Type)a[4]);
+                list.SetValue(et == typeof(GameObject) ? child : et == typeof(Transform) ? child.transform : (object)child.AddComponent(et), i);
+            }
+            field.SetValue(c, list);
+        }
     }
 
     public static Type Find(string name)

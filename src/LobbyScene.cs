@@ -18,7 +18,26 @@ public class LobbyScene : MonoBehaviour, IScene
 	void Start()
 	{
 		HideCharacterInfo();
+		SeatParty();
 		ReefScreen.FadeIn();
+	}
+
+	/// <summary>
+	/// Each hero of the main party stands on the viewer's seat of its slot, as the UIPlayer a tap
+	/// picks out (the seat's direct child, with the model's Player on it).
+	/// </summary>
+	void SeatParty()
+	{
+		Party party = Reef.user.parties.mainParty;
+		for (int i = 0; i < viewer.seats.Length; i++)
+		{
+			Transform seat = viewer.seats[i];
+			if (party[i] != null)
+				CoroutineRunner.Start(this, ReefUtil.LoadCharacter<Player>(party[i], p => {
+					p.transform.SetParent(seat, false);
+					p.gameObject.AddComponent<UIPlayer>();
+				}));
+		}
 	}
 
 	/// <summary>

@@ -1,0 +1,115 @@
+// The lobby and what it leads to (issue 9): the gacha draw (J46) and the lobby's character viewer (J64), from a
+// signed-up player whose heroes, parties and tables are loaded as the loading panel loads them, with the stand-in
+// server and the bundles of its patch server.
+using System;
+using System.Collections;
+using System.IO;
+using System.Linq;
+using Galrarel;
+using StandIn;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using Xunit;
+
+[Collection("engine")]
+public class LobbyTests : IDisposable
+{
+    readonly StandInServer server;
+
+    public LobbyTests()
+    {
+        string data = Play.Fresh();
+        server = Play.Server();
+        Resources.Load<ReefSettings>("ReefSettings").__devServerUri = server.serverUri;
+        PatchServer.uri = server.patchServerUri;
+        LocalPath.path = data;
+        DBPath.path = Path.Combine(Play.root, "src");
+        Reef.Initialize();
+        Reef.CleanUser();
+        new GameObject("push").AddComponent<RemoteNotification>();
+        bool done = false;
+        CoroutineRunner.Start(Load(), () => done = true);
+        Assert.True(Play.Until(() => done), "tables, bundles and the player");
+    }
+
+    public void Dispose()
+    {
+        server.Stop();
+        EngineLoop.Reset();
+    }
+
+    static IEnumerator Load()
+    {
+        var helper = new DBHelper();
+        yield return helper.Initialize();
+        foreach (IDataBox sheet in new IDataBox[] { ItemSheet.sheet, CharacterSheet.sheet, CharacterDetailSheet.sheet,
+            ExpSheet.sheet, RankInfoSheet.sheet })
+        {
+            yield return sheet.Load(helper);
+            sheet.Init();
+        }
+        yield return AssetBundleManager.Initialize(false);
+        yield return ImagePool.Prepare();
+        yield return ModelPool.Prepare();
+        yield return Reef.AddUser("tester");
+        yield return Reef.GetCharacters();
+        yield return Reef.GetParties();
+    }
+
+    static T Shown<T>() where T : Component
+    {
+        return UnityEngine.Object.FindObjectOfType<T>();
+    }
+
+    static void Lobby()
+    {
+        SceneManager.LoadScene(ReefScene.NEWCHAR);
+        Assert.True(Play.Until(() => Shown<LobbyScene>() != null), "the lobby");
+    }
+
+    [Fact]
+    public void J46_GachaDrawListsTheRepliedItems()
+    {
+        Lobby();
+        new GameObject("menu motion").AddComponent<UIMotionInterval>();
+        PopupMenuContents.ShowPopup(MenuContentsType.Shop).OnClickGachaShop();
+        GachaScene scene = null;
+        Assert.True(Play.Until(() => (scene = Shown<GachaScene>()) != null), "the gacha scene");
+        // The shop's ways to buy, as its prefab sets them up under the list.
+        var way = new GameObject("gacha 1").AddComponent<UIGachaItem>();
+        way.transform.SetParent(scene.gachaList.transform, false);
+        way.gachaNo = 1;
+        way.priceType = MoneyType.GOLD;
+        way.priceValue = 300;
+        Assert.True(Play.Until(() => scene.gachaList.loaded && GachaScene.canEscape), "the offers");
+        Reef.user.gold = 1000;
+        new GameObject("result list").AddComponent<UIItemResponseReward>();
+
+        scene.StartGacha(scene.boxIdx, scene.effIdx, way);
+        scene.OnClickSkip();
+        Assert.True(Play.Until(() => Shown<PopupGachaResult>() != null), "the result");
+
+        var sent = server.api.Received("shop/setBuyShopGacha.php").Single();
+        Assert.Equal("1", sent["gacha_id"]);
+        Assert.Equal(((int)MoneyType.GOLD).ToString(), sent["money_type"]);
+        var got = Shown<PopupGachaResult>().reward.i_list.Single();
+        Assert.NotNull(Reef.user.inventory.FindItem(got.item_no));
+        Assert.Equal(700, Reef.user.gold);
+    }
+
+    [Fact]
+    public void J64_TheLobbyViewerSeatsTheMainPartysHeroes()
+    {
+        Party party = Reef.user.parties.mainParty;
+        Assert.False(party.isEmpty);
+        Lobby();
+        var viewer = Shown<LobbyCharacterViewer>();
+        Assert.True(Play.Until(() => viewer.seats.Count(s => s.GetComponentInChildren<UIPlayer>() != null) == party.memberCount), "the heroes");
+        for (int i = 0; i < viewer.seats.Length; i++)
+        {
+            var hero = viewer.seats[i].GetComponentInChildren<UIPlayer>();
+            Assert.Equal(party[i] != null, hero != null);
+            if (hero != null) Assert.StartsWith(party[i].data.model_01, hero.name);
+        }
+    }
+}
