@@ -30,10 +30,10 @@ public static class SceneTable
         new[] { "05 battle", "BattleManager", "BattleUI", "BattleResultUI", "BattleCameraManager", "BattleSkillEffect" },
         new[] { "06 gacha", "GachaScene" },
         new[] { "06.1 special shop", "SpecialShopScene" },
-        new[] { "09.1 week lobby", "WeekLobby" },
-        new[] { "09.2 week battle", "WeekBattleManager", "BattleUI", "BattleResultUI", "BattleCameraManager", "BattleSkillEffect" },
-        new[] { "10.1 special lobby", "SpecialLobby" },
-        new[] { "10.2 special battle", "SpecialBattleManager", "BattleUI", "BattleResultUI", "BattleCameraManager", "BattleSkillEffect" },
+        new[] { "09.1 week lobby", "WeekLobby", "UIDays" },
+        new[] { "09.2 week battle", "WeekBattleManager", "BattleUI", "BattleResultUI", "BattleCameraManager", "BattleSkillEffect", "ImageWithAlpha", "UIMotion" },
+        new[] { "10.1 special lobby", "SpecialLobby", "UISpecialDungeonList" },
+        new[] { "10.2 special battle", "SpecialBattleManager", "BattleUI", "BattleResultUI", "BattleCameraManager", "BattleSkillEffect", "ImageWithAlpha", "UIMotion" },
     };
 
     // scene, holder class, field, class of the object it points at
@@ -49,8 +49,12 @@ public static class SceneTable
         new[] { "05 battle", "BattleManager", "resultUI", "BattleResultUI" },
         new[] { "09.2 week battle", "WeekBattleManager", "mainUI", "BattleUI" },
         new[] { "09.2 week battle", "WeekBattleManager", "resultUI", "BattleResultUI" },
+        new[] { "09.2 week battle", "BattleSkillEffect", "illust", "ImageWithAlpha" },
+        new[] { "09.2 week battle", "BattleSkillEffect", "motion", "UIMotion" },
         new[] { "10.2 special battle", "SpecialBattleManager", "mainUI", "BattleUI" },
         new[] { "10.2 special battle", "SpecialBattleManager", "resultUI", "BattleResultUI" },
+        new[] { "10.2 special battle", "BattleSkillEffect", "illust", "ImageWithAlpha" },
+        new[] { "10.2 special battle", "BattleSkillEffect", "motion", "UIMotion" },
     };
 
     // scene, holder class, the object's name and tag (null: untagged) where the code finds it by them

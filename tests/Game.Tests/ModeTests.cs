@@ -1,0 +1,109 @@
+using System;
+using System.Collections;
+using System.IO;
+using System.Linq;
+using Galrarel;
+using StandIn;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using Xunit;
+
+// The battle modes (issue 9): each from its lobby or popup handler, as a tap calls it, through its battle scene to the
+// end request the stand-in server receives.
+[Collection("engine")]
+public class ModeTests : IDisposable
+{
+    readonly StandInServer server;
+
+    public ModeTests()
+    {
+        string data = Play.Fresh();
+        server = Play.Server();
+        Resources.Load<ReefSettings>("ReefSettings").__devServerUri = server.serverUri;
+        Reef.Initialize();
+        Reef.CleanUser();
+        Reef.user.account.unum = "900001";
+        server.accounts.Add(new IssuedAccount { unum = "900001", id = "ID", pw = "PW", nname = "kai" });
+        PatchServer.uri = server.patchServerUri;
+        LocalPath.path = data;
+        DBPath.path = Path.Combine(Play.root, "src");
+        ReefPrefs.battleAuto = true;
+        for (int i = 0; i < 100; i++) Locker.Release();
+        Run(Load());
+        foreach (string no in new[] { "1021", "1051" })
+            Reef.user.AddorUpdateCharacter(new CharacterResponse { char_no = no, lv = 30, exp = ExpSheet.sheet.GetItem(30).char_exp, skill_lv_0 = 1 });
+        Reef.user.parties.SetParty(new PartyResponse { p_idx = 0, set = 1, char_no_0 = "1021", char_no_1 = "1051", status = PartyStatus.OPEN });
+    }
+
+    public void Dispose()
+    {
+        server.Stop();
+        EngineLoop.Reset();
+    }
+
+    static IEnumerator Load()
+    {
+        var helper = new DBHelper();
+        yield return helper.Initialize();
+        foreach (IDataBox sheet in new IDataBox[] { ConditionSheet.sheet, ItemSheet.sheet, CharacterSheet.sheet, CharacterDetailSheet.sheet,
+            SkillSheet.sheet, SkillDetailSheet.sheet, ExpSheet.sheet, RankInfoSheet.sheet, MapSheet.sheet, PenaltySheet.sheet,
+            FixMonGroupSheet.sheet, FixItemRewardSheet.sheet, WeekSheet.sheet, WeekDungeonSheet.sheet, WeekMonGroupSheet.sheet,
+            SpecialDungeonSheet.sheet, SpecialMonGroupSheet.sheet })
+        {
+            yield return sheet.Load(helper);
+            sheet.Init();
+        }
+        yield return AssetBundleManager.Initialize(false);
+        yield return ImagePool.Prepare();
+        yield return ModelPool.Prepare();
+    }
+
+    static void Run(IEnumerator routine)
+    {
+        bool done = false;
+        CoroutineRunner.Start(routine, () => done = true);
+        Assert.True(Play.Until(() => done), "timed out");
+    }
+
+    static T Find<T>() where T : UnityEngine.Object
+    {
+        T found = null;
+        Assert.True(Play.Until(() => (found = UnityEngine.Object.FindObjectOfType<T>()) != null, 5000),
+            typeof(T).Name + "\n" + string.Join("\n", EngineLoop.exceptions));
+        return found;
+    }
+
+    void Ended(string target, string status)
+    {
+        Assert.True(Play.Until(() => server.api.Received(target).Count > 0, 30000), target + "\n" + string.Join("\n", EngineLoop.exceptions));
+        Assert.Equal(status, server.api.Received(target).Last().query["status"]);
+    }
+
+    [Fact]
+    public void J52_WeekGateEntersTheBattleAndItsEndIsReported()
+    {
+        SceneManager.LoadScene(ReefScene.WEEK_LOBBY);
+        WeekLobby lobby = Find<WeekLobby>();
+        Assert.True(Play.Until(() => lobby.today == 1 && lobby.count == 3), string.Join("\n", EngineLoop.exceptions));
+        // The gate's tabs, as its prefab holds them: the popup takes the parts already in the scene.
+        new GameObject("tab").AddComponent<UIToggle>();
+        new GameObject("party tab").AddComponent<UIWeekPartyInfo>();
+        lobby.OnClickDifficulty(1);
+        Find<PopupWeekGate>().OnClickEnter();
+        Ended("week/setWeekEnd", "2");
+    }
+
+    [Fact]
+    public void J53_SpecialGateEntersTheBattleAndItsEndIsReported()
+    {
+        SceneManager.LoadScene(ReefScene.SPECIAL_LOBBY);
+        SpecialLobby lobby = Find<SpecialLobby>();
+        Assert.True(Play.Until(() => lobby.count == 3), string.Join("\n", EngineLoop.exceptions));
+        lobby.OnClickSlot(Find<UISpecialDungeonSlot>());
+        new GameObject("tab").AddComponent<UIToggle>();
+        new GameObject("tab contents").AddComponent<UISpecialContents>();
+        lobby.OnClickDifficulty(1);
+        Find<PopupSpecialGate>().OnClickEnter();
+        Ended("specialdungeon/setSpecialdungeonEnd", "2");
+    }
+}
