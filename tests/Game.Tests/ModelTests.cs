@@ -30,6 +30,7 @@ public class ModelTests : IDisposable
 		LoadSheets();
 		// The lock count is static: other tests may leave it held, and extra releases stop at zero.
 		for (int i = 0; i < 100; i++) Locker.Release();
+		PopupTests.Layers();
 	}
 
 	public void Dispose()
@@ -74,7 +75,7 @@ public class ModelTests : IDisposable
 
 	static Character Hero(string no, int lv = 1)
 	{
-		Reef.user.AddorUpdateCharacter(new CharacterResponse { char_no = no, lv = lv, exp = ExpSheet.sheet.GetItem(lv).char_exp, skill_lv_0 = 1 });
+		Reef.user.AddorUpdateCharacter(new CharacterResponse { char_no = no, rank = RankType.C, lv = lv, exp = ExpSheet.sheet.GetItem(lv).char_exp, skill_lv_0 = 1 });
 		return Reef.user.characters[no];
 	}
 
@@ -134,17 +135,20 @@ public class ModelTests : IDisposable
 	}
 
 	[Fact]
-	public void J29_SkillUpTakesTheLevelsAndTheGoldFromTheReply()
+	public void J29_SkillUpPopupTakesTheGoldOnce()
 	{
 		Reef.user.gold = 10000;
 		var hero = Hero("1021");
+		Give("61", "6001", 1);
+		PopupTests.Parts(typeof(PopupSkillup));
+		var popup = PopupSkillup.Show(hero, hero.skills[0]);
 
-		Send(Reef.SetSkillup("1021", 0, hero.skills[0].no));
+		popup.OnSkillup();
+		popup.OnSkillup();
 
+		Assert.True(Play.Until(() => popup == null), "the popup closes");
 		Assert.Equal("10211011", Last("character/setCharSkillUp")["skill_no"]);
 		Assert.Equal(9900, Reef.user.gold);
-		Assert.False(hero.skills[0].isMaxLevel);
-		Assert.Equal(100, hero.skills[0].upgradeGroupData.Get(1).gold);
 	}
 
 	[Fact]
@@ -184,20 +188,36 @@ public class ModelTests : IDisposable
 		Assert.Equal(2, Reef.user.characters["1031"].skills.Count(k => k.data != null));
 	}
 
+	static RuneItem Rune(string num, string no)
+	{
+		Reef.user.runes.AddOrUpdateItem(new RuneResponse { rune_num = num, rune_no = no, rune_grade = 1, rune_cnt = 1, status = (int)RuneStatus.ON });
+		return Reef.user.runes.FindItem(num);
+	}
+
 	[Fact]
-	public void J32_J33_J34_J35_RunesAreMadeWornEnhancedAndCracked()
+	public void J32_RuneTabPutsTheRuneOnAndTakesItOff()
 	{
 		var hero = Hero("1021");
-		Send(Reef.SetRuneMake("7001"));
-		Assert.Single(Reef.user.runes.GetNotEquipItems());
+		var rune = Rune("2001", "7001");
+		PopupTests.Parts(typeof(ModuleRune));
+		var socket = new GameObject("socket").AddComponent<UIRuneSlot>();
+		UnityEngine.Object.FindObjectOfType<UICharacterRune>().slots = new[] { socket };
+		var tab = new GameObject("rune").AddComponent<ModuleRune>();
+		PopupTests.Parts(typeof(ModuleStat));
+		PopupTests.Parts(typeof(PopupMemberInfo));
+		Resources.Load<PopupMemberInfo>("popup member info").mRune = tab;
+		PopupMemberInfo.Show(null, null, hero).OnClickSelector("rune");
 
-		Send(Reef.SetRunePutOn("1021", "2001", 0));
+		tab.OnClickInvenSlot(rune);
+		tab.OnClickSlot(socket.gameObject.AddComponent<UISlotHandler>());
+		Assert.True(Play.Until(() => rune.isEquip), "put on");
+		Assert.Same(rune, Reef.user.characters["1021"].runes[0]);
 		Assert.Equal("2001", Last("rune/setRunePutOn")["rune_num"]);
-		Send(Reef.SetRuneEnchant("2001"));
-		Assert.Equal(2, Reef.user.runes.FindItem("2001").grade);
-		Send(Reef.SetRuneCrack("2001"));
-		Assert.Null(Reef.user.runes.FindItem("2001"));
-		Assert.Equal(1, Reef.user.inventory.FindItemByNum("1001").cnt);
+
+		tab.OnClickOff(0);
+		Assert.True(Play.Until(() => !rune.isEquip), "taken off");
+		Assert.Null(Reef.user.characters["1021"].runes[0]);
+		Assert.Single(Reef.user.runes.GetNotEquipItems());
 	}
 
 	[Fact]

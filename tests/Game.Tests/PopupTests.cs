@@ -61,7 +61,7 @@ public class PopupTests : IDisposable
     }
 
     // PopupLayer and SystemLayer as a scene's prefab holds them: each with its cover among its children.
-    static void Layers()
+    internal static void Layers()
     {
         var pgo = new GameObject("popup layer");
         pgo.SetActive(false);
@@ -89,7 +89,7 @@ public class PopupTests : IDisposable
 
     // The popup's parts of the game's own types are found among the objects already there (as the engine fills a
     // prefab): one of each that is not there yet.
-    static void Parts(Type popup)
+    internal static void Parts(Type popup)
     {
         for (Type t = popup; t != null && t != typeof(PopupBase); t = t.BaseType)
             foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.DeclaredOnly))
@@ -101,7 +101,7 @@ public class PopupTests : IDisposable
             }
     }
 
-    static T Shown<T>() where T : Component
+    internal static T Shown<T>() where T : Component
     {
         return UnityEngine.Object.FindObjectOfType<T>();
     }
