@@ -31,6 +31,7 @@ public class ModelTests : IDisposable
 		// The lock count is static: other tests may leave it held, and extra releases stop at zero.
 		for (int i = 0; i < 100; i++) Locker.Release();
 		PopupTests.Layers();
+		PopupTests.Parts(typeof(Shortage));
 	}
 
 	public void Dispose()
@@ -48,7 +49,8 @@ public class ModelTests : IDisposable
 			RankInfoSheet.sheet, SkillSheet.sheet, SkillUpgradeSheet.sheet, RuneInfoSheet.sheet, CardInfoSheet.sheet,
 			ExpeditionSheet.sheet, ExpeditionRefreshSheet.sheet, BoxItemSheet.sheet, TrainingSheet.sheet,
 			SoulPieceSheet.sheet, SoulPieceEnhanceSheet.sheet, SoulPieceEnhancePatternSheet.sheet,
-			AchieveInfoSheet.sheet, RelayQuestSheet.sheet, BattleItemSheet.sheet };
+			AchieveInfoSheet.sheet, RelayQuestSheet.sheet, BattleItemSheet.sheet, RuneEnchantSheet.sheet, RuneCrackSheet.sheet,
+			RuneMakeSheet.sheet };
 		foreach (var s in sheets) { Run(s.Load(helper)); s.Init(); }
 		Run(AssetBundleManager.Initialize(false));
 		Run(ImagePool.Prepare());
@@ -218,6 +220,51 @@ public class ModelTests : IDisposable
 		Assert.True(Play.Until(() => !rune.isEquip), "taken off");
 		Assert.Null(Reef.user.characters["1021"].runes[0]);
 		Assert.Single(Reef.user.runes.GetNotEquipItems());
+	}
+
+	[Fact]
+	public void J33_RuneEnhanceNeedsTheGoldThenGivesTheNextRune()
+	{
+		Reef.user.gold = 100;
+		PopupTests.Parts(typeof(PopupRuneEnhance));
+		var popup = PopupRuneEnhance.ShowPopup(RuneEnchantSheet.sheet.GetItem("7001"));
+		popup.OnEnhance();
+		EngineLoop.RunFrames(3);
+		Assert.Empty(server.api.Received("rune/setRuneEnchant"));
+
+		Reef.user.gold = 10000;
+		popup.OnEnhance();
+		Assert.True(Play.Until(() => popup == null), "the popup closes");
+		Assert.Equal("7001", Last("rune/setRuneEnchant")["base_no"]);
+		Assert.Equal("7002", Reef.user.runes.FindItem("2101").no);
+		Assert.Equal(9500, Reef.user.gold);
+	}
+
+	[Fact]
+	public void J34_RuneCrackTakesTheRuneAndGivesItsItems()
+	{
+		Rune("2001", "7001");
+		PopupTests.Parts(typeof(PopupRuneCrack));
+		var popup = PopupRuneCrack.ShowPopup(RuneCrackSheet.sheet.GetItem("7001"));
+		popup.OnCrack();
+
+		Assert.True(Play.Until(() => popup == null), "the popup closes");
+		Assert.Equal("7001", Last("rune/setRuneCrack")["rune_no"]);
+		Assert.Null(Reef.user.runes.FindItem("2001"));
+		Assert.Equal(2, Reef.user.inventory.FindItem("6001").cnt);
+	}
+
+	[Fact]
+	public void J35_RuneMakeAddsTheRuneForItsGold()
+	{
+		Reef.user.gold = 10000;
+		PopupTests.Parts(typeof(PopupRuneMakeConfirm));
+		var popup = PopupRuneMakeConfirm.ShowPopup(RuneMakeSheet.sheet.GetItem("7001"));
+		popup.OnMake();
+
+		Assert.True(Play.Until(() => popup == null), "the popup closes");
+		Assert.Equal("7001", Reef.user.runes.GetNotEquipItems().Single().no);
+		Assert.Equal(9000, Reef.user.gold);
 	}
 
 	[Fact]
