@@ -43,7 +43,7 @@ public class PopupTests : IDisposable
         Assert.True(Play.Until(() => req.keepWaiting == false) && !req.isError, "sign-up");
     }
 
-    // The images the screens show (the stand-in patch server's bundles), once signed up.
+    // The images and models the screens show (the stand-in patch server's bundles), once signed up.
     void Images()
     {
         PatchServer.uri = server.patchServerUri;
@@ -57,6 +57,23 @@ public class PopupTests : IDisposable
     {
         yield return AssetBundleManager.Initialize(false);
         yield return ImagePool.Prepare();
+        yield return ModelPool.Prepare();
+        done();
+    }
+
+    // The tables a job reads, from src/DB.
+    static void Sheets(params IDataBox[] sheets)
+    {
+        DBPath.path = System.IO.Path.Combine(Play.root, "src");
+        bool done = false;
+        CoroutineRunner.Start(Load(new DBHelper(), sheets, () => done = true));
+        Assert.True(Play.Until(() => done), "tables");
+    }
+
+    static System.Collections.IEnumerator Load(DBHelper helper, IDataBox[] sheets, Action done)
+    {
+        yield return helper.Initialize();
+        foreach (var s in sheets) { yield return s.Load(helper); s.Init(); }
         done();
     }
 
@@ -228,15 +245,20 @@ public class PopupTests : IDisposable
         var shop = Shown<PopupItemShop>();
         Assert.True(Play.Until(() => shop.IsInited()), "the goods are listed");
 
-        shop.OnClickBuy(0);
+        BuyShortThenPaid(() => shop.OnClickBuy(0), "shop/setBuyShopItem.php", 500);
+        Assert.Equal(400, Reef.user.ap);
+    }
+
+    // A buy the player cannot pay opens the shortage notice and sends nothing; with ap it is bought and shown.
+    void BuyShortThenPaid(Action buy, string target, int ap)
+    {
+        buy();
         EngineLoop.RunFrames(3);
         Assert.NotNull(Shown<Shortage>());
-        Assert.Empty(server.api.Received("shop/setBuyShopItem.php"));
-
-        Reef.user.ap = 500;
-        shop.OnClickBuy(0);
+        Assert.Empty(server.api.Received(target));
+        Reef.user.ap = ap;
+        buy();
         Assert.True(Play.Until(() => Shown<PopupItemResponseReward>() != null), "the bought goods are shown");
-        Assert.Equal(400, Reef.user.ap);
     }
 
     [Fact]
@@ -314,5 +336,88 @@ public class PopupTests : IDisposable
         PopupNoticeBig.ShowPopup(new NoticeInfoResponse { banner_no = 3, url1 = "notice_3" }).OnClickBack();
         Assert.True(Play.Until(() => Shown<PopupNoticeBig>() == null, 30), "the notice closes");
         Assert.NotNull(Shown<PopupNoticeList>());
+    }
+
+    // J6: the signup panel's terms step.
+    [Fact]
+    public void TermsOkNeedsBothBoxesThenTheNicknameStepOpens()
+    {
+        var name = new GameObject("name").AddComponent<PopupUserName>();
+        var panel = new GameObject("signup").AddComponent<PanelSignup>();
+        Assert.StartsWith("利用規約", panel.termsText.text);
+        panel.termCheck = new GameObject("terms box").AddComponent<UIToggle>();
+        panel.pInfoCheck = new GameObject("personal box").AddComponent<UIToggle>();
+        // The prefab wires each box to SetOkButtonOn.
+        panel.termCheck.onValueChanged.AddListener(on => panel.SetOkButtonOn());
+        panel.pInfoCheck.onValueChanged.AddListener(on => panel.SetOkButtonOn());
+        panel.state = SignupState.Terms;
+        Assert.True(panel.popup.activeSelf);
+        Assert.False(name.gameObject.activeSelf);
+
+        panel.termCheck.isOn = true;
+        Assert.False(panel.termOkButton.interactable);
+        panel.pInfoCheck.isOn = true;
+        Assert.True(panel.termOkButton.interactable);
+        panel.termCheck.isOn = false;
+        Assert.False(panel.termOkButton.interactable);
+
+        panel.OnClickAgreeTerms();
+        Assert.Equal(SignupState.Signup, panel.state);
+        Assert.False(panel.popup.activeSelf);
+        Assert.True(name.gameObject.activeSelf);
+    }
+
+    // J24: the stat tab's episode button plays the episode's dialog, then claims its reward.
+    [Fact]
+    public void HeroEpisodePlaysThenItsRewardIsClaimed()
+    {
+        SignedUp();
+        Images();
+        Sheets(CharacterSheet.sheet, CharacterDetailSheet.sheet, CharacterEpisiodeSheet.sheet, ExpSheet.sheet, RankInfoSheet.sheet, ItemSheet.sheet);
+        Reef.user.AddorUpdateCharacter(new CharacterResponse { char_no = "1021", skill_lv_0 = 1 }, false);
+        new GameObject("stat").AddComponent<UICharacterStat>();
+        Parts(typeof(PopupMemberInfo));
+        Parts(typeof(PopupDialog));
+        Parts(typeof(PopupItemResponseReward));
+        var info = PopupMemberInfo.Show(null, null, Reef.user.characters["1021"]);
+        info.mStat.popup = info;
+        info.mStat.OnClickScenario();
+        ReadDialog();
+        Assert.True(Play.Until(() => Shown<PopupItemResponseReward>() != null), "the reward is shown");
+        Assert.Equal("1", server.api.Received("character/setCharEpisodeReward.php").Single()["order"]);
+        Assert.Equal(1, Reef.user.characters["1021"].ep_reward);
+        Assert.NotNull(Reef.user.inventory.FindItem("3004011"));
+    }
+
+    // J57: scene "06.1 special shop".
+    [Fact]
+    public void SpecialShopListsBuysAndResets()
+    {
+        SignedUp();
+        Parts(typeof(PopupSpecialShopReset));
+        Reef.user.lastSpecialShopReset = 0;
+        var shop = new GameObject("shop").AddComponent<SpecialShopScene>();
+        Assert.True(Play.Until(() => Reef.user.lastSpecialShopReset != 0), "the goods are listed");
+        EngineLoop.RunFrames(2);
+
+        Reef.user.ap = 50;
+        BuyShortThenPaid(() => shop.OnClickBuy(0), "shop/setBuySpecialItem.php", 150);
+        Assert.Equal("1", server.api.Received("shop/setBuySpecialItem.php").Single()["goods_no"]);
+        Assert.Equal(50, Reef.user.ap);
+
+        Reef.user.ap = 100;
+        shop.OnClickReset();
+        var reset = Shown<PopupSpecialShopReset>();
+        Assert.Equal("100", reset.moneyValue.text);
+        reset.OnClickOk();
+        Assert.True(Play.Until(() => Reef.user.specialResetCnt == 1), "the list is reset");
+        EngineLoop.RunFrames(2);
+        Assert.Equal("100", server.api.Received("shop/setSpecialShopReset.php").Single()["value"]);
+        Assert.Equal(0, Reef.user.ap);
+        // The reset's goods replace the list.
+        Reef.user.ap = 100;
+        shop.OnClickBuy(0);
+        Assert.True(Play.Until(() => server.api.Received("shop/setBuySpecialItem.php").Count == 2), "the new goods are bought");
+        Assert.Equal("2", server.api.Received("shop/setBuySpecialItem.php").Last()["goods_no"]);
     }
 }
