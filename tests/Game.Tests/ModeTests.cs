@@ -48,7 +48,7 @@ public class ModeTests : IDisposable
         foreach (IDataBox sheet in new IDataBox[] { ConditionSheet.sheet, ItemSheet.sheet, CharacterSheet.sheet, CharacterDetailSheet.sheet,
             SkillSheet.sheet, SkillDetailSheet.sheet, ExpSheet.sheet, RankInfoSheet.sheet, MapSheet.sheet, PenaltySheet.sheet,
             FixMonGroupSheet.sheet, FixItemRewardSheet.sheet, WeekSheet.sheet, WeekDungeonSheet.sheet, WeekMonGroupSheet.sheet,
-            SpecialDungeonSheet.sheet, SpecialMonGroupSheet.sheet })
+            SpecialDungeonSheet.sheet, SpecialMonGroupSheet.sheet, TowerSheet.sheet })
         {
             yield return sheet.Load(helper);
             sheet.Init();
@@ -105,5 +105,55 @@ public class ModeTests : IDisposable
         lobby.OnClickDifficulty(1);
         Find<PopupSpecialGate>().OnClickEnter();
         Ended("specialdungeon/setSpecialdungeonEnd", "2");
+    }
+
+    // The tower's lobby and battle are not in src (nothing calls SetTowerBattleStart/End): its entry popup hands
+    // on to onEnter only with a party, else it stays with a toast.
+    [Fact]
+    public void J50_TowerEnterGoesOnOnlyWithAParty()
+    {
+        var toast = new GameObject("toast").AddComponent<Toast>();
+        toast.pref = new GameObject("toast message").AddComponent<ToastMessage2>();
+        new GameObject("party").AddComponent<UIParty>();
+        new GameObject("rank").AddComponent<UIStar>();
+        new GameObject("penalty").AddComponent<UIPenaltyInfo>();
+        var tower = new Tower(TowerSheet.sheet.GetItem(1));
+        int entered = 0;
+        foreach (Party party in new[] { Reef.user.parties[0], Reef.user.towerParty })
+        {
+            var popup = PopupTowerEnter.Show(tower, party);
+            popup.onEnter = () => entered++;
+            popup.OnClickEnter();
+            Assert.Equal(1, entered);
+            Assert.Equal(party.memberCount > 0, toast.GetComponentInChildren<ToastMessage2>() == null);
+        }
+    }
+
+    // No colosseum lobby or battle is in src (nothing calls the match's start or end): its requests alone, the end
+    // naming the battle the start opened, with the result as the server's status.
+    [Fact]
+    public void J51_ColosseumEndNamesTheStartedBattleAndItsResult()
+    {
+        var start = Reef.SetColosseumBattleStart(1);
+        Assert.True(Play.Until(() => start.isDone) && !start.isError);
+        var info = new ColosseumBattleInfo { b_num = start.response.b_num, result = BattleResultType.Lose };
+        var end = Reef.SetColosseumBattleEnd(info);
+        Assert.True(Play.Until(() => end.isDone) && !end.isError);
+        var sent = server.api.Received("colosseum/setColosseumEnd").Last();
+        Assert.Equal(start.response.b_num.ToString(), sent["b_num"]);
+        Assert.Equal("3", sent["status"]);
+    }
+
+    // No world boss scene is in src; of its rules the battle keeps one: giving up a world boss counts as a win.
+    [Theory]
+    [InlineData(BattleKind.WorldBoss, BattleResultType.Win)]
+    [InlineData(BattleKind.Tower, BattleResultType.Giveup)]
+    public void J54_GivingUpAWorldBossCountsAsAWin(BattleKind kind, BattleResultType result)
+    {
+        var battle = new GameObject("battle").AddComponent<BattleManager>();
+        battle.info = new BattleInfo { kind = kind };
+        battle.OnClickGiveup();
+        Assert.Equal(result, battle.info.result);
+        Assert.Equal(BattleState.EXIT, battle.state);
     }
 }
