@@ -23,7 +23,7 @@ public static class SceneTable
         new[] { "01 restart", "RestartScene", "RestartPanelLoading", "RestartPanelComplete" },
         new[] { "01.1 start battle", "StartBattleManager", "StartBattleUI", "BattleCameraManager", "BattleSkillEffect" },
         new[] { "02.1 new char checker", "NewCharChecker" },
-        new[] { "02 lobby", "LobbyScene", "LobbyCharacterViewer", "MainUI", "Menu", "LocalNotification", "InApp", "ChatManager" },
+        new[] { "02 lobby", "LobbyScene", "LobbyCharacterViewer", "UIMotionInterval", "MainUI", "Menu", "LocalNotification", "InApp", "ChatManager" },
         new[] { "03 area", "AreaScene" },
         new[] { "03.1 area select", "AreaSelectScene" },
         new[] { "04 field", "FieldCamera", "FieldManager", "FieldCameraHandler", "FieldParty", "FieldHPBar", "UIField" },
@@ -79,6 +79,7 @@ public static class SceneTable
     static readonly object[][] arrays =
     {
         new object[] { "02 lobby", "LobbyCharacterViewer", "seats", 5, null },
+        new object[] { "02 lobby", "LobbyCharacterViewer", "focus", 5, null },
         new object[] { "06 gacha", "GachaScene", "boxes", 7, typeof(Animator) },
         new object[] { "06 gacha", "GachaScene", "effects", 3, null },
     };

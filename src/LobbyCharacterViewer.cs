@@ -153,7 +153,7 @@ public class LobbyCharacterViewer : MonoBehaviour
                 callback();
             });
             LeanTween.rotate(cam.gameObject, to.eulerAngles, moveTime).setEase(easeType);
-            LeanTween.value(cam.fieldOfView, targetFOV, moveTime).setEase(easeType);
+            LeanTween.value(cam.fieldOfView, targetFOV, moveTime).setEase(easeType).setOnUpdate((float fov) => cam.fieldOfView = fov);
         }
     }
 

@@ -71,7 +71,6 @@ public class LobbyTests : IDisposable
     public void J46_GachaDrawListsTheRepliedItems()
     {
         Lobby();
-        new GameObject("menu motion").AddComponent<UIMotionInterval>();
         PopupMenuContents.ShowPopup(MenuContentsType.Shop).OnClickGachaShop();
         GachaScene scene = null;
         Assert.True(Play.Until(() => (scene = Shown<GachaScene>()) != null), "the gacha scene");
@@ -111,5 +110,14 @@ public class LobbyTests : IDisposable
             Assert.Equal(party[i] != null, hero != null);
             if (hero != null) Assert.StartsWith(party[i].data.model_01, hero.name);
         }
+
+        // The focus on the first seat: the camera moves and narrows to it, and the hero's info replaces the menus.
+        viewer.focus[0].position = new Vector3(1, 2, 3);
+        viewer.MoveCamToTarget(0);
+        Assert.True(Play.Until(() => !viewer.IsLock), "the camera move");
+        Assert.Equal(viewer.focus[0].position, viewer.cam.transform.position);
+        Assert.Equal(viewer.focusFOV, viewer.cam.fieldOfView);
+        Assert.True(viewer.scene.characterInfo.activeSelf);
+        Assert.False(viewer.scene.lobbyUI.activeSelf);
     }
 }
