@@ -1,6 +1,6 @@
 // The host: sets the engine's data folder and src/Resources, registers the scene table, loads "-1 start"
 // (GameStarter) and runs frames until Application.Quit (or until the scene named by --until has loaded), printing
-// the engine's log and each scene as it loads; User answers what the game waits on. Usage: Player [dataFolder] [--until sceneName] [--frames n]
+// the engine's log and each scene as it loads; Person answers what the game waits on. Usage: Player [dataFolder] [--until sceneName] [--frames n]
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -26,7 +26,7 @@ public static class Program
         int settled = 0;
         EngineLoop.RunUntil(() =>
         {
-            User.Tap();
+            Person.Tap();
             string now = SceneManager.GetActiveScene().name;
             if (now != scene && now != "") Console.WriteLine("scene: " + (scene = now));
             // the scene asked for has run a few frames

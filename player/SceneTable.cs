@@ -21,19 +21,19 @@ public static class SceneTable
         new[] { "01 patch", "PatchScene", "PanelPatch", "TipManager", "RemoteNotification" },
         new[] { "01 init", "InitScene", "PanelLogin", "PanelSignup", "PopupUserName", "PanelLoading", "PanelOpening" },
         new[] { "01 restart", "RestartScene", "RestartPanelLoading", "RestartPanelComplete" },
-        new[] { "01.1 start battle", "StartBattleManager", "StartBattleUI", "BattleCameraManager", "BattleSkillEffect" },
+        new[] { "01.1 start battle", "StartBattleManager", "StartBattleUI", "StartBattleExit", "BattleCameraManager", "BattleSkillEffect", "UIMotion", "ImageWithAlpha" },
         new[] { "02.1 new char checker", "NewCharChecker" },
         new[] { "02 lobby", "LobbyScene", "LobbyCharacterViewer", "MainUI", "Menu", "LocalNotification", "InApp", "ChatManager" },
         new[] { "03 area", "AreaScene" },
         new[] { "03.1 area select", "AreaSelectScene" },
         new[] { "04 field", "FieldCamera", "FieldManager", "FieldCameraHandler", "FieldParty", "FieldHPBar", "UIField" },
-        new[] { "05 battle", "BattleManager", "BattleUI", "BattleResultUI", "BattleCameraManager", "BattleSkillEffect" },
+        new[] { "05 battle", "BattleManager", "BattleUI", "BattleResultUI", "BattleCameraManager", "BattleSkillEffect", "UIMotion", "ImageWithAlpha" },
         new[] { "06 gacha", "GachaScene" },
         new[] { "06.1 special shop", "SpecialShopScene" },
         new[] { "09.1 week lobby", "WeekLobby" },
-        new[] { "09.2 week battle", "WeekBattleManager", "BattleUI", "BattleResultUI", "BattleCameraManager", "BattleSkillEffect" },
+        new[] { "09.2 week battle", "WeekBattleManager", "BattleUI", "BattleResultUI", "BattleCameraManager", "BattleSkillEffect", "UIMotion", "ImageWithAlpha" },
         new[] { "10.1 special lobby", "SpecialLobby" },
-        new[] { "10.2 special battle", "SpecialBattleManager", "BattleUI", "BattleResultUI", "BattleCameraManager", "BattleSkillEffect" },
+        new[] { "10.2 special battle", "SpecialBattleManager", "BattleUI", "BattleResultUI", "BattleCameraManager", "BattleSkillEffect", "UIMotion", "ImageWithAlpha" },
     };
 
     // scene, holder class, field, class of the object it points at
@@ -51,6 +51,10 @@ public static class SceneTable
         new[] { "09.2 week battle", "WeekBattleManager", "resultUI", "BattleResultUI" },
         new[] { "10.2 special battle", "SpecialBattleManager", "mainUI", "BattleUI" },
         new[] { "10.2 special battle", "SpecialBattleManager", "resultUI", "BattleResultUI" },
+        new[] { "01.1 start battle", "BattleSkillEffect", "illust", "ImageWithAlpha" },
+        new[] { "05 battle", "BattleSkillEffect", "illust", "ImageWithAlpha" },
+        new[] { "09.2 week battle", "BattleSkillEffect", "illust", "ImageWithAlpha" },
+        new[] { "10.2 special battle", "BattleSkillEffect", "illust", "ImageWithAlpha" },
     };
 
     // scene, holder class, the object's name and tag (null: untagged) where the code finds it by them

@@ -27,7 +27,7 @@ public class StartTests : IDisposable
 
     void Serve(string replies = null)
     {
-        server = StandInServer.Start(repliesFolder: replies);
+        server = server ?? StandInServer.Start(repliesFolder: replies);
         var settings = Resources.Load<ReefSettings>("ReefSettings");
         settings.__devServerUri = server.serverUri + "/";
         settings.__devPatchServerUri = server.patchServerUri;
@@ -99,6 +99,43 @@ public class StartTests : IDisposable
         EngineLoop.RunFrames(2);
         complete.OnTap();
         Assert.True(Play.Until(() => Active == ReefScene.LOBBY));
+    }
+
+    // The README's run: GameStarter to the lobby, answered as a player taps; a first launch signs up and plays the
+    // opening battle, the next logs in and goes straight on.
+    [Fact]
+    public void FirstLaunchSignsUpAndTheNextLogsIn()
+    {
+        string data = Play.Fresh();
+        var first = Launch();
+        Assert.Contains(ReefScene.START_BATTLE, first);
+        Assert.Single(server.api.Received("login_new/addUserInfo"));
+        int logins = server.api.Received("login_new/getUserInfo").Count;
+        EngineLoop.Reset();
+        EngineLoop.Setup(data, Path.Combine(Play.root, "src", "Resources"));
+        SceneTable.Register();
+        var next = Launch();
+        Assert.DoesNotContain(ReefScene.START_BATTLE, next);
+        Assert.Single(server.api.Received("login_new/addUserInfo"));
+        Assert.Equal(logins + 1, server.api.Received("login_new/getUserInfo").Count);
+    }
+
+    System.Collections.Generic.List<string> Launch()
+    {
+        // a launch is a new process: the engine and the patch scene's once-a-process setup start over (not the
+        // asset bundles' lists, which the old observer's OnDestroy emptied: the new one throws until the first load)
+        Serve();
+        PatchScene.isInit = false;
+        var passed = new System.Collections.Generic.List<string>();
+        SceneManager.LoadScene(ReefScene.START);
+        Assert.True(Play.Until(() =>
+        {
+            Person.Tap();
+            if (!passed.Contains(Active)) passed.Add(Active);
+            return Active == ReefScene.LOBBY;
+        }, 20000));
+        Assert.All(EngineLoop.exceptions, e => Assert.Contains("AssetBundleObserver", e.StackTrace));
+        return passed;
     }
 
     static void CopyDir(string from, string to)

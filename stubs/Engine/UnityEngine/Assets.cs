@@ -177,7 +177,8 @@ namespace UnityEngine
             var go = new GameObject(name, true);
             if (type == typeof(GameObject)) return go;
             var c = go.AddRaw(type);
-            foreach (var a in go.components.ToArray()) Cloner.Fill(a, new List<GameObject>());
+            var made = new List<GameObject> { go };
+            foreach (var a in go.components.ToArray()) Cloner.Fill(a, made);
             return c;
         }
 

@@ -6,7 +6,7 @@ using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
 
-public static class User
+public static class Person
 {
     static readonly string name = "p" + Environment.TickCount % 100000;
     static object lastPatchState, lastBattleState;
@@ -38,7 +38,7 @@ public static class User
             Call(Find("StartBattleUI"), "OnSelectCharacter", "1021");
         lastBattleState = battleState;
         var exit = Find("StartBattleExit");
-        if (exit != null) Call(exit, "OnClickOk");
+        if (exit != null && battleState != null && battleState.ToString() == "EXIT") Call(exit, "OnClickOk");
         // a new hero's popup: close it
         var newHero = Find("PopupNewCharacter");
         if (newHero != null) Call(newHero, "OnClose");
