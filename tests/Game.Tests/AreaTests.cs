@@ -70,9 +70,6 @@ public class AreaTests : IDisposable
         var record = Reef.user.record;
         Reef.user.level = 10;
         record.GetArea("1010101").endCount = 1;
-        // The map popups' lists, which their prefabs hold.
-        new GameObject("worlds").AddComponent<UIWorldList>();
-        new GameObject("fields").AddComponent<UIFieldList>();
 
         Shortcut.TakeShortcut(ShortcutType.AREA);
         var worlds = Shown<PopupWorldSelect>();
