@@ -42,6 +42,8 @@ public class ModuleRankUp : ModuleCharacter {
     /// sheet lookup, so no cost row is fetched past the cap.
     /// </summary>
     void UpdatePanel() {
+        // The tab is switched on before it is given the hero: nothing to show until then.
+        if (selectedChar == null) return;
         msgMaxEnhance.SetActive(false);
         if (selectedChar != null && selectedChar.enhance >= ReefDefine.max_enhnace_lv) {
             contents.SetActive(false);

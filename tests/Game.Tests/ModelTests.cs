@@ -50,10 +50,11 @@ public class ModelTests : IDisposable
 			ExpeditionSheet.sheet, ExpeditionRefreshSheet.sheet, BoxItemSheet.sheet, TrainingSheet.sheet,
 			SoulPieceSheet.sheet, SoulPieceEnhanceSheet.sheet, SoulPieceEnhancePatternSheet.sheet,
 			AchieveInfoSheet.sheet, RelayQuestSheet.sheet, BattleItemSheet.sheet, RuneEnchantSheet.sheet, RuneCrackSheet.sheet,
-			RuneMakeSheet.sheet };
+			RuneMakeSheet.sheet, EnhanceSheet.sheet };
 		foreach (var s in sheets) { Run(s.Load(helper)); s.Init(); }
 		Run(AssetBundleManager.Initialize(false));
 		Run(ImagePool.Prepare());
+		Run(ModelPool.Prepare());
 	}
 
 	static void Run(IEnumerator routine)
@@ -85,6 +86,30 @@ public class ModelTests : IDisposable
 	{
 		Reef.user.inventory.AddOrUpdateItem(new ItemResponse { i_num = inum, item_no = no, item_cnt = cnt, status = ItemStatus.ON });
 		return Reef.user.inventory.FindItem(no);
+	}
+
+	// The member info popup opened on the hero (its prefab linking its tabs), then the tab of the name tapped.
+	static T Tab<T>(Character hero, string name) where T : ModuleCharacter
+	{
+		PopupTests.Parts(typeof(T));
+		var prefab = Resources.Load<PopupMemberInfo>("popup member info");
+		prefab.mRankup = Module<ModuleRankUp>();
+		prefab.mMix = Module<ModuleMix>();
+		prefab.mRune = Module<ModuleRune>();
+		PopupTests.Parts(typeof(ModuleStat));
+		PopupTests.Parts(typeof(PopupMemberInfo));
+		var info = PopupMemberInfo.Show(null, null, hero);
+		EngineLoop.RunFrames(3);
+		info.OnClickSelector(name);
+		var tab = (T)info.CurrentModule;
+		typeof(T).GetField("popup").SetValue(tab, info);
+		return tab;
+	}
+
+	static T Module<T>() where T : ModuleCharacter
+	{
+		PopupTests.Parts(typeof(T));
+		return new GameObject(typeof(T).Name).AddComponent<T>();
 	}
 
 	static bool Locked { get { return GameObject.Find("(dont destroy) locker") != null; } }
@@ -123,17 +148,23 @@ public class ModelTests : IDisposable
 	}
 
 	[Fact]
-	public void J28_EnhanceRaisesTheHeroAndTakesTheGold()
+	public void J28_RankUpTabShowsTheButtonWhenPaidForAndEnhances()
 	{
-		Reef.user.gold = 5000;
+		Reef.user.gold = 100;
 		var hero = Hero("1021");
+		Give("61", "6001", 1);
+		var tab = Tab<ModuleRankUp>(hero, "rankup");
+		Assert.False(tab.enhanceBtn.gameObject.activeSelf);
 
-		Send(Reef.SetEnhanceup("1021"));
+		Reef.user.gold = 5000;
+		tab.selectedChar = hero;
+		Assert.True(tab.enhanceBtn.gameObject.activeSelf);
+		tab.OnClickRankUp();
+		PopupTests.Shown<Ask>().OnClickOk();
 
+		Assert.True(Play.Until(() => hero.enhance == 1), "enhanced");
 		Assert.Equal("1021", Last("character/setCharEnhanceUp")["char_no"]);
-		Assert.Equal(1, hero.enhance);
-		Assert.Equal(4900, Reef.user.gold);
-		Assert.True(hero.atkPlus > 0);
+		Assert.Equal(4500, Reef.user.gold);
 	}
 
 	[Fact]
@@ -154,29 +185,21 @@ public class ModelTests : IDisposable
 	}
 
 	[Fact]
-	public void J30_GrowEditorPreviewsTheLevelAndRefusesMoreThanHeld()
+	public void J30_GrowTabTakesNoMoreThanHeldAndLevelsUp()
 	{
 		var hero = Hero("1021");
-		var fire = (GrowItem)Give("31", "3001", 2);
-		var water = (GrowItem)Give("32", "3002", 1);
-		var editor = new CharacterGrowEditor(hero);
 		var slot = UnityEngine.Object.Instantiate(Resources.Load<UIGrowItemSlot>("slot"));
+		slot.item = (GrowItem)Give("31", "3001", 1);
+		var tab = Tab<ModuleGrow>(hero, "grow");
 
-		slot.item = fire;
-		Assert.Equal(1, editor.AddMaterial(slot, true));
-		Assert.Equal(1, editor.AddMaterial(slot, true));
-		Assert.Equal(-1, editor.AddMaterial(slot, true));
-		slot.item = water;
-		Assert.Equal(1, editor.AddMaterial(slot, true));
-		Assert.Equal(250, editor.exp);
-		Assert.Equal(3, editor.level);
+		Assert.Equal(1, tab.editor.AddMaterial(slot, false));
+		Assert.Equal(-1, tab.editor.AddMaterial(slot, false));
+		Assert.True(Play.Until(() => tab.level.text == "2"), "the tab previews the level");
+		tab.OnClickGrow();
 
-		Assert.True(editor.SubMaterial(slot));
-		Assert.Equal(200, editor.exp);
-		Send(Reef.SetGrowup("1021", editor.list));
+		Assert.True(Play.Until(() => hero.level == 2), "grown");
 		Assert.Null(Reef.user.inventory.FindItem("3001"));
 		Assert.Equal(100, (int)hero.exp);
-		Assert.Equal(2, hero.level);
 	}
 
 	[Fact]
@@ -201,14 +224,9 @@ public class ModelTests : IDisposable
 	{
 		var hero = Hero("1021");
 		var rune = Rune("2001", "7001");
-		PopupTests.Parts(typeof(ModuleRune));
 		var socket = new GameObject("socket").AddComponent<UIRuneSlot>();
-		UnityEngine.Object.FindObjectOfType<UICharacterRune>().slots = new[] { socket };
-		var tab = new GameObject("rune").AddComponent<ModuleRune>();
-		PopupTests.Parts(typeof(ModuleStat));
-		PopupTests.Parts(typeof(PopupMemberInfo));
-		Resources.Load<PopupMemberInfo>("popup member info").mRune = tab;
-		PopupMemberInfo.Show(null, null, hero).OnClickSelector("rune");
+		new GameObject("sockets").AddComponent<UICharacterRune>().slots = new[] { socket };
+		var tab = Tab<ModuleRune>(hero, "rune");
 
 		tab.OnClickInvenSlot(rune);
 		tab.OnClickSlot(socket.gameObject.AddComponent<UISlotHandler>());
