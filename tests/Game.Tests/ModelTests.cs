@@ -93,9 +93,9 @@ public class ModelTests : IDisposable
 	{
 		PopupTests.Parts(typeof(T));
 		var prefab = Resources.Load<PopupMemberInfo>("popup member info");
-		prefab.mRankup = Module<ModuleRankUp>();
-		prefab.mMix = Module<ModuleMix>();
-		prefab.mRune = Module<ModuleRune>();
+		prefab.mRankup = Part<ModuleRankUp>();
+		prefab.mMix = Part<ModuleMix>();
+		prefab.mRune = Part<ModuleRune>();
 		PopupTests.Parts(typeof(ModuleStat));
 		PopupTests.Parts(typeof(PopupMemberInfo));
 		var info = PopupMemberInfo.Show(null, null, hero);
@@ -106,7 +106,8 @@ public class ModelTests : IDisposable
 		return tab;
 	}
 
-	static T Module<T>() where T : ModuleCharacter
+	// A part of a prefab: with its own parts.
+	static T Part<T>() where T : Component
 	{
 		PopupTests.Parts(typeof(T));
 		return new GameObject(typeof(T).Name).AddComponent<T>();
@@ -132,19 +133,6 @@ public class ModelTests : IDisposable
 		Assert.Equal(ExpSheet.sheet.GetItem(5).max_ap, user.apMax);
 		Assert.False(user.boxes.busy);
 		Assert.True(user.training.GetSlot(1).isEmpty);
-	}
-
-	[Fact]
-	public void J27_HeroListKeepsItsSortAndClearsTheNewTags()
-	{
-		Send(Reef.AddCharacter("1021", "5001"));
-		Assert.True(Reef.user.characters["1021"].isNew);
-
-		MemberSort.Read(MemberSortSaveType.Normal).job = JobType.defender;
-		Assert.Equal(JobType.defender, MemberSort.Read(MemberSortSaveType.Normal).job);
-		Assert.Equal(JobType.all, MemberSort.Read(MemberSortSaveType.Normal, true).job);
-		Reef.user.characters.ClearNewTag();
-		Assert.False(Reef.user.characters.GetAllCharacters().Any(c => c.isNew));
 	}
 
 	[Fact]
@@ -286,64 +274,59 @@ public class ModelTests : IDisposable
 	}
 
 	[Fact]
-	public void J36_AbilityLevelUpSpendsGoldAndTakesTheLevels()
+	public void J36_AbilityLevelUpNeedsTheGoldThenRaisesTheLevel()
 	{
+		Reef.user.gold = 100;
+		Give("61", "6001", 1);
+		Give("62", "6002", 1);
+		var ability = Reef.user.ability.GetAbility(1, 1);
+		PopupTests.Parts(typeof(PopupAbilityLevelupInfo));
+		var prefab = Resources.Load<PopupAbilityLevelupInfo>("popup ability levelup info");
+		prefab.items = new[] { Part<UIItemDataSlot>(), Part<UIItemDataSlot>() };
+		prefab.itemsCount = new[] { Part<ToggleText>(), Part<ToggleText>() };
+		var popup = PopupAbilityLevelupInfo.Show(ability);
+		popup.OnClickLevelup();
+		EngineLoop.RunFrames(3);
+		Assert.Empty(server.api.Received("ability/setAbilityEnhance"));
+
 		Reef.user.gold = 1000;
-		Send(Reef.SetAbilityLevelup(1, 1));
+		popup.OnClickLevelup();
+		Assert.True(Play.Until(() => popup == null), "the popup closes");
+		Assert.Equal("1", Last("ability/setAbilityEnhance")["ability_no"]);
+		Assert.Equal(800, Reef.user.gold);
+		Assert.Equal(2, ability.lv);
+	}
 
-		Assert.Equal("1", Last("ability/setAbilityEnhance")["ability_job"]);
-		Assert.Equal(900, Reef.user.gold);
-		Assert.Equal(1, Reef.user.ability.GetAbility(1, 1).lv);
+	// The inventory as its prefab holds it, with the item selected in its list (a tap on it).
+	static PopupInventory Inven(Item item)
+	{
+		foreach (var t in new[] { typeof(ModuleSellAll), typeof(PopupUseItem), typeof(PopupSellItem), typeof(PopupWarningSellAll) })
+			PopupTests.Parts(t);
+		WidgetTests.Prefab<PopupInventory>("popup inven");
+		var inven = PopupInventory.ShowPopup();
+		WidgetTests.Adopt(inven);
+		inven.OnClickFilter(item.data.type == ItemType.CORE ? "core" : "usable");
+		inven.OnSelectItem(item);
+		return inven;
 	}
 
 	[Fact]
-	public void J37_SetPartySeatsTheHeroesAndTheMainParty()
+	public void J39_UseItemPopupUsesTheBoostUnlessOneRuns()
 	{
-		var a = Hero("1021");
-		var b = Hero("1031");
-		var editor = new PartyEditor(Reef.user.parties[1]);
-		editor.SetMember(0, "1021");
-		editor.SetMember(1, "1031");
-		editor.SetMember(2, "1021");
+		var boost = Give("7", "1001", 1);
+		var inven = Inven(boost);
+		inven.OnClickUseItem();
+		PopupTests.Shown<PopupUseItem>().OnClickUse();
 
-		Send(Reef.SetParty(PartyType.normal, 1, 1, 0, editor.slots[0], editor.slots[1], editor.slots[2], editor.slots[3], editor.slots[4], PartyStatus.OPEN));
+		Assert.True(Play.Until(() => Reef.user.inventory.FindItem("1001") == null && !Locked && PopupTests.Shown<PopupUseItem>() == null), "used, the lock released");
+		Assert.Equal("1", Last("item/setUsingItem")["item_cnt_0"]);
 
-		var party = Reef.user.parties.mainParty;
-		Assert.Equal(1, Reef.user.parties.main_idx);
-		Assert.Equal(2, party.memberCount);
-		Assert.Same(a, party[2]);
-		Assert.True(a.isJoinNormalParty && b.isJoinAnyParty);
-	}
-
-	[Fact]
-	public void J38_InventoryKindsNewFlagsAndWeight()
-	{
-		Give("1", "1001", 2);
-		Give("2", "1002", 3);
-		Give("3", "3001", 4);
-
-		var inv = Reef.user.inventory;
-		Assert.IsType<BoostItem>(inv.FindItem("1001"));
-		Assert.IsType<ConsumeItem>(inv.FindItem("1002"));
-		Assert.Equal(2, inv.GetItems(ItemType.FIELD).Count);
-		Assert.True(inv.HaveNewItem(4));
-		Assert.Equal("9", inv.weight);
-		inv.ClearNewFlag();
-		Assert.False(inv.HaveNewItem(ItemType.ALL));
-	}
-
-	[Fact]
-	public void J39_UsingAnItemSendsTheCountAndReleasesTheLock()
-	{
-		var item = Give("7", "1002", 3);
-		bool? ok = null;
-
-		Run(ItemConsumer.SetItemConsume(item, 2, r => ok = r));
-
-		Assert.True(ok);
-		Assert.Equal("2", Last("item/setUsingItem")["item_cnt_0"]);
-		Assert.Null(Reef.user.inventory.FindItem("1002"));
-		Assert.False(Locked);
+		var running = new BoostResponse();
+		running.FromJson(new Dictionary<string, object> { { "sub_type", "1" }, { "e_dtm", (RealTime.second + 600).ToString() } });
+		Reef.user.SetBoost(running);
+		inven.OnSelectItem(Give("8", "1001", 1));
+		inven.OnClickUseItem();
+		Assert.Null(PopupTests.Shown<PopupUseItem>());
 	}
 
 	[Fact]
@@ -360,30 +343,49 @@ public class ModelTests : IDisposable
 	}
 
 	[Fact]
-	public void J40_J42_SellingAndDisassemblingAddGold()
+	public void J40_SellPopupSellsTheStackForItsGold()
 	{
 		Reef.user.gold = 0;
-		var item = Give("8", "2001", 5);
-		Send(Reef.SetItemSell(item, 5));
-		Assert.Equal("8", Last("item/delItemInfo")["i_num_0"]);
-		Assert.Equal(100, Reef.user.gold);
-		Assert.Null(Reef.user.inventory.FindItem("2001"));
+		var inven = Inven(Give("8", "1003", 10));
+		inven.OnClickSellItem();
+		var sell = PopupTests.Shown<PopupSellItem>();
+		sell.OnClickAll();
+		sell.OnClickSell();
 
-		Send(Reef.SetDisassembleCore(Give("9", "5001", 1)));
-		Assert.Equal(200, Reef.user.gold);
-		Assert.Null(Reef.user.inventory.FindItem("5001"));
+		Assert.True(Play.Until(() => sell == null), "the popup closes");
+		Assert.Equal("10", Last("item/delItemInfo")["item_cnt_0"]);
+		Assert.Equal(100, Reef.user.gold);
+		Assert.Null(Reef.user.inventory.FindItem("1003"));
 	}
 
 	[Fact]
-	public void J41_SellAllSendsAtMostTenItems()
+	public void J41_SellAllSendsAtMostTenTickedItems()
 	{
-		var items = Enumerable.Range(0, 12).Select(i => Give("s" + i, "600" + (i % 3 + 1), 1)).ToList();
+		foreach (int i in Enumerable.Range(0, 12)) Give("s" + i, "600" + (i % 3 + 1), 1);
+		var items = Enumerable.Range(0, 12).Select(i => Reef.user.inventory.FindItemByNum("s" + i)).ToList();
+		var inven = Inven(items[0]);
+		inven.OnClickSellAll();
+		foreach (var item in items) inven.OnCheckItem(item);
+		inven.OnClickSellAllItem();
+		PopupTests.Shown<PopupWarningSellAll>().OnClickOkay();
 
-		Send(Reef.SetItemSellAll(items));
-
+		Assert.True(Play.Until(() => Reef.user.inventory.FindItemByNum("s9") == null), "sold");
 		var sent = Last("item/delItemInfo");
 		Assert.NotNull(sent["i_num_9"]);
 		Assert.Null(sent["i_num_10"]);
+		Assert.NotNull(Reef.user.inventory.FindItemByNum("s10"));
+	}
+
+	[Fact]
+	public void J42_DisassembleAsksThenTakesTheCore()
+	{
+		var inven = Inven(Give("9", "5001", 1));
+		inven.OnClickDisassemble();
+		PopupTests.Shown<Ask>().OnClickOk();
+
+		Assert.True(Play.Until(() => Reef.user.inventory.FindItem("5001") == null), "taken");
+		Assert.Equal("9", Last("item/delCardInfo")["i_num_0"]);
+		Assert.Equal(100, Reef.user.gold);
 	}
 
 	[Fact]

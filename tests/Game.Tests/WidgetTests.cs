@@ -63,7 +63,7 @@ public class WidgetTests
 
     // Unity builds a popup from its prefab, parts included; here the popup's prefab gets a fresh part in the
     // scene for every widget or module it holds, which the shown popup then takes as its children.
-    static void Prefab<T>(string name) where T : Component
+    internal static void Prefab<T>(string name) where T : Component
     {
         var prefab = Resources.Load<T>(name);
         foreach (var f in typeof(T).GetFields(BindingFlags.Public | BindingFlags.Instance))
@@ -71,7 +71,7 @@ public class WidgetTests
                 f.SetValue(prefab, new GameObject(f.Name).AddComponent(f.FieldType));
     }
 
-    static void Adopt(Component popup)
+    internal static void Adopt(Component popup)
     {
         foreach (var f in popup.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance))
         {
