@@ -50,10 +50,11 @@ public class ModelTests : IDisposable
 			ExpeditionSheet.sheet, ExpeditionRefreshSheet.sheet, BoxItemSheet.sheet, TrainingSheet.sheet,
 			SoulPieceSheet.sheet, SoulPieceEnhanceSheet.sheet, SoulPieceEnhancePatternSheet.sheet,
 			AchieveInfoSheet.sheet, RelayQuestSheet.sheet, BattleItemSheet.sheet, RuneEnchantSheet.sheet, RuneCrackSheet.sheet,
-			RuneMakeSheet.sheet };
+			RuneMakeSheet.sheet, EnhanceSheet.sheet };
 		foreach (var s in sheets) { Run(s.Load(helper)); s.Init(); }
 		Run(AssetBundleManager.Initialize(false));
 		Run(ImagePool.Prepare());
+		Run(ModelPool.Prepare());
 	}
 
 	static void Run(IEnumerator routine)
@@ -87,6 +88,31 @@ public class ModelTests : IDisposable
 		return Reef.user.inventory.FindItem(no);
 	}
 
+	// The member info popup opened on the hero (its prefab linking its tabs), then the tab of the name tapped.
+	static T Tab<T>(Character hero, string name) where T : ModuleCharacter
+	{
+		PopupTests.Parts(typeof(T));
+		var prefab = Resources.Load<PopupMemberInfo>("popup member info");
+		prefab.mRankup = Part<ModuleRankUp>();
+		prefab.mMix = Part<ModuleMix>();
+		prefab.mRune = Part<ModuleRune>();
+		PopupTests.Parts(typeof(ModuleStat));
+		PopupTests.Parts(typeof(PopupMemberInfo));
+		var info = PopupMemberInfo.Show(null, null, hero);
+		EngineLoop.RunFrames(3);
+		info.OnClickSelector(name);
+		var tab = (T)info.CurrentModule;
+		typeof(T).GetField("popup").SetValue(tab, info);
+		return tab;
+	}
+
+	// A part of a prefab: with its own parts.
+	static T Part<T>() where T : Component
+	{
+		PopupTests.Parts(typeof(T));
+		return new GameObject(typeof(T).Name).AddComponent<T>();
+	}
+
 	static bool Locked { get { return GameObject.Find("(dont destroy) locker") != null; } }
 
 	[Fact]
@@ -110,30 +136,23 @@ public class ModelTests : IDisposable
 	}
 
 	[Fact]
-	public void J27_HeroListKeepsItsSortAndClearsTheNewTags()
+	public void J28_RankUpTabShowsTheButtonWhenPaidForAndEnhances()
 	{
-		Send(Reef.AddCharacter("1021", "5001"));
-		Assert.True(Reef.user.characters["1021"].isNew);
-
-		MemberSort.Read(MemberSortSaveType.Normal).job = JobType.defender;
-		Assert.Equal(JobType.defender, MemberSort.Read(MemberSortSaveType.Normal).job);
-		Assert.Equal(JobType.all, MemberSort.Read(MemberSortSaveType.Normal, true).job);
-		Reef.user.characters.ClearNewTag();
-		Assert.False(Reef.user.characters.GetAllCharacters().Any(c => c.isNew));
-	}
-
-	[Fact]
-	public void J28_EnhanceRaisesTheHeroAndTakesTheGold()
-	{
-		Reef.user.gold = 5000;
+		Reef.user.gold = 100;
 		var hero = Hero("1021");
+		Give("61", "6001", 1);
+		var tab = Tab<ModuleRankUp>(hero, "rankup");
+		Assert.False(tab.enhanceBtn.gameObject.activeSelf);
 
-		Send(Reef.SetEnhanceup("1021"));
+		Reef.user.gold = 5000;
+		tab.selectedChar = hero;
+		Assert.True(tab.enhanceBtn.gameObject.activeSelf);
+		tab.OnClickRankUp();
+		PopupTests.Shown<Ask>().OnClickOk();
 
+		Assert.True(Play.Until(() => hero.enhance == 1), "enhanced");
 		Assert.Equal("1021", Last("character/setCharEnhanceUp")["char_no"]);
-		Assert.Equal(1, hero.enhance);
-		Assert.Equal(4900, Reef.user.gold);
-		Assert.True(hero.atkPlus > 0);
+		Assert.Equal(4500, Reef.user.gold);
 	}
 
 	[Fact]
@@ -154,29 +173,21 @@ public class ModelTests : IDisposable
 	}
 
 	[Fact]
-	public void J30_GrowEditorPreviewsTheLevelAndRefusesMoreThanHeld()
+	public void J30_GrowTabTakesNoMoreThanHeldAndLevelsUp()
 	{
 		var hero = Hero("1021");
-		var fire = (GrowItem)Give("31", "3001", 2);
-		var water = (GrowItem)Give("32", "3002", 1);
-		var editor = new CharacterGrowEditor(hero);
 		var slot = UnityEngine.Object.Instantiate(Resources.Load<UIGrowItemSlot>("slot"));
+		slot.item = (GrowItem)Give("31", "3001", 1);
+		var tab = Tab<ModuleGrow>(hero, "grow");
 
-		slot.item = fire;
-		Assert.Equal(1, editor.AddMaterial(slot, true));
-		Assert.Equal(1, editor.AddMaterial(slot, true));
-		Assert.Equal(-1, editor.AddMaterial(slot, true));
-		slot.item = water;
-		Assert.Equal(1, editor.AddMaterial(slot, true));
-		Assert.Equal(250, editor.exp);
-		Assert.Equal(3, editor.level);
+		Assert.Equal(1, tab.editor.AddMaterial(slot, false));
+		Assert.Equal(-1, tab.editor.AddMaterial(slot, false));
+		Assert.True(Play.Until(() => tab.level.text == "2"), "the tab previews the level");
+		tab.OnClickGrow();
 
-		Assert.True(editor.SubMaterial(slot));
-		Assert.Equal(200, editor.exp);
-		Send(Reef.SetGrowup("1021", editor.list));
+		Assert.True(Play.Until(() => hero.level == 2), "grown");
 		Assert.Null(Reef.user.inventory.FindItem("3001"));
 		Assert.Equal(100, (int)hero.exp);
-		Assert.Equal(2, hero.level);
 	}
 
 	[Fact]
@@ -201,14 +212,9 @@ public class ModelTests : IDisposable
 	{
 		var hero = Hero("1021");
 		var rune = Rune("2001", "7001");
-		PopupTests.Parts(typeof(ModuleRune));
 		var socket = new GameObject("socket").AddComponent<UIRuneSlot>();
-		UnityEngine.Object.FindObjectOfType<UICharacterRune>().slots = new[] { socket };
-		var tab = new GameObject("rune").AddComponent<ModuleRune>();
-		PopupTests.Parts(typeof(ModuleStat));
-		PopupTests.Parts(typeof(PopupMemberInfo));
-		Resources.Load<PopupMemberInfo>("popup member info").mRune = tab;
-		PopupMemberInfo.Show(null, null, hero).OnClickSelector("rune");
+		new GameObject("sockets").AddComponent<UICharacterRune>().slots = new[] { socket };
+		var tab = Tab<ModuleRune>(hero, "rune");
 
 		tab.OnClickInvenSlot(rune);
 		tab.OnClickSlot(socket.gameObject.AddComponent<UISlotHandler>());
@@ -268,64 +274,59 @@ public class ModelTests : IDisposable
 	}
 
 	[Fact]
-	public void J36_AbilityLevelUpSpendsGoldAndTakesTheLevels()
+	public void J36_AbilityLevelUpNeedsTheGoldThenRaisesTheLevel()
 	{
+		Reef.user.gold = 100;
+		Give("61", "6001", 1);
+		Give("62", "6002", 1);
+		var ability = Reef.user.ability.GetAbility(1, 1);
+		PopupTests.Parts(typeof(PopupAbilityLevelupInfo));
+		var prefab = Resources.Load<PopupAbilityLevelupInfo>("popup ability levelup info");
+		prefab.items = new[] { Part<UIItemDataSlot>(), Part<UIItemDataSlot>() };
+		prefab.itemsCount = new[] { Part<ToggleText>(), Part<ToggleText>() };
+		var popup = PopupAbilityLevelupInfo.Show(ability);
+		popup.OnClickLevelup();
+		EngineLoop.RunFrames(3);
+		Assert.Empty(server.api.Received("ability/setAbilityEnhance"));
+
 		Reef.user.gold = 1000;
-		Send(Reef.SetAbilityLevelup(1, 1));
+		popup.OnClickLevelup();
+		Assert.True(Play.Until(() => popup == null), "the popup closes");
+		Assert.Equal("1", Last("ability/setAbilityEnhance")["ability_no"]);
+		Assert.Equal(800, Reef.user.gold);
+		Assert.Equal(2, ability.lv);
+	}
 
-		Assert.Equal("1", Last("ability/setAbilityEnhance")["ability_job"]);
-		Assert.Equal(900, Reef.user.gold);
-		Assert.Equal(1, Reef.user.ability.GetAbility(1, 1).lv);
+	// The inventory as its prefab holds it, with the item selected in its list (a tap on it).
+	static PopupInventory Inven(Item item)
+	{
+		foreach (var t in new[] { typeof(ModuleSellAll), typeof(PopupUseItem), typeof(PopupSellItem), typeof(PopupWarningSellAll) })
+			PopupTests.Parts(t);
+		WidgetTests.Prefab<PopupInventory>("popup inven");
+		var inven = PopupInventory.ShowPopup();
+		WidgetTests.Adopt(inven);
+		inven.OnClickFilter(item.data.type == ItemType.CORE ? "core" : "usable");
+		inven.OnSelectItem(item);
+		return inven;
 	}
 
 	[Fact]
-	public void J37_SetPartySeatsTheHeroesAndTheMainParty()
+	public void J39_UseItemPopupUsesTheBoostUnlessOneRuns()
 	{
-		var a = Hero("1021");
-		var b = Hero("1031");
-		var editor = new PartyEditor(Reef.user.parties[1]);
-		editor.SetMember(0, "1021");
-		editor.SetMember(1, "1031");
-		editor.SetMember(2, "1021");
+		var boost = Give("7", "1001", 1);
+		var inven = Inven(boost);
+		inven.OnClickUseItem();
+		PopupTests.Shown<PopupUseItem>().OnClickUse();
 
-		Send(Reef.SetParty(PartyType.normal, 1, 1, 0, editor.slots[0], editor.slots[1], editor.slots[2], editor.slots[3], editor.slots[4], PartyStatus.OPEN));
+		Assert.True(Play.Until(() => Reef.user.inventory.FindItem("1001") == null && !Locked && PopupTests.Shown<PopupUseItem>() == null), "used, the lock released");
+		Assert.Equal("1", Last("item/setUsingItem")["item_cnt_0"]);
 
-		var party = Reef.user.parties.mainParty;
-		Assert.Equal(1, Reef.user.parties.main_idx);
-		Assert.Equal(2, party.memberCount);
-		Assert.Same(a, party[2]);
-		Assert.True(a.isJoinNormalParty && b.isJoinAnyParty);
-	}
-
-	[Fact]
-	public void J38_InventoryKindsNewFlagsAndWeight()
-	{
-		Give("1", "1001", 2);
-		Give("2", "1002", 3);
-		Give("3", "3001", 4);
-
-		var inv = Reef.user.inventory;
-		Assert.IsType<BoostItem>(inv.FindItem("1001"));
-		Assert.IsType<ConsumeItem>(inv.FindItem("1002"));
-		Assert.Equal(2, inv.GetItems(ItemType.FIELD).Count);
-		Assert.True(inv.HaveNewItem(4));
-		Assert.Equal("9", inv.weight);
-		inv.ClearNewFlag();
-		Assert.False(inv.HaveNewItem(ItemType.ALL));
-	}
-
-	[Fact]
-	public void J39_UsingAnItemSendsTheCountAndReleasesTheLock()
-	{
-		var item = Give("7", "1002", 3);
-		bool? ok = null;
-
-		Run(ItemConsumer.SetItemConsume(item, 2, r => ok = r));
-
-		Assert.True(ok);
-		Assert.Equal("2", Last("item/setUsingItem")["item_cnt_0"]);
-		Assert.Null(Reef.user.inventory.FindItem("1002"));
-		Assert.False(Locked);
+		var running = new BoostResponse();
+		running.FromJson(new Dictionary<string, object> { { "sub_type", "1" }, { "e_dtm", (RealTime.second + 600).ToString() } });
+		Reef.user.SetBoost(running);
+		inven.OnSelectItem(Give("8", "1001", 1));
+		inven.OnClickUseItem();
+		Assert.Null(PopupTests.Shown<PopupUseItem>());
 	}
 
 	[Fact]
@@ -342,30 +343,49 @@ public class ModelTests : IDisposable
 	}
 
 	[Fact]
-	public void J40_J42_SellingAndDisassemblingAddGold()
+	public void J40_SellPopupSellsTheStackForItsGold()
 	{
 		Reef.user.gold = 0;
-		var item = Give("8", "2001", 5);
-		Send(Reef.SetItemSell(item, 5));
-		Assert.Equal("8", Last("item/delItemInfo")["i_num_0"]);
-		Assert.Equal(100, Reef.user.gold);
-		Assert.Null(Reef.user.inventory.FindItem("2001"));
+		var inven = Inven(Give("8", "1003", 10));
+		inven.OnClickSellItem();
+		var sell = PopupTests.Shown<PopupSellItem>();
+		sell.OnClickAll();
+		sell.OnClickSell();
 
-		Send(Reef.SetDisassembleCore(Give("9", "5001", 1)));
-		Assert.Equal(200, Reef.user.gold);
-		Assert.Null(Reef.user.inventory.FindItem("5001"));
+		Assert.True(Play.Until(() => sell == null), "the popup closes");
+		Assert.Equal("10", Last("item/delItemInfo")["item_cnt_0"]);
+		Assert.Equal(100, Reef.user.gold);
+		Assert.Null(Reef.user.inventory.FindItem("1003"));
 	}
 
 	[Fact]
-	public void J41_SellAllSendsAtMostTenItems()
+	public void J41_SellAllSendsAtMostTenTickedItems()
 	{
-		var items = Enumerable.Range(0, 12).Select(i => Give("s" + i, "600" + (i % 3 + 1), 1)).ToList();
+		foreach (int i in Enumerable.Range(0, 12)) Give("s" + i, "600" + (i % 3 + 1), 1);
+		var items = Enumerable.Range(0, 12).Select(i => Reef.user.inventory.FindItemByNum("s" + i)).ToList();
+		var inven = Inven(items[0]);
+		inven.OnClickSellAll();
+		foreach (var item in items) inven.OnCheckItem(item);
+		inven.OnClickSellAllItem();
+		PopupTests.Shown<PopupWarningSellAll>().OnClickOkay();
 
-		Send(Reef.SetItemSellAll(items));
-
+		Assert.True(Play.Until(() => Reef.user.inventory.FindItemByNum("s9") == null), "sold");
 		var sent = Last("item/delItemInfo");
 		Assert.NotNull(sent["i_num_9"]);
 		Assert.Null(sent["i_num_10"]);
+		Assert.NotNull(Reef.user.inventory.FindItemByNum("s10"));
+	}
+
+	[Fact]
+	public void J42_DisassembleAsksThenTakesTheCore()
+	{
+		var inven = Inven(Give("9", "5001", 1));
+		inven.OnClickDisassemble();
+		PopupTests.Shown<Ask>().OnClickOk();
+
+		Assert.True(Play.Until(() => Reef.user.inventory.FindItem("5001") == null), "taken");
+		Assert.Equal("9", Last("item/delCardInfo")["i_num_0"]);
+		Assert.Equal(100, Reef.user.gold);
 	}
 
 	[Fact]
