@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+
 /// <summary>
 /// An area of a field: its AreaSheet row (detail) and what the server keeps of it: the state,
 /// how often it was ended, and the mission counts. An area is ended once cleared at least once.
@@ -36,6 +38,12 @@ public class Area
 	public string bgm { get { return data.bgm; } }
 	public bool isHard { get { return data.hard_mode == 1; } }
 	public bool isEnd { get { return endCount > 0; } }
+	public List<OpenLimit> limits { get { return OpenLimitGroupSheet.sheet.GetLimits(data.open); } }
+
+	/// <summary>
+	/// Not open yet, with every open limit met.
+	/// </summary>
+	public bool canOpen { get { return status == AreaStatus.None && limits.TrueForAll(l => l.isOpen); } }
 
 	/// <summary>
 	/// The cells are the entry cell 0, then the cellCount cells that each hold a battle (the last

@@ -1,11 +1,13 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using Galrarel;
 using UnityEngine;
 
 /// <summary>
 /// The areas of a field (of the current mode: normal or hard). Picking an open area plays it;
-/// a closed one says it is not open yet. Field select goes back up the story map, keeping goLobby
+/// a closed one says it is not open yet. Areas whose open limits are met are opened on the server
+/// first (SetArea), as the world and field popups open theirs. Field select goes back up the story map, keeping goLobby
 /// and onCancel for the next popup, as the world and field popups do.
 /// </summary>
 [Version("v4")]
@@ -31,6 +33,23 @@ public class PopupAreaSelect : Popup<PopupAreaSelect>
 		if (field != null)
 			areas = field.areas.FindAll(a => a.isHard == Reef.hardMode);
 		ReefScreen.FadeIn();
+		CoroutineRunner.Start(CheckAreasAndOpen());
+	}
+
+	/// <summary>
+	/// One area's request after another; a refused one shows an alarm and the next goes on.
+	/// </summary>
+	IEnumerator CheckAreasAndOpen()
+	{
+		foreach (Area area in areas.FindAll(a => a.canOpen)) {
+			yield return NetworkCheck.Check();
+			var req = Reef.SetArea(area.world.no, area.field.no, area.no, AreaStatus.Open);
+			yield return req;
+			if (req.isError) {
+				yield return SessionCheck.Check(req.errorCode);
+				SystemLayer.ShowAlarm(GameString.GetString("label_error"), req.displayError);
+			}
+		}
 	}
 
 	public override bool IsInited()
