@@ -389,19 +389,26 @@ public class ModelTests : IDisposable
 	}
 
 	[Fact]
-	public void J43_BattlePocketIsSentAndTakenBack()
+	public void J43_PocketSlotTakesTheSelectedBattleItem()
 	{
 		Give("21", "2001", 3);
 		Reef.user.pocket.Init(2, new string[0]);
-		Reef.user.pocket.SetItem(0, "21");
-		Reef.user.pocket.SetItem(1, "21");
+		var seats = new List<UIPocketSlot> { Part<UIPocketSlot>(), Part<UIPocketSlot>(), Part<UIPocketSlot>() };
+		Resources.Load<PopupItemPocket>("popup item pocket").slots = seats;
+		WidgetTests.Prefab<PopupItemSelector>("popup item selector");
+		var pocket = PopupItemPocket.ShowPopup();
 
-		Send(Reef.SetBattleItem());
+		pocket.OnClickSlot(seats[2].gameObject.AddComponent<UISlotHandler>());
+		Assert.Null(PopupTests.Shown<PopupItemSelector>());
+		pocket.OnClickSlot(seats[1].gameObject.AddComponent<UISlotHandler>());
+		var selector = PopupTests.Shown<PopupItemSelector>();
+		selector.OnSelectItem(selector.list.GetItem(0));
+		selector.OnClickSelectItem();
 
-		Assert.Equal("0", Last("battle_item/setBattleItem")["i_num_0"]);
+		Assert.True(Play.Until(() => server.api.Received("battle_item/setBattleItem").Count > 0 && !Locked), "sent");
+		Assert.Equal("21", Last("battle_item/setBattleItem")["i_num_1"]);
 		Assert.Equal("21", Reef.user.pocket.GetSlot(1).inum);
 		Assert.Equal(3, (int)Reef.user.pocket.GetSlot(1).count);
-		Assert.True(Reef.user.pocket.GetSlot(2).isLock);
 	}
 
 	[Fact]
@@ -417,32 +424,54 @@ public class ModelTests : IDisposable
 	}
 
 	[Fact]
-	public void J47_J48_ExpeditionRunsOnTheServerClock()
+	public void J47_RenewingTheListCostsDoubleEachTimeAndNeedsTheMoney()
 	{
-		var hero = Hero("1021");
-		var exp = Reef.user.expedition;
-		exp.ResetExpeditions();
-		Assert.Equal(ExpeditionSheet.sheet.GetAllItems().Count, exp.GetExpeditionsToShow().Count);
-		var party = exp.parties[0];
-		party.SetMember(0, hero);
+		PopupTests.Parts(typeof(PopupRenewExpedition));
+		var popup = PopupExpedition.ShowPopup();
+		Reef.user.expedition.resetCount = 2;
+		Reef.user.tp = 0;
+		popup.OnClickRenewExpeditions();
+		PopupTests.Shown<PopupRenewExpedition>().OnClickOk();
+		EngineLoop.RunFrames(3);
+		Assert.Empty(server.api.Received("expedition/setBuyExpeditionList"));
 
-		Send(Reef.SetExpeditionStart("2", 0, party, 10));
-		exp.AddEndMissions("2");
-
-		var e = exp.GetDoingExpeditionOrNull(0);
-		Assert.Equal(ExpeditionState.Progress, e.state);
-		Assert.Equal(7200, e.data.time);
-		Assert.InRange(e.leftTime, 3590, 3600);
-		Assert.Equal(ExpeditionSheet.sheet.GetAllItems().Count, exp.GetExpeditionsToShow().Count);
-		Assert.True(hero.isOnExpedition);
-		Assert.Equal("10", Last("expedition/setExpeditionStart")["ap"]);
-
-		Send(Reef.SetExpeditionCancel(0));
-		Assert.Null(exp.GetDoingExpeditionOrNull(0));
+		Reef.user.tp = 100;
+		popup.OnClickRenewExpeditions();
+		Assert.True(Play.Until(() => PopupTests.Shown<PopupRenewExpedition>() != null), "asked again");
+		PopupTests.Shown<PopupRenewExpedition>().OnClickOk();
+		Assert.True(Play.Until(() => Reef.user.expedition.resetCount == 3), "renewed");
+		Assert.Equal("40", Last("expedition/setBuyExpeditionList")["value"]);
+		Assert.Equal(10000, Reef.user.gold);
 	}
 
 	[Fact]
-	public void J49_TrainingEarnsExpWithTheTimeSpent()
+	public void J48_ExpeditionStartsWithAHeroSeatedAndPaysTheAp()
+	{
+		var hero = Hero("1021");
+		Reef.user.ap = 100;
+		var exp = Reef.user.expedition;
+		exp.ResetExpeditions();
+		exp.parties[0].status = PartyStatus.OPEN;
+		var mission = exp.GetExpeditionsToShow().First(e => e.data.mission_no == "1");
+		var seat = Part<UIExpeditionPartyMemberSlot>();
+		Resources.Load<PopupExpeditionSetting>("popup expedition setting").slots = new[] { seat };
+		PopupTests.Parts(typeof(PopupMemberSelector));
+		var popup = PopupExpeditionSetting.ShowPopup(exp.parties[0], mission);
+		popup.OnClickStart();
+		EngineLoop.RunFrames(3);
+		Assert.Empty(server.api.Received("expedition/setExpeditionStart"));
+
+		popup.OnClickSlot(seat.gameObject.AddComponent<UISlotHandler>());
+		PopupTests.Shown<PopupMemberSelector>().onClickMember(hero);
+		popup.OnClickStart();
+		Assert.True(Play.Until(() => popup == null), "started");
+		Assert.Equal((5 + exp.parties[0].cost).ToString(), Last("expedition/setExpeditionStart")["ap"]);
+		Assert.Equal(ExpeditionState.Progress, exp.GetDoingExpeditionOrNull(0).state);
+		Assert.True(hero.isOnExpedition);
+	}
+
+	[Fact]
+	public void J49_TrainingEarnsExpWithTheTimeAndEndsForTitan()
 	{
 		var hero = Hero("1021");
 		var slot = Reef.user.training.GetSlot(2);
@@ -454,9 +483,13 @@ public class ModelTests : IDisposable
 		Assert.Equal(100, slot.currentExp);
 		Assert.True(slot.canEnd && !slot.isEnd);
 
-		Send(Reef.SetTrainingTitanEnd(2));
+		PopupTests.Parts(typeof(PopupTraining));
+		PopupTests.Parts(typeof(PopupTrainingStop));
+		PopupTraining.Show(slot).OnClickTitanEnd();
+		PopupTests.Shown<PopupTrainingStop>().OnClickOk();
+		Assert.True(Play.Until(() => slot.isEmpty), "ended");
 		Assert.Equal("2", Last("training/setTitanTrainingEnd")["train_idx"]);
-		Assert.True(slot.isEmpty);
+		Assert.False(hero.isTraining);
 	}
 
 	[Fact]
