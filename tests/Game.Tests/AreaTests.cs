@@ -116,7 +116,11 @@ public class AreaTests : IDisposable
         Assert.Equal("1010101", end["ano"]);
         Assert.Equal(Enumerable.Range(0, area.CellCount), cells.OrderBy(c => c));
         Assert.Equal(area.CellCount - 1, battles);
-        Shown<PopupItemResponseReward>();
+        var clear = Shown<PopupItemResponseReward>();
         Assert.Equal(1, area.endCount);
+        // The clear popup's ok goes back to the story map.
+        clear.OnClickOk();
+        Assert.True(Play.Until(() => Active == ReefScene.SELECT));
+        Shown<PopupWorldSelect>();
     }
 }
