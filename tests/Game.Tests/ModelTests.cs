@@ -31,6 +31,7 @@ public class ModelTests : IDisposable
 		// The lock count is static: other tests may leave it held, and extra releases stop at zero.
 		for (int i = 0; i < 100; i++) Locker.Release();
 		PopupTests.Layers();
+		new GameObject("screen").AddComponent<ReefScreen>();
 		PopupTests.Parts(typeof(Shortage));
 	}
 
@@ -116,13 +117,12 @@ public class ModelTests : IDisposable
 	static bool Locked { get { return GameObject.Find("(dont destroy) locker") != null; } }
 
 	[Fact]
-	public void J9_InitGameAndTheGettersFillTheUser()
+	public void J9_LoadingFillsTheUserThenGoesToTheOpening()
 	{
-		Send(Reef.InitGame());
-		Send(Reef.GetCharacters());
-		Send(Reef.GetParties());
-		Send(Reef.GetBoxInfo());
-		Send(Reef.GetTrainingInfo());
+		var scene = new GameObject("init").AddComponent<InitScene>();
+		scene.enabled = false;
+		var loading = new GameObject("loading").AddComponent<PanelLoading>();
+		Assert.True(Play.Until(() => scene.state == InitState.Opening), loading.error);
 
 		var user = Reef.user;
 		Assert.Equal(5, user.level);
@@ -191,14 +191,19 @@ public class ModelTests : IDisposable
 	}
 
 	[Fact]
-	public void J31_CoreCardOfAnUnheldHeroAddsIt()
+	public void J31_CoreCardsOfUnheldHeroesAddThemOneByOne()
 	{
-		var card = CardInfoSheet.sheet.GetItem("5002");
-		Send(Reef.AddCharacter(card.char_no, card.card_no));
+		Hero("1021");
+		PopupTests.Parts(typeof(PopupNewCharacter));
+		NewCharacterManager.CheckNewCore(new List<ItemResponse> { new ItemResponse { item_no = "5001" }, new ItemResponse { item_no = "5002" } });
 
+		Assert.True(Play.Until(() => PopupTests.Shown<PopupNewCharacter>() != null), "the new hero is shown");
 		Assert.Equal("5002", Last("character/addCharInfo")["item_no"]);
 		Assert.True(Reef.user.characters["1031"].isNew);
 		Assert.Equal(2, Reef.user.characters["1031"].skills.Count(k => k.data != null));
+		PopupTests.Shown<PopupNewCharacter>().OnClose();
+		EngineLoop.RunFrames(3);
+		Assert.Single(server.api.Received("character/addCharInfo"));
 	}
 
 	static RuneItem Rune(string num, string no)
@@ -411,13 +416,18 @@ public class ModelTests : IDisposable
 		Assert.Equal(3, (int)Reef.user.pocket.GetSlot(1).count);
 	}
 
+	// No box screen and no crafting screen are in the build (jobs.md J44, J45): through Reef.
 	[Fact]
-	public void J44_J45_BoxesOpenAndCraftingAddsItems()
+	public void J44_BoxStartsOpening()
 	{
 		Send(Reef.SetOpenBoxStart(1));
 		Assert.Equal("1", Last("box/setOpenBoxStart")["box_idx"]);
 		Assert.Equal(5, Reef.user.boxes.count);
+	}
 
+	[Fact]
+	public void J45_CraftingTakesTheGoldAndAddsTheItem()
+	{
 		Send(Reef.SetItemCraft("1"));
 		Assert.Equal(9900, Reef.user.gold);
 		Assert.NotNull(Reef.user.inventory.FindItemByNum("1001"));
@@ -507,12 +517,16 @@ public class ModelTests : IDisposable
 	}
 
 	[Fact]
-	public void J62_LoginStampGivesTheDayAndItems()
+	public void J62_LoginStampListsTheMonthAndChecksToday()
 	{
-		Send(Reef.SetLoginStamp());
+		Reef.user.loginStampDay = 3;
+		PopupTests.Parts(typeof(PopupLoginStamp));
+		var popup = PopupLoginStamp.ShowPopup(Reef.user.loginStampDay, false);
 
-		Assert.Equal(1, Reef.user.loginStampDay);
-		Assert.NotNull(Reef.user.inventory.FindItemByNum("1001"));
+		Assert.True(Play.Until(() => popup.stampList.loaded && !Locked), "listed");
+		Assert.True(popup.stampList.GetSlot(2).isChecked);
+		Assert.True(popup.stampList.GetSlot(3).isChecked);
+		Assert.False(popup.stampList.GetSlot(4).isChecked);
 	}
 
 	[Fact]
