@@ -5,8 +5,9 @@ using UnityEngine.SceneManagement;
 using Galrarel;
 
 /// <summary>
-/// Loads the battle into the area over the hidden field and starts it with the party against the
-/// cell's monsters (the last cell's are the boss). The battle's exit sets Field again.
+/// Loads the battle into the area over the hidden field and starts it with the area's members (who
+/// keep their hp from one battle to the next) against the cell's monsters (the last cell's are the
+/// boss). The battle's exit sets Field again.
 /// </summary>
 [Version("v4")]
 public class AreaStateBattle : AreaStateWork
@@ -28,7 +29,7 @@ public class AreaStateBattle : AreaStateWork
 		info.wave = 1;
 		info.waveCnt = 1;
 		info.sound = AreaScene.area.bgm;
-		info.team.Add(new BattleParty(scene.party, string.Empty));
+		info.team.Add(new BattleParty(scene.members));
 		info.enemy.Add(new BattleParty(scene.battleInfo));
 
 		scene.battle = BattleManager.me;

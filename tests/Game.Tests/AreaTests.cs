@@ -95,8 +95,8 @@ public class AreaTests : IDisposable
     [Fact]
     public void J21_TheAreaWalksItsCellsFightsAndEndsCleared()
     {
-        // The party's hero at level 20, fighting on its own; the field walks on by itself too.
-        Reef.user.AddorUpdateCharacter(new CharacterResponse { char_no = "1021", lv = 20, exp = ExpSheet.sheet.GetItem(20).char_exp, skill_lv_0 = 1 }, false);
+        // The party's hero at level 30, fighting on its own; the field walks on by itself too.
+        Reef.user.AddorUpdateCharacter(new CharacterResponse { char_no = "1021", lv = 30, exp = ExpSheet.sheet.GetItem(30).char_exp, skill_lv_0 = 1 }, false);
         ReefPrefs.battleAuto = true;
         UnityEngine.Random.InitState(21);
         var area = Reef.user.record.GetArea("1010101");
@@ -118,6 +118,9 @@ public class AreaTests : IDisposable
         Assert.Equal(area.CellCount - 1, battles);
         var clear = Shown<PopupItemResponseReward>();
         Assert.Equal(1, area.endCount);
+        // The hero went from battle to battle with the hp it had left.
+        var hero = Shown<AreaScene>().members.Single();
+        Assert.InRange(hero.hp, 1, hero.stat.hpMax - 1);
         // The clear popup's ok goes back to the story map.
         clear.OnClickOk();
         Assert.True(Play.Until(() => Active == ReefScene.SELECT));
