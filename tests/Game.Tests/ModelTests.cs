@@ -156,19 +156,27 @@ public class ModelTests : IDisposable
 	}
 
 	[Fact]
-	public void J29_SkillUpPopupTakesTheGoldOnce()
+	public void J29_SkillUpPopupNeedsTheItemsAndTakesTheGoldOnce()
 	{
 		Reef.user.gold = 10000;
 		var hero = Hero("1021");
-		Give("61", "6001", 1);
 		PopupTests.Parts(typeof(PopupSkillup));
-		var popup = PopupSkillup.Show(hero, hero.skills[0]);
+		var shy = PopupSkillup.Show(hero, hero.skills[0]);
+		shy.OnSkillup();
+		shy.OnSkillup();
+		EngineLoop.RunFrames(3);
+		Assert.Empty(server.api.Received("character/setCharSkillUp"));
+		shy.OnCancel();
 
+		Give("61", "6001", 1);
+		// Each popup widens its own frame.
+		Resources.Load<PopupSkillup>("popup skillup").wideFrame = Part<WideFrame>();
+		var popup = PopupSkillup.Show(hero, hero.skills[0]);
 		popup.OnSkillup();
 		popup.OnSkillup();
 
 		Assert.True(Play.Until(() => popup == null), "the popup closes");
-		Assert.Equal("10211011", Last("character/setCharSkillUp")["skill_no"]);
+		Assert.Equal("10211011", server.api.Received("character/setCharSkillUp").Single()["skill_no"]);
 		Assert.Equal(9900, Reef.user.gold);
 	}
 
@@ -335,7 +343,7 @@ public class ModelTests : IDisposable
 	}
 
 	[Fact]
-	public void J39_FailedOrEmptyUseReleasesTheLock()
+	public void ItemUseReleasesTheLockWhenItFailsOrHasNothing()
 	{
 		Run(ItemConsumer.SetItemAutoConsume(null, 1));
 		Assert.False(Locked);
