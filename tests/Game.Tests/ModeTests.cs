@@ -73,10 +73,15 @@ public class ModeTests : IDisposable
         return found;
     }
 
-    void Ended(string target, string status)
+    // The end request with the result; then a tap on the result screen goes back to the mode's lobby.
+    void Ended(string target, string status, string lobby)
     {
         Assert.True(Play.Until(() => server.api.Received(target).Count > 0, 30000), target + "\n" + string.Join("\n", EngineLoop.exceptions));
         Assert.Equal(status, server.api.Received(target).Last().query["status"]);
+        BattleResultUI result = null;
+        Assert.True(Play.Until(() => (result = UnityEngine.Object.FindObjectOfType<BattleResultUI>()) != null));
+        result.OnClickOk();
+        Assert.True(Play.Until(() => SceneManager.GetActiveScene().name == lobby && UnityEngine.Object.FindObjectOfType<BattleResultUI>() == null));
     }
 
     [Fact]
@@ -90,7 +95,7 @@ public class ModeTests : IDisposable
         new GameObject("party tab").AddComponent<UIWeekPartyInfo>();
         lobby.OnClickDifficulty(1);
         Find<PopupWeekGate>().OnClickEnter();
-        Ended("week/setWeekEnd", "2");
+        Ended("week/setWeekEnd", "2", ReefScene.WEEK_LOBBY);
     }
 
     [Fact]
@@ -104,7 +109,7 @@ public class ModeTests : IDisposable
         new GameObject("tab contents").AddComponent<UISpecialContents>();
         lobby.OnClickDifficulty(1);
         Find<PopupSpecialGate>().OnClickEnter();
-        Ended("specialdungeon/setSpecialdungeonEnd", "2");
+        Ended("specialdungeon/setSpecialdungeonEnd", "2", ReefScene.SPECIAL_LOBBY);
     }
 
     // The tower's lobby and battle are not in src (nothing calls SetTowerBattleStart/End): its entry popup hands
