@@ -52,13 +52,11 @@ public static class SceneTable
         new[] { "09.2 week battle", "WeekBattleManager", "mainUI", "BattleUI" },
         new[] { "09.2 week battle", "WeekBattleManager", "resultUI", "BattleResultUI" },
         new[] { "09.2 week battle", "BattleSkillEffect", "illust", "ImageWithAlpha" },
-        new[] { "09.2 week battle", "BattleSkillEffect", "motion", "UIMotion" },
         new[] { "10.2 special battle", "SpecialBattleManager", "mainUI", "BattleUI" },
         new[] { "10.2 special battle", "SpecialBattleManager", "resultUI", "BattleResultUI" },
         new[] { "01.1 start battle", "BattleSkillEffect", "illust", "ImageWithAlpha" },
         new[] { "05 battle", "BattleSkillEffect", "illust", "ImageWithAlpha" },
         new[] { "10.2 special battle", "BattleSkillEffect", "illust", "ImageWithAlpha" },
-        new[] { "10.2 special battle", "BattleSkillEffect", "motion", "UIMotion" },
     };
 
     // scene, holder class, the object's name and tag (null: untagged) where the code finds it by them

@@ -177,8 +177,7 @@ namespace UnityEngine
             var go = new GameObject(name, true);
             if (type == typeof(GameObject)) return go;
             var c = go.AddRaw(type);
-            var made = new List<GameObject> { go };
-            foreach (var a in go.components.ToArray()) Cloner.Fill(a, made);
+            foreach (var a in go.components.ToArray()) Cloner.Fill(a, new List<GameObject>());
             return c;
         }
 
