@@ -14,31 +14,10 @@ public class AreaTests : IDisposable
 {
     readonly StandInServer server;
 
-    // A new player who has taken the opening battle's card, through "01 init" (login, the tables, the player's data)
-    // to the lobby.
+    // A new player in the lobby (Play.Lobby).
     public AreaTests()
     {
-        string data = Play.Fresh();
-        server = Play.Server();
-        var settings = Resources.Load<ReefSettings>("ReefSettings");
-        settings.__devServerUri = server.serverUri + "/";
-        settings.__devPatchServerUri = server.patchServerUri;
-        PatchServer.uri = server.patchServerUri;
-        LocalPath.path = data;
-        DBPath.path = System.IO.Path.Combine(Play.root, "src");
-        Reef.Initialize();
-        Reef.CleanUser();
-        new GameObject("push").AddComponent<RemoteNotification>();
-        var signup = Reef.AddUser("walker");
-        Assert.True(Play.Until(() => signup.isDone) && !signup.isError, "sign-up");
-        var card = Reef.GetCardStartBattle("1021");
-        Assert.True(Play.Until(() => card.isDone) && !card.isError, "card");
-        // The patch scene's part: the bundle list.
-        bool listed = false;
-        CoroutineRunner.Start(AssetBundleManager.Initialize(false), () => listed = true);
-        Assert.True(Play.Until(() => listed), "bundles");
-        SceneManager.LoadScene(ReefScene.INIT);
-        Assert.True(Play.Until(() => Active == ReefScene.LOBBY, 6000), "lobby");
+        server = Play.Lobby("walker");
     }
 
     public void Dispose()
@@ -58,9 +37,7 @@ public class AreaTests : IDisposable
 
     static T Shown<T>() where T : Component
     {
-        T found = null;
-        Assert.True(Play.Until(() => (found = UnityEngine.Object.FindObjectOfType<T>()) != null, 600), typeof(T).Name);
-        return found;
+        return Play.Shown<T>();
     }
 
     [Fact]

@@ -2,6 +2,7 @@
 // and the stand-in server on a free loopback port. The tests share the static engine, so they run one at a time.
 using System;
 using System.IO;
+using Galrarel;
 using StandIn;
 using UnityEngine;
 using Xunit;
@@ -27,6 +28,42 @@ public static class Play
     public static StandInServer Server()
     {
         return StandInServer.Start();
+    }
+
+    // A new player who has signed up and taken the opening battle's card, through the host's "01 init" (login, the
+    // tables, the player's data) to the lobby, against the stand-in server (returned; the test stops it).
+    public static StandInServer Lobby(string nickname)
+    {
+        string data = Fresh();
+        var server = Server();
+        var settings = Resources.Load<ReefSettings>("ReefSettings");
+        settings.__devServerUri = server.serverUri + "/";
+        settings.__devPatchServerUri = server.patchServerUri;
+        PatchServer.uri = server.patchServerUri;
+        LocalPath.path = data;
+        DBPath.path = Path.Combine(root, "src");
+        Reef.Initialize();
+        Reef.CleanUser();
+        new GameObject("push").AddComponent<RemoteNotification>();
+        var signup = Reef.AddUser(nickname);
+        Assert.True(Until(() => signup.isDone) && !signup.isError, "sign-up");
+        var card = Reef.GetCardStartBattle("1021");
+        Assert.True(Until(() => card.isDone) && !card.isError, "card");
+        // The patch scene's part: the bundle list.
+        bool listed = false;
+        CoroutineRunner.Start(AssetBundleManager.Initialize(false), () => listed = true);
+        Assert.True(Until(() => listed), "bundles");
+        UnityEngine.SceneManagement.SceneManager.LoadScene(ReefScene.INIT);
+        Assert.True(Until(() => UnityEngine.SceneManagement.SceneManager.GetActiveScene().name == ReefScene.LOBBY, 6000), "lobby");
+        return server;
+    }
+
+    // The first object of T, once one is there (within frames).
+    public static T Shown<T>(int frames = 600) where T : Component
+    {
+        T found = null;
+        Assert.True(Until(() => (found = UnityEngine.Object.FindObjectOfType<T>()) != null, frames), typeof(T).Name);
+        return found;
     }
 
     // Pumps frames until done() holds (or the frames run out); says whether it held.

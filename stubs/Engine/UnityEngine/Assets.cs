@@ -171,12 +171,16 @@ namespace UnityEngine
             return made;
         }
 
-        // A blank prefab: an object not in any scene, carrying the type asked for, its references filled.
+        // A blank prefab: an object not in any scene, carrying the type asked for, its parts as its description in the
+        // Resources folder gives them (Cloner.Describe), its other references filled.
         internal static Object Prefab(string name, Type type)
         {
             var go = new GameObject(name, true);
             if (type == typeof(GameObject)) return go;
             var c = go.AddRaw(type);
+            string description = root == null ? null : Path.Combine(root, name + ".json");
+            if (description != null && File.Exists(description))
+                using (var doc = JsonDocument.Parse(File.ReadAllText(description))) Cloner.Describe((Component)c, doc.RootElement, new List<GameObject>());
             foreach (var a in go.components.ToArray()) Cloner.Fill(a, new List<GameObject>());
             return c;
         }

@@ -90,6 +90,21 @@ namespace UnityEngine.SceneManagement
             });
         }
 
+        // Gives the scene's object holding holder the parts its data holds, described as a prefab's are (Cloner.Describe).
+        public static void Describe(string sceneName, Type holder, string json)
+        {
+            Arrange(sceneName, made =>
+            {
+                foreach (var go in made.ToArray())
+                {
+                    var h = go.GetComponent(holder);
+                    if (h == null) continue;
+                    using (var doc = System.Text.Json.JsonDocument.Parse(json)) Cloner.Describe(h, doc.RootElement, made);
+                    return;
+                }
+            });
+        }
+
         // Runs build on the scene's new objects before they wake, where the host puts what a scene's data would hold
         // (children, prefab references) that a class list cannot say.
         public static void Arrange(string sceneName, Action<List<GameObject>> build)
