@@ -9,7 +9,8 @@ using UnityEngine.SceneManagement;
 public static class SceneTable
 {
     // Every scene's screen cover, popup layers and toasts, which the game's static calls need alive.
-    static readonly string[] ui = { "ReefScreen", "SystemLayer", "PopupLayer", "Toast" };
+    // NetworkAlarm and SessionAlarm answer NetworkCheck and SessionCheck, which every request's handler passes.
+    static readonly string[] ui = { "ReefScreen", "SystemLayer", "PopupLayer", "Toast", "NetworkAlarm", "SessionAlarm" };
 
     // scene name -> the classes it holds, in the order they are created: ui first (controllers fade in
     // their Awake), then the scene's controller (its Awake hides the panels that wait for their step).
@@ -68,6 +69,12 @@ public static class SceneTable
         new[] { "10.2 special battle", "SpecialBattleManager", "battle manager", "Battle Manager" },
     };
 
+    // scene (null: every scene that holds the ui), holder class, field, the prefab (in Resources) it points at
+    static readonly string[][] prefabs =
+    {
+        new[] { null, "Toast", "pref", "toast" },
+    };
+
     // scene, holder class, field, the value the scene gives it
     static readonly object[][] values =
     {
@@ -117,6 +124,20 @@ public static class SceneTable
             if (s[0] != "-1 start") SceneManager.Arrange(s[0], ArrangeLayers);
         foreach (var a in arrays)
             if (Find((string)a[1]) != null) SceneManager.Arrange((string)a[0], made => Fill(made, a));
+        foreach (var p in prefabs)
+        {
+            Type holder = Find(p[1]);
+            if (holder == null) continue;
+            var field = holder.GetField(p[2]);
+            string prefab = p[3];
+            foreach (var s in scenes)
+                if (p[0] == s[0] || (p[0] == null && Array.IndexOf(noUi, s[0]) < 0))
+                    SceneManager.Arrange(s[0], made =>
+                    {
+                        foreach (var go in made)
+                            if (go.GetComponent(holder) != null) field.SetValue(go.GetComponent(holder), Resources.Load(prefab, field.FieldType));
+                    });
+        }
         foreach (var v in values)
         {
             Type holder = Find((string)v[1]);
