@@ -7,7 +7,9 @@
 // of setPartyInfo); a list entry with a placeholder that nothing fills (or, marked "{key?}",
 // that fills with "" or "0") is left out. A key "x_{key}" takes the request's "key" too (a later
 // key replaces an earlier one of the same name). A target without a file answers the envelope only.
-// The login targets work on the accounts this stand-in issued.
+// The login targets work on the accounts this stand-in issued; a deleted account gets 7301 on every target.
+// A few values are the stand-in's own pick (Picked): a new rune's or drawn item's number, the rune a crack
+// or take-off names, a hero's worn runes; each account keeps the runes its replies handed (rune_info).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -32,7 +34,11 @@ namespace StandIn
     {
         public string unum, id, pw, nname, gname = "", utype = "P", uicon = "1", ustatus = "1";
         public string googleId = "", gameCenterId = "";
+        /// <summary>The takeover key's pw that setAccountReset issued (with the account's id), kept beside its own pw.</summary>
+        public string keyPw = "";
         public bool deleted;
+        /// <summary>The runes the replies handed this account: rune_num -> { rune_no, char_no worn by, rune_idx }.</summary>
+        public readonly Dictionary<string, string[]> runes = new Dictionary<string, string[]>();
         /// <summary>The last value this account sent under each parameter name.</summary>
         public readonly Dictionary<string, string> sent = new Dictionary<string, string>();
 
@@ -43,6 +49,8 @@ namespace StandIn
                 case "u_num": return unum;
                 case "id": return id;
                 case "pw": return pw;
+                case "own_pw": return pw; // the account's own, where the request sent the takeover key's
+                case "key_pw": return keyPw;
                 case "n_nm": return nname;
                 case "g_nm": return gname;
                 case "u_type": return utype;
@@ -64,6 +72,8 @@ namespace StandIn
         readonly StandInServer server;
         readonly Random random = new Random();
         int nextUnum = 100001;
+        /// <summary>The numbers of new runes (setRuneMake) and drawn items (setBuyShopGacha).</summary>
+        int nextNum = 30000;
 
         public GameApi(string repliesFolder, StandInServer server)
         {
@@ -146,13 +156,16 @@ namespace StandIn
                     {
                         case "G": account = accounts.Find(a => a.googleId != "" && a.googleId == req["google_id"]); break;
                         case "I": account = accounts.Find(a => a.gameCenterId != "" && a.gameCenterId == req["game_center_id"]); break;
-                        default: account = accounts.Find(a => a.id == req["id"] && a.pw == req["pw"]); break;
+                        // the account's id with its own pw or with the takeover key's
+                        default: account = accounts.Find(a => a.id == req["id"] && (a.pw == req["pw"] || a.keyPw != "" && a.keyPw == req["pw"])); break;
                     }
-                    return account == null || account.deleted ? "506" : null;
+                    return account == null ? "506" : account.deleted ? "7301" : null;
             }
+            var named = accounts.Find(a => a.unum == req["u_num"]);
+            if (named != null && named.deleted) return "7301";
             if (!req.target.StartsWith("login_new/")) return null;
-            account = accounts.Find(a => a.unum == req["u_num"]);
-            if (account == null || account.deleted) return "506";
+            account = named;
+            if (account == null) return "506";
             switch (req.target)
             {
                 case "login_new/setAccount.php":
@@ -161,7 +174,8 @@ namespace StandIn
                     account.gameCenterId = req["game_center_id"] ?? account.gameCenterId;
                     break;
                 case "login_new/setAccountReset.php":
-                    account.pw = NewCode(8);
+                    // a new key each time; the account's own pw stays, so this device still logs in
+                    account.keyPw = NewCode(8);
                     break;
                 case "login_new/setUserInfo.php":
                     var other = req["n_nm"] == null ? null : accounts.Find(a => !a.deleted && a.nname == req["n_nm"]);
@@ -202,10 +216,85 @@ namespace StandIn
         {
             string file = Path.Combine(repliesFolder, Regex.Replace(req.target, @"\.php$", "") + ".json");
             JsonObject body = File.Exists(file) ? JsonNode.Parse(File.ReadAllText(file)).AsObject() : new JsonObject();
-            var reply = (JsonObject)Fill(body, req, account, false);
+            var picked = account == null ? new Dictionary<string, string>() : Picked(req, account);
+            var reply = (JsonObject)Fill(body, req, account, picked, false);
+            if (account != null) KeepRunes(reply, account);
             reply["result"] = "true";
             reply["utime"] = Now().ToString();
             return reply.ToJsonString(new JsonSerializerOptions { Encoder = System.Text.Encodings.Web.JavaScriptEncoder.UnsafeRelaxedJsonEscaping });
+        }
+
+        /// <summary>
+        /// The values the stand-in picks for a reply, beside the request's and the account's: a new rune's
+        /// number (make); the account's rune of the rune_no sent that no hero wears (crack); the rune that
+        /// comes off the hero's rune_idx sent (take-off, or put-on of another there) and the runes the hero
+        /// then wears (worn_0..2); the numbers of the items a gacha draws, as many as the "count" of its row
+        /// in the gacha list reply (draw_1..n).
+        /// </summary>
+        Dictionary<string, string> Picked(ApiRequest req, IssuedAccount account)
+        {
+            var picked = new Dictionary<string, string>();
+            switch (req.target)
+            {
+                case "rune/setRuneMake.php":
+                    picked["rune_num"] = NextNum();
+                    break;
+                case "rune/setRuneCrack.php":
+                    lock (account.runes)
+                        foreach (var r in account.runes)
+                            if (r.Value[0] == req["rune_no"] && r.Value[1] == "") { picked["rune_num"] = r.Key; break; }
+                    break;
+                case "rune/setRunePutOn.php":
+                case "rune/setRuneTakeOff.php":
+                    lock (account.runes)
+                    {
+                        foreach (var r in account.runes)
+                            if (r.Value[1] == req["char_no"] && r.Value[2] == req["rune_idx"] && r.Key != req["rune_num"])
+                            {
+                                r.Value[1] = r.Value[2] = "";
+                                if (req["rune_num"] == null) { picked["rune_num"] = r.Key; picked["rune_no"] = r.Value[0]; }
+                            }
+                        string[] on;
+                        if (req["rune_num"] != null)
+                        {
+                            if (!account.runes.TryGetValue(req["rune_num"], out on)) account.runes[req["rune_num"]] = on = new[] { null, "", "" };
+                            on[1] = req["char_no"];
+                            on[2] = req["rune_idx"];
+                            if (on[0] != null) picked["rune_no"] = on[0];
+                        }
+                        foreach (var r in account.runes)
+                            if (r.Value[1] == req["char_no"]) picked["worn_" + r.Value[2]] = r.Key;
+                    }
+                    break;
+                case "shop/setBuyShopGacha.php":
+                    var list = JsonNode.Parse(File.ReadAllText(Path.Combine(repliesFolder, "shop", "getShopGachaList.json")))["res_gacha_list"].AsArray();
+                    foreach (var row in list)
+                        if ((string)row["gacha_id"] == req["gacha_id"])
+                            for (int i = 1; i <= int.Parse((string)row["count"]); ++i) picked["draw_" + i] = NextNum();
+                    break;
+            }
+            return picked;
+        }
+
+        string NextNum()
+        {
+            return System.Threading.Interlocked.Increment(ref nextNum).ToString();
+        }
+
+        /// <summary>The account keeps the runes of a reply's rune_info: a deleted or emptied one goes.</summary>
+        static void KeepRunes(JsonObject reply, IssuedAccount account)
+        {
+            var list = reply["rune_info"] as JsonArray;
+            if (list == null) return;
+            lock (account.runes)
+                foreach (var entry in list)
+                {
+                    string num = (string)entry["rune_num"], no = (string)entry["rune_no"];
+                    string[] held;
+                    if ((string)entry["status"] == "0" || (string)entry["rune_cnt"] == "0") account.runes.Remove(num);
+                    else if (account.runes.TryGetValue(num, out held)) held[0] = no;
+                    else account.runes[num] = new[] { no, "", "" };
+                }
         }
 
         static long Now()
@@ -219,7 +308,7 @@ namespace StandIn
         /// Copies a reply node with its placeholders filled and every scalar as a string; null when a
         /// list entry holds an unfilled placeholder ("0" outside lists).
         /// </summary>
-        JsonNode Fill(JsonNode node, ApiRequest req, IssuedAccount account, bool inList)
+        JsonNode Fill(JsonNode node, ApiRequest req, IssuedAccount account, Dictionary<string, string> picked, bool inList)
         {
             var obj = node as JsonObject;
             if (obj != null)
@@ -227,7 +316,7 @@ namespace StandIn
                 var copy = new JsonObject();
                 foreach (var kv in obj)
                 {
-                    var v = Fill(kv.Value, req, account, inList);
+                    var v = Fill(kv.Value, req, account, picked, inList);
                     if (v == null) return null;
                     copy[Regex.Replace(kv.Key, @"\{(\w+)\}", k => req[k.Groups[1].Value] ?? k.Value)] = v;
                 }
@@ -239,7 +328,7 @@ namespace StandIn
                 var copy = new JsonArray();
                 foreach (var item in list)
                 {
-                    var v = Fill(item, req, account, true);
+                    var v = Fill(item, req, account, picked, true);
                     if (v != null) copy.Add(v);
                 }
                 return copy;
@@ -254,7 +343,7 @@ namespace StandIn
             {
                 if (account != null) lock (account.sent) account.sent.TryGetValue(key, out filled);
             }
-            else filled = req[key] ?? (account == null ? null : account.Field(key));
+            else if ((filled = req[key]) == null && !picked.TryGetValue(key, out filled) && account != null) filled = account.Field(key);
             if (filled == null && key == "now") filled = Now().ToString();
             if (filled == null && key == "chat_url") filled = server.chatUrl;
             if (filled != null && m.Groups[3].Success)

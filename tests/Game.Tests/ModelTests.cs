@@ -262,14 +262,16 @@ public class ModelTests : IDisposable
 	[Fact]
 	public void J34_RuneCrackTakesTheRuneAndGivesItsItems()
 	{
-		Rune("2001", "7001");
+		// A rune the server handed (made): the crack takes the player's rune of the rune_no sent.
+		Send(Reef.SetRuneMake("7001"));
+		string num = Reef.user.runes.GetNotEquipItems().Single().ii_num;
 		PopupTests.Parts(typeof(PopupRuneCrack));
 		var popup = PopupRuneCrack.ShowPopup(RuneCrackSheet.sheet.GetItem("7001"));
 		popup.OnCrack();
 
 		Assert.True(Play.Until(() => popup == null), "the popup closes");
 		Assert.Equal("7001", Last("rune/setRuneCrack")["rune_no"]);
-		Assert.Null(Reef.user.runes.FindItem("2001"));
+		Assert.Null(Reef.user.runes.FindItem(num));
 		Assert.Equal(2, Reef.user.inventory.FindItem("6001").cnt);
 	}
 

@@ -386,7 +386,7 @@ public class PopupTests : IDisposable
         Assert.True(Play.Until(() => Shown<PopupItemResponseReward>() != null), "the reward is shown");
         Assert.Equal("1", server.api.Received("character/setCharEpisodeReward.php").Single()["order"]);
         Assert.Equal(1, Reef.user.characters["1021"].ep_reward);
-        Assert.NotNull(Reef.user.inventory.FindItem("3004011"));
+        Assert.NotNull(Reef.user.inventory.FindItem("3001"));
     }
 
     // J57: scene "06.1 special shop".
