@@ -137,6 +137,18 @@ public class PopupMenuContents : SystemPopup
 		OnClose();
 	}
 
+	public void OnClickTower()
+	{
+		Shortcut.TakeShortcut(ShortcutType.TOWER);
+		OnClose();
+	}
+
+	public void OnClickColosseum()
+	{
+		SceneUtility.LoadScene(ReefScene.COLOSSEUM_LOBBY, true);
+		OnClose();
+	}
+
 	public void OnClickEventList()
 	{
 		PopupEventList.ShowPopup();

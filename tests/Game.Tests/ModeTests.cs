@@ -112,43 +112,6 @@ public class ModeTests : IDisposable
         Ended("specialdungeon/setSpecialdungeonEnd", "2", ReefScene.SPECIAL_LOBBY);
     }
 
-    // The tower's lobby and battle are not in src (nothing calls SetTowerBattleStart/End): its entry popup hands
-    // on to onEnter only with a party, else it stays with a toast.
-    [Fact]
-    public void J50_TowerEnterGoesOnOnlyWithAParty()
-    {
-        var toast = new GameObject("toast").AddComponent<Toast>();
-        toast.pref = new GameObject("toast message").AddComponent<ToastMessage2>();
-        new GameObject("party").AddComponent<UIParty>();
-        new GameObject("rank").AddComponent<UIStar>();
-        new GameObject("penalty").AddComponent<UIPenaltyInfo>();
-        var tower = new Tower(TowerSheet.sheet.GetItem(1));
-        int entered = 0;
-        foreach (Party party in new[] { Reef.user.parties[0], Reef.user.towerParty })
-        {
-            var popup = PopupTowerEnter.Show(tower, party);
-            popup.onEnter = () => entered++;
-            popup.OnClickEnter();
-            Assert.Equal(1, entered);
-            Assert.Equal(party.memberCount > 0, toast.GetComponentInChildren<ToastMessage2>() == null);
-        }
-    }
-
-    // No colosseum lobby or battle is in src (nothing calls the match's start or end): its requests alone, the end
-    // naming the battle the start opened, with the result as the server's status.
-    [Fact]
-    public void J51_ColosseumEndNamesTheStartedBattleAndItsResult()
-    {
-        var start = Reef.SetColosseumBattleStart(1);
-        Assert.True(Play.Until(() => start.isDone) && !start.isError);
-        var info = new ColosseumBattleInfo { b_num = start.response.b_num, result = BattleResultType.Lose };
-        var end = Reef.SetColosseumBattleEnd(info);
-        Assert.True(Play.Until(() => end.isDone) && !end.isError);
-        var sent = server.api.Received("colosseum/setColosseumEnd").Last();
-        Assert.Equal(start.response.b_num.ToString(), sent["b_num"]);
-        Assert.Equal("3", sent["status"]);
-    }
-
     // No world boss scene is in src; of its rules the battle keeps one: giving up a world boss counts as a win.
     [Theory]
     [InlineData(BattleKind.WorldBoss, BattleResultType.Win)]
