@@ -1,6 +1,7 @@
 // The host: sets the engine's data folder and src/Resources, registers the scene table, loads "-1 start"
-// (GameStarter) and runs frames until Application.Quit (or until the scene named by --until has loaded), printing
-// the engine's log and each scene as it loads; Person answers what the game waits on. Usage: Player [dataFolder] [--until sceneName] [--frames n]
+// (GameStarter), or the scene named by --scene as pressing play on an open scene does, and runs frames until
+// Application.Quit (or until the scene named by --until has loaded), printing the engine's log and each scene as it
+// loads; Person answers what the game waits on. Usage: Player [dataFolder] [--scene name] [--until sceneName] [--frames n]
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -16,12 +17,13 @@ public static class Program
         var rest = new List<string>(args);
         string until = Option(rest, "--until");
         string frames = Option(rest, "--frames");
+        string start = Option(rest, "--scene");
         string data = Path.GetFullPath(rest.Count > 0 ? rest[0] : Path.Combine(root ?? ".", "run", "data"));
         int maxFrames = frames != null ? int.Parse(frames) : int.MaxValue;
 
         EngineLoop.Setup(data, Path.Combine(root ?? ".", "src", "Resources"));
         SceneTable.Register();
-        SceneManager.LoadScene("-1 start");
+        SceneManager.LoadScene(start ?? "-1 start");
         string scene = null;
         int settled = 0;
         EngineLoop.RunUntil(() =>

@@ -15,8 +15,9 @@ public static class SceneTable
     // scene name -> the classes it holds, in the order they are created: ui first (controllers fade in
     // their Awake), then the scene's controller (its Awake hides the panels that wait for their step).
     // Every scene but these holds ui: "-1 start", and the field and battle, which load into the area's scene and
-    // use its ui (their own would go, and take the static ui calls with them, when they unload).
-    static readonly string[] noUi = { "-1 start", "04 field", "05 battle" };
+    // use its ui (their own would go, and take the static ui calls with them, when they unload), and the developer
+    // scenes that call none of it.
+    static readonly string[] noUi = { "-1 start", "04 field", "05 battle", "map tester", "patch tester", "factory", "character viewer" };
     static readonly string[][] scenes =
     {
         new[] { "-1 start", "GameStarter" },
@@ -37,6 +38,10 @@ public static class SceneTable
         new[] { "09.2 week battle", "WeekBattleManager", "BattleUI", "BattleResultUI", "BattleCameraManager", "BattleSkillEffect", "ImageWithAlpha", "UIMotion" },
         new[] { "10.1 special lobby", "SpecialLobby", "UISpecialDungeonList" },
         new[] { "10.2 special battle", "SpecialBattleManager", "BattleUI", "BattleResultUI", "BattleCameraManager", "BattleSkillEffect", "ImageWithAlpha", "UIMotion" },
+        // The developers' scenes, opened and played on their own (the host's --scene).
+        new[] { "map tester", "Tester" },
+        new[] { "patch tester", "PatchTester" },
+        new[] { "opening test", "OpeningTest" },
     };
 
     // scene, holder class, field, class of the object it points at
@@ -81,6 +86,13 @@ public static class SceneTable
         new object[] { "01.1 start battle", "StartBattleManager", "mapNumber", 1 },
         new object[] { "01.1 start battle", "StartBattleManager", "enemyCharacters", new[] { "2041", "2051" } },
         new object[] { "01.1 start battle", "StartBattleManager", "sound", "bgm_field" },
+        new object[] { "patch tester", "PatchTester", "nextScene", "map tester" },
+    };
+
+    // scene, holder class, the parts the scene gives its fields, described as a prefab's are (SceneManager.Describe)
+    static readonly string[][] descriptions =
+    {
+        new[] { "opening test", "OpeningTest", "{ \"scene1\": {}, \"scene2\": {}, \"inactive\": [\"scene1\", \"scene2\"] }" },
     };
 
     // scene, holder class, array field, how many the scene holds, the engine part each one carries (or null), where
@@ -142,6 +154,11 @@ public static class SceneTable
         {
             Type holder = Find((string)v[1]);
             if (holder != null) SceneManager.Value((string)v[0], holder, (string)v[2], v[3]);
+        }
+        foreach (var d in descriptions)
+        {
+            Type holder = Find(d[1]);
+            if (holder != null) SceneManager.Describe(d[0], holder, d[2]);
         }
         if (missing.Count > 0) Debug.LogWarning("scene table: not in the build: " + string.Join(", ", missing));
     }

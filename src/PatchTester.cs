@@ -1,3 +1,4 @@
+using System.Collections;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 
@@ -9,9 +10,15 @@ public class PatchTester : MonoBehaviour
     public Galrarel.Patcher patcher;
     public string nextScene;
     // Use this for initialization
-    void Start()
+    IEnumerator Start()
     {
-        
+        // The scene's patcher, started as the patch scene and its panel start theirs.
+        patcher = new Galrarel.Patcher();
+        Galrarel.PatchServer.uri = ReefSettings.patchServerUri;
+        Galrarel.LocalPath.path = ReefSettings.localPath;
+        yield return Galrarel.AssetBundleManager.Initialize(ReefSettings.simulatorMode);
+        patcher.BuildPatchList();
+        yield return patcher.DoPatch();
     }
 
     // Update is called once per frame

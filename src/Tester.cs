@@ -11,6 +11,9 @@ public class Tester : MonoBehaviour
     IEnumerator Start()
     {
         baseUri = Application. persistentDataPath;
+        // The bundles come from the patch server into the local folder, as the patch scene sets them.
+        PatchServer.uri = ReefSettings.patchServerUri;
+        LocalPath.path = baseUri;
         yield return AssetBundleManager.Initialize(true);
         if (AssetBundleManager.isError)
         {

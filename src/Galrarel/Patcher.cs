@@ -111,6 +111,7 @@ namespace Galrarel
         AssetBundleLocalList.Add(name, AssetBundleManager.manifest.GetAssetBundleHash(name).ToString());
         AssetBundleLocalList.Save();
       }
+      isDone = true;
     }
   }
 }

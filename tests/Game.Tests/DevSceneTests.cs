@@ -1,0 +1,70 @@
+// The developers' scenes (J67-J72), each started from the host's scene table as pressing play on it does, against the
+// stand-in server.
+using System;
+using System.Collections;
+using Galrarel;
+using StandIn;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using Xunit;
+
+[Collection("engine")]
+public class DevSceneTests : IDisposable
+{
+    StandInServer server;
+
+    public void Dispose()
+    {
+        if (server != null) server.Stop();
+        EngineLoop.Reset();
+    }
+
+    // A fresh engine, the settings pointed at the stand-in server, and the scene loaded.
+    void Open(string scene)
+    {
+        Play.Fresh();
+        server = Play.Server();
+        var settings = Resources.Load<ReefSettings>("ReefSettings");
+        settings.__devServerUri = server.serverUri + "/";
+        settings.__devPatchServerUri = server.patchServerUri;
+        SceneManager.LoadScene(scene);
+    }
+
+    static bool Loaded(string scene)
+    {
+        return SceneManager.GetSceneByName(scene).isLoaded;
+    }
+
+    [Fact]
+    public void J70_MapTesterLoadsTheMapAndRemovesItsBundle()
+    {
+        Open("map tester");
+        var bundles = typeof(AssetBundleManager).GetField("bundles", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static);
+        Func<bool> held = () => ((IDictionary)bundles.GetValue(null)).Contains("maps/world01_field01_map01");
+        Assert.True(Play.Until(() => Loaded("world01_field01_map01")), "map");
+        Assert.True(Play.Until(() => !held(), 30), "bundle removed");
+    }
+
+    [Fact]
+    public void J71_PatchTesterPatchesThenLoadsTheNextScene()
+    {
+        Open("patch tester");
+        var tester = Play.Shown<PatchTester>();
+        Assert.True(Play.Until(() => Loaded("map tester")), "next scene");
+        Assert.True(tester.patcher.total > 0 && tester.patcher.current == tester.patcher.total && !tester.patcher.isError);
+        Assert.True(System.IO.File.Exists(System.IO.Path.Combine(LocalPath.path, "s/bg")), "downloaded");
+    }
+
+    [Fact]
+    public void J72_OpeningTestPlaysBothScenesInTurn()
+    {
+        Open("opening test");
+        var opening = Play.Shown<OpeningTest>();
+        Assert.False(opening.scene1.gameObject.activeSelf || opening.scene2.gameObject.activeSelf);
+        Assert.True(Play.Until(() => opening.scene1.gameObject.activeSelf), "scene1");
+        Assert.False(opening.scene2.gameObject.activeSelf);
+        Assert.True(Play.Until(() => opening.scene2.gameObject.activeSelf), "scene2");
+        Assert.True(opening.scene1.wait.end && !opening.scene1.gameObject.activeSelf);
+        Assert.True(Play.Until(() => opening.scene2.wait.end), "scene2 played");
+    }
+}
