@@ -42,6 +42,8 @@ public static class SceneTable
         new[] { "map tester", "Tester" },
         new[] { "patch tester", "PatchTester" },
         new[] { "opening test", "OpeningTest" },
+        new[] { "character viewer", "CharacterViewerManager", "ViewerCameraController" },
+        new[] { "factory", "FactoryManager", "FactoryCharListUI", "FactoryCharacter" },
     };
 
     // scene, holder class, field, class of the object it points at
@@ -93,6 +95,16 @@ public static class SceneTable
     static readonly string[][] descriptions =
     {
         new[] { "opening test", "OpeningTest", "{ \"scene1\": {}, \"scene2\": {}, \"inactive\": [\"scene1\", \"scene2\"] }" },
+        new[] { "character viewer", "CharacterViewerManager", "{ \"character\": {}, \"enemy\": {}, \"cam\": {} }" },
+    };
+
+    // scene, holder class, the engine part on each object of that class, the bones under its body (its first child)
+    // that the code reads: the characters' models and the cameras the scene holds
+    static readonly object[][] models =
+    {
+        new object[] { "character viewer", "ViewerCharacter", typeof(Animator), new[] { "Bip001 Spine", "Bip001 HeadNub" } },
+        new object[] { "character viewer", "ViewerCamera", typeof(Camera), null },
+        new object[] { "factory", "FactoryCharacter", typeof(Animator), null },
     };
 
     // scene, holder class, array field, how many the scene holds, the engine part each one carries (or null), where
@@ -160,6 +172,8 @@ public static class SceneTable
             Type holder = Find(d[1]);
             if (holder != null) SceneManager.Describe(d[0], holder, d[2]);
         }
+        foreach (var m in models)
+            if (Find((string)m[1]) != null) SceneManager.Arrange((string)m[0], made => Model(made, m));
         if (missing.Count > 0) Debug.LogWarning("scene table: not in the build: " + string.Join(", ", missing));
     }
 
@@ -206,6 +220,27 @@ public static class SceneTable
                 list.SetValue(et == typeof(GameObject) ? child : et == typeof(Transform) ? child.transform : (object)child.AddComponent(et), i);
             }
             field.SetValue(c, list);
+        }
+    }
+
+    // One row of models: the part on each object holding the class, and its body with the bones.
+    static void Model(List<GameObject> made, object[] m)
+    {
+        Type t = Find((string)m[1]);
+        foreach (var go in made.ToArray())
+        {
+            if (go.GetComponent(t) == null) continue;
+            go.AddComponent((Type)m[2]);
+            if (m[3] == null) continue;
+            var body = new GameObject("body");
+            body.transform.SetParent(go.transform, false);
+            made.Add(body);
+            foreach (var bone in (string[])m[3])
+            {
+                var b = new GameObject(bone);
+                b.transform.SetParent(body.transform, false);
+                made.Add(b);
+            }
         }
     }
 

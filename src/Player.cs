@@ -20,6 +20,8 @@ public class Player : MonoBehaviour
 		get
 		{
 			if (m_animator == null) m_animator = GetComponent<Animator>();
+			// A model bundle's blank placeholder carries none; the bench's buttons play on one of its own.
+			if (m_animator == null) m_animator = gameObject.AddComponent<Animator>();
 			return m_animator;
 		}
 	}

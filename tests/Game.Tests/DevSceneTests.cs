@@ -36,6 +36,33 @@ public class DevSceneTests : IDisposable
     }
 
     [Fact]
+    public void J68_FactoryMakesTheSelectedCharacterAndPlaysAnAttack()
+    {
+        Open("factory");
+        var factory = Play.Shown<FactoryManager>();
+        Assert.True(Play.Until(() => factory.characterDB != null), "tables");
+        Assert.Equal(factory.characterDB.Count, factory.charListUI.list.options.Count);
+        factory.MakeCharacter();
+        Assert.True(Play.Until(() => factory.character != null && factory.effects != null && factory.effects.Count > 0), "character");
+        Assert.Equal("1021", factory.character.unit.data.no);
+        factory.Attack(1);
+        Assert.Equal(103, factory.character.animator.GetInteger("State"));
+        Assert.Equal(1, factory.character.animator.GetInteger("ChainNumber"));
+        Assert.Equal("Attack 1\n", factory.desc.text);
+    }
+
+    [Fact]
+    public void J69_ViewerLoadsAMapAndItsCharacterIdles()
+    {
+        Open("character viewer");
+        var viewer = Play.Shown<CharacterViewerManager>();
+        Assert.True(Play.Until(() => viewer.cam.player == viewer.character && SceneManager.GetActiveScene().name.EndsWith("_01")), "map");
+        Assert.Equal(2, viewer.character.GetComponent<Animator>().GetInteger("State"));
+        viewer.Die();
+        Assert.Equal(204, viewer.character.GetComponent<Animator>().GetInteger("State"));
+    }
+
+    [Fact]
     public void J70_MapTesterLoadsTheMapAndRemovesItsBundle()
     {
         Open("map tester");
