@@ -44,6 +44,7 @@ public static class SceneTable
         new[] { "opening test", "OpeningTest" },
         new[] { "character viewer", "CharacterViewerManager", "ViewerCameraController" },
         new[] { "factory", "FactoryManager", "FactoryCharListUI", "FactoryCharacter" },
+        new[] { "battle sandbox", "TestBattleManager", "BattleUI", "BattleResultUI", "BattleCameraManager", "BattleSkillEffect", "UIMotion", "ImageWithAlpha" },
     };
 
     // scene, holder class, field, class of the object it points at
@@ -65,6 +66,9 @@ public static class SceneTable
         new[] { "01.1 start battle", "BattleSkillEffect", "illust", "ImageWithAlpha" },
         new[] { "05 battle", "BattleSkillEffect", "illust", "ImageWithAlpha" },
         new[] { "10.2 special battle", "BattleSkillEffect", "illust", "ImageWithAlpha" },
+        new[] { "battle sandbox", "TestBattleManager", "mainUI", "BattleUI" },
+        new[] { "battle sandbox", "TestBattleManager", "resultUI", "BattleResultUI" },
+        new[] { "battle sandbox", "BattleSkillEffect", "illust", "ImageWithAlpha" },
     };
 
     // scene, holder class, the object's name and tag (null: untagged) where the code finds it by them
@@ -89,6 +93,10 @@ public static class SceneTable
         new object[] { "01.1 start battle", "StartBattleManager", "enemyCharacters", new[] { "2041", "2051" } },
         new object[] { "01.1 start battle", "StartBattleManager", "sound", "bgm_field" },
         new object[] { "patch tester", "PatchTester", "nextScene", "map tester" },
+        new object[] { "battle sandbox", "TestBattleManager", "allyCharacters", new[] { "1021", "1071" } },
+        new object[] { "battle sandbox", "TestBattleManager", "enemyCharacters", new[] { "2041", "2051" } },
+        new object[] { "battle sandbox", "TestBattleManager", "mapNumber", 1 },
+        new object[] { "battle sandbox", "BattleSkillEffect", "frames", Frames() },
     };
 
     // scene, holder class, the parts the scene gives its fields, described as a prefab's are (SceneManager.Describe)
@@ -116,6 +124,14 @@ public static class SceneTable
         new object[] { "06 gacha", "GachaScene", "boxes", 7, typeof(Animator) },
         new object[] { "06 gacha", "GachaScene", "effects", 3, null },
     };
+
+    // The skill cut-in's frame for each rarity (1, 2, 4, 8): blank sprites, as the scene's art is not here.
+    static List<Sprite> Frames()
+    {
+        var frames = new List<Sprite>();
+        for (int i = 0; i < 4; i++) frames.Add(Sprite.Create(new Texture2D(0, 0), new Rect(), Vector2.zero, 100f));
+        return frames;
+    }
 
     public static void Register()
     {

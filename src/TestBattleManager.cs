@@ -31,6 +31,7 @@ public class TestBattleManager : BattleManager {
 		AddState(new BattleStateWaveStart(this));
 		AddState(new BattleStateInit(this));
 		AddState(new BattleStateTurnInit(this));
+		AddState(new BattleStateTurnEnd(this));
 		AddState(new BattleStateCheckAction(this));
 		AddState(new BattleStateActionStart(this));
 		AddState(new BattleStateCommand(this));
@@ -49,6 +50,10 @@ public class TestBattleManager : BattleManager {
 		if (next == BattleState.CHECK_ACTION || next == BattleState.WAVE_END) return next;
 		if (next == BattleState.CONTINUE_WAIT) SetLose();
 		return BattleState.EXIT;
+	}
+	
+	// The sandbox has no area to count the monsters' skill turns, as the start battle has none.
+	public override void OnMonsterSkillTurn() {
 	}
 	
 	IEnumerator Loading() {

@@ -36,6 +36,17 @@ public class DevSceneTests : IDisposable
     }
 
     [Fact]
+    public void J67_SandboxFightsToTheEndAndStartsAgain()
+    {
+        Open("battle sandbox");
+        ReefPrefs.battleAuto = true;
+        var sandbox = Play.Shown<TestBattleManager>();
+        Assert.True(Play.Until(() => sandbox.stateValue == BattleState.EXIT, 20000), "exit");
+        Assert.True(sandbox.ally.players.TrueForAll(p => p.isDead) || sandbox.enemy.players.TrueForAll(p => p.isDead));
+        Assert.True(Play.Until(() => sandbox.stateValue == BattleState.INIT, 600), "again");
+    }
+
+    [Fact]
     public void J68_FactoryMakesTheSelectedCharacterAndPlaysAnAttack()
     {
         Open("factory");
