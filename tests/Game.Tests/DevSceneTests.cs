@@ -80,6 +80,7 @@ public class DevSceneTests : IDisposable
         var bundles = typeof(AssetBundleManager).GetField("bundles", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static);
         Func<bool> held = () => ((IDictionary)bundles.GetValue(null)).Contains("maps/world01_field01_map01");
         Assert.True(Play.Until(() => Loaded("world01_field01_map01")), "map");
+        Assert.True(System.IO.File.Exists(System.IO.Path.Combine(LocalPath.path, "maps/world01_field01_map01")), "from the patch server");
         Assert.True(Play.Until(() => !held(), 30), "bundle removed");
     }
 
