@@ -15,8 +15,9 @@ public static class SceneTable
     // scene name -> the classes it holds, in the order they are created: ui first (controllers fade in
     // their Awake), then the scene's controller (its Awake hides the panels that wait for their step).
     // Every scene but these holds ui: "-1 start", and the field and battle, which load into the area's scene and
-    // use its ui (their own would go, and take the static ui calls with them, when they unload).
-    static readonly string[] noUi = { "-1 start", "04 field", "05 battle" };
+    // use its ui (their own would go, and take the static ui calls with them, when they unload), and the developer
+    // scenes that call none of it.
+    static readonly string[] noUi = { "-1 start", "04 field", "05 battle", "map tester", "patch tester", "factory", "character viewer" };
     static readonly string[][] scenes =
     {
         new[] { "-1 start", "GameStarter" },
@@ -41,6 +42,13 @@ public static class SceneTable
         new[] { "09.2 week battle", "WeekBattleManager", "BattleUI", "BattleResultUI", "BattleCameraManager", "BattleSkillEffect", "ImageWithAlpha", "UIMotion" },
         new[] { "10.1 special lobby", "SpecialLobby", "UISpecialDungeonList" },
         new[] { "10.2 special battle", "SpecialBattleManager", "BattleUI", "BattleResultUI", "BattleCameraManager", "BattleSkillEffect", "ImageWithAlpha", "UIMotion" },
+        // The developers' scenes, opened and played on their own (the host's --scene).
+        new[] { "map tester", "Tester" },
+        new[] { "patch tester", "PatchTester" },
+        new[] { "opening test", "OpeningTest" },
+        new[] { "character viewer", "CharacterViewerManager", "ViewerCameraController" },
+        new[] { "factory", "FactoryManager", "FactoryCharListUI", "FactoryCharacter" },
+        new[] { "battle sandbox", "TestBattleManager", "BattleUI", "BattleResultUI", "BattleCameraManager", "BattleSkillEffect", "UIMotion", "ImageWithAlpha" },
     };
 
     // scene, holder class, field, class of the object it points at
@@ -68,6 +76,9 @@ public static class SceneTable
         new[] { "01.1 start battle", "BattleSkillEffect", "illust", "ImageWithAlpha" },
         new[] { "05 battle", "BattleSkillEffect", "illust", "ImageWithAlpha" },
         new[] { "10.2 special battle", "BattleSkillEffect", "illust", "ImageWithAlpha" },
+        new[] { "battle sandbox", "TestBattleManager", "mainUI", "BattleUI" },
+        new[] { "battle sandbox", "TestBattleManager", "resultUI", "BattleResultUI" },
+        new[] { "battle sandbox", "BattleSkillEffect", "illust", "ImageWithAlpha" },
     };
 
     // scene, holder class, the object's name and tag (null: untagged) where the code finds it by them
@@ -93,6 +104,27 @@ public static class SceneTable
         new object[] { "01.1 start battle", "StartBattleManager", "mapNumber", 1 },
         new object[] { "01.1 start battle", "StartBattleManager", "enemyCharacters", new[] { "2041", "2051" } },
         new object[] { "01.1 start battle", "StartBattleManager", "sound", "bgm_field" },
+        new object[] { "patch tester", "PatchTester", "nextScene", "map tester" },
+        new object[] { "battle sandbox", "TestBattleManager", "allyCharacters", new[] { "1021", "1071" } },
+        new object[] { "battle sandbox", "TestBattleManager", "enemyCharacters", new[] { "2041", "2051" } },
+        new object[] { "battle sandbox", "TestBattleManager", "mapNumber", 1 },
+        new object[] { "battle sandbox", "BattleSkillEffect", "frames", Frames() },
+    };
+
+    // scene, holder class, the parts the scene gives its fields, described as a prefab's are (SceneManager.Describe)
+    static readonly string[][] descriptions =
+    {
+        new[] { "opening test", "OpeningTest", "{ \"scene1\": {}, \"scene2\": {}, \"inactive\": [\"scene1\", \"scene2\"] }" },
+        new[] { "character viewer", "CharacterViewerManager", "{ \"character\": {}, \"enemy\": {}, \"cam\": {} }" },
+    };
+
+    // scene, holder class, the engine part on each object of that class, the bones under its body (its first child)
+    // that the code reads: the characters' models and the cameras the scene holds
+    static readonly object[][] models =
+    {
+        new object[] { "character viewer", "ViewerCharacter", typeof(Animator), new[] { "Bip001 Spine", "Bip001 HeadNub" } },
+        new object[] { "character viewer", "ViewerCamera", typeof(Camera), null },
+        new object[] { "factory", "FactoryCharacter", typeof(Animator), null },
     };
 
     // scene, holder class, array field, how many the scene holds, the engine part each one carries (or null), where
@@ -104,6 +136,14 @@ public static class SceneTable
         new object[] { "06 gacha", "GachaScene", "boxes", 7, typeof(Animator) },
         new object[] { "06 gacha", "GachaScene", "effects", 3, null },
     };
+
+    // The skill cut-in's frame for each rarity (1, 2, 4, 8): blank sprites, as the scene's art is not here.
+    static List<Sprite> Frames()
+    {
+        var frames = new List<Sprite>();
+        for (int i = 0; i < 4; i++) frames.Add(Sprite.Create(new Texture2D(0, 0), new Rect(), Vector2.zero, 100f));
+        return frames;
+    }
 
     public static void Register()
     {
@@ -155,6 +195,13 @@ public static class SceneTable
             Type holder = Find((string)v[1]);
             if (holder != null) SceneManager.Value((string)v[0], holder, (string)v[2], v[3]);
         }
+        foreach (var d in descriptions)
+        {
+            Type holder = Find(d[1]);
+            if (holder != null) SceneManager.Describe(d[0], holder, d[2]);
+        }
+        foreach (var m in models)
+            if (Find((string)m[1]) != null) SceneManager.Arrange((string)m[0], made => Model(made, m));
         if (missing.Count > 0) Debug.LogWarning("scene table: not in the build: " + string.Join(", ", missing));
     }
 
@@ -201,6 +248,27 @@ public static class SceneTable
                 list.SetValue(et == typeof(GameObject) ? child : et == typeof(Transform) ? child.transform : (object)child.AddComponent(et), i);
             }
             field.SetValue(c, list);
+        }
+    }
+
+    // One row of models: the part on each object holding the class, and its body with the bones.
+    static void Model(List<GameObject> made, object[] m)
+    {
+        Type t = Find((string)m[1]);
+        foreach (var go in made.ToArray())
+        {
+            if (go.GetComponent(t) == null) continue;
+            go.AddComponent((Type)m[2]);
+            if (m[3] == null) continue;
+            var body = new GameObject("body");
+            body.transform.SetParent(go.transform, false);
+            made.Add(body);
+            foreach (var bone in (string[])m[3])
+            {
+                var b = new GameObject(bone);
+                b.transform.SetParent(body.transform, false);
+                made.Add(b);
+            }
         }
     }
 
