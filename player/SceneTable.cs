@@ -31,11 +31,11 @@ public static class SceneTable
         new[] { "03.1 area select", "AreaSelectScene" },
         new[] { "04 field", "FieldCamera", "FieldManager", "FieldCameraHandler", "FieldParty", "FieldHPBar", "UIField" },
         new[] { "05 battle", "BattleManager", "BattleUI", "BattleResultUI", "BattleCameraManager", "BattleSkillEffect", "UIMotion", "ImageWithAlpha" },
-        new[] { "06 gacha", "GachaScene", "Protocols.UIGachaInfo", "Protocols.UIGachaItemList", "GachaCamera" },
+        new[] { "06 gacha", "GachaScene", "Protocols.UIGachaInfo", "GachaCamera" },
         new[] { "06.1 special shop", "SpecialShopScene" },
-        new[] { "09.1 week lobby", "WeekLobby", "UIDays" },
+        new[] { "09.1 week lobby", "WeekLobby" },
         new[] { "09.2 week battle", "WeekBattleManager", "BattleUI", "BattleResultUI", "BattleCameraManager", "BattleSkillEffect", "ImageWithAlpha", "UIMotion" },
-        new[] { "10.1 special lobby", "SpecialLobby", "UISpecialDungeonList" },
+        new[] { "10.1 special lobby", "SpecialLobby" },
         new[] { "10.2 special battle", "SpecialBattleManager", "BattleUI", "BattleResultUI", "BattleCameraManager", "BattleSkillEffect", "ImageWithAlpha", "UIMotion" },
     };
 
@@ -81,7 +81,31 @@ public static class SceneTable
         new object[] { "01.1 start battle", "StartBattleManager", "mapNumber", 1 },
         new object[] { "01.1 start battle", "StartBattleManager", "enemyCharacters", new[] { "2041", "2051" } },
         new object[] { "01.1 start battle", "StartBattleManager", "sound", "bgm_field" },
+        // the ways to draw that the gacha scene holds: gacha 1 for gold
+        new object[] { "06 gacha", "UIGachaItem", "gachaNo", 1 },
+        new object[] { "06 gacha", "UIGachaItem", "priceType", MoneyType.GOLD },
+        new object[] { "06 gacha", "UIGachaItem", "priceValue", 300 },
     };
+
+    // scene, holder class, the parts the scene's object holding it holds (a prefab's description, Cloner.Describe):
+    // lists stand under the owner they report to
+    static readonly string[][] descriptions =
+    {
+        new[] { "06 gacha", "GachaScene", "{ \"gachaList\": { \"class\": \"Protocols.UIGachaItemList\" } }" },
+        new[] { "09.1 week lobby", "WeekLobby", "{ \"list\": {}, \"difficultyBtnList\": 3 }" },
+        new[] { "10.1 special lobby", "SpecialLobby", "{ \"dungeonList\": {} }" },
+    };
+
+    // scene, holder class, the class of the parts it holds under it that no field names, how many, and the field
+    // each one's index goes to (or null)
+    static readonly object[][] children =
+    {
+        new object[] { "06 gacha", "Protocols.UIGachaItemList", "UIGachaItem", 1, null },
+        new object[] { "09.1 week lobby", "UIDays", "UIWeekSlot", 7, "day" },
+    };
+
+    // the cut-in's frames by rarity (four), in every battle scene
+    static readonly string[] battles = { "01.1 start battle", "05 battle", "09.2 week battle", "10.2 special battle" };
 
     // scene, holder class, array field, how many the scene holds, the engine part each one carries (or null), where
     // the code indexes into them: blank objects under the holder (the field's element type on each)
@@ -122,6 +146,12 @@ public static class SceneTable
         }
         foreach (var s in scenes)
             if (s[0] != "-1 start") SceneManager.Arrange(s[0], ArrangeLayers);
+        foreach (var d in descriptions)
+            if (Find(d[1]) != null) SceneManager.Describe(d[0], Find(d[1]), d[2]);
+        foreach (var c in children)
+            if (Find((string)c[1]) != null && Find((string)c[2]) != null) SceneManager.Arrange((string)c[0], made => Children(made, c));
+        foreach (var b in battles)
+            SceneManager.Value(b, Find("BattleSkillEffect"), "frames", new List<Sprite> { Frame(), Frame(), Frame(), Frame() });
         foreach (var a in arrays)
             if (Find((string)a[1]) != null) SceneManager.Arrange((string)a[0], made => Fill(made, a));
         foreach (var p in prefabs)
@@ -190,6 +220,33 @@ public static class SceneTable
             }
             field.SetValue(c, list);
         }
+    }
+
+    // One row of children: blank objects of the class under the scene's holder, each its index in the field named.
+    static void Children(List<GameObject> made, object[] c)
+    {
+        Type holder = Find((string)c[1]), part = Find((string)c[2]);
+        foreach (var go in made.ToArray())
+        {
+            if (go.GetComponent(holder) == null) continue;
+            for (int i = 0; i < (int)c[3]; i++)
+            {
+                var child = new GameObject(c[2] + " " + i);
+                child.transform.SetParent(go.transform, false);
+                made.Add(child);
+                var p = child.AddComponent(part);
+                if (c[4] != null)
+                {
+                    var f = part.GetField((string)c[4]);
+                    f.SetValue(p, Enum.ToObject(f.FieldType, i));
+                }
+            }
+        }
+    }
+
+    static Sprite Frame()
+    {
+        return Sprite.Create(new Texture2D(1, 1), new Rect(0, 0, 1, 1), Vector2.zero, 100f);
     }
 
     public static Type Find(string name)

@@ -137,6 +137,43 @@ public class PopupMenuContents : SystemPopup
 		OnClose();
 	}
 
+	// The battle menu's modes: the story map, the week and special dungeons, training.
+	public void OnClickStory()
+	{
+		Shortcut.TakeShortcut(ShortcutType.AREA);
+		OnClose();
+	}
+
+	public void OnClickWeekDungeon()
+	{
+		Shortcut.TakeShortcut(ShortcutType.WEEKDUNGEON);
+		OnClose();
+	}
+
+	public void OnClickSpecialDungeon()
+	{
+		SceneUtility.LoadScene(ReefScene.SPECIAL_LOBBY, true);
+		OnClose();
+	}
+
+	public void OnClickTraining()
+	{
+		PopupTraining.Show(Reef.user.training.GetSlot(1));
+		OnClose();
+	}
+
+	public void OnClickTutorial()
+	{
+		Shortcut.TakeShortcut(ShortcutType.TUTORIAL);
+		OnClose();
+	}
+
+	public void OnClickRelayQuest()
+	{
+		PopupRelayQuest.ShowPopup();
+		OnClose();
+	}
+
 	public void OnClickEventList()
 	{
 		PopupEventList.ShowPopup();

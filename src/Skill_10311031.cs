@@ -25,4 +25,12 @@ public class Skill_10311031 : AttackSkill
             player.team.enemy.Show();
         }
     }
+
+    // A special that ends before 2.2 seconds would leave the enemies hidden and the fight stalled:
+    // its end shows them, as Skill_11011031's does.
+    public override void EndSpecialSkill()
+    {
+        if (!flag)
+            OnSpecialSkill(2.2f);
+    }
 }

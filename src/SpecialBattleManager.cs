@@ -99,6 +99,7 @@ public class SpecialBattleManager : BattleManager
         }
         info.reward = new BattleReward();
         info.reward.item = req.response.items;
+        GetReward();
     }
 
     public override void OnMonsterSkillTurn()

@@ -42,11 +42,15 @@ public class TutorialManager
 	}
 
 	/// <summary>
-	/// One step on while a tutorial is forced.
+	/// One step on while a tutorial is forced. Each step has its message (TutorialMessage); past
+	/// the last one the tutorial's steps are done and it is checked as taught.
 	/// </summary>
 	public void ProgressTutorial()
 	{
-		if (isForce) tutorial_progress++;
+		if (!isForce) return;
+		tutorial_progress++;
+		if (!Galrarel.GameString.HasString("msg_tutorial_" + (m_tutorial_no + 1) + "_" + tutorial_progress))
+			CheckTutorial((TutorialType)m_tutorial_no);
 	}
 
 	/// <summary>
@@ -65,6 +69,8 @@ public class TutorialManager
 		yield return req;
 		if (req.isError) yield break;
 		ResetTutorialProgress();
+		if (req.response.i_list.Count > 0)
+			PopupTutorialReward.ShowPopup(ItemSheet.sheet.GetItem(req.response.i_list[0].item_no));
 		if (IsTutorialEnd() && locker != null)
 		{
 			Object.Destroy(locker.gameObject);

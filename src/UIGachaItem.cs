@@ -36,6 +36,15 @@ public class UIGachaItem : UISlot
 	}
 
 	/// <summary>
+	/// The way's buy button: the scene above it draws with its box and effect.
+	/// </summary>
+	public void OnClickBuy()
+	{
+		var scene = GetComponentInParent<GachaScene>();
+		scene.StartGacha(scene.boxIdx, scene.effIdx, this);
+	}
+
+	/// <summary>
 	/// Paid with gold or titan rather than with an item.
 	/// </summary>
 	public bool isPaid

@@ -19,6 +19,33 @@ public class UIRelayQuestSlot : UISlot
 
 	public RelayQuestData data { get; private set; }
 
+	void Awake()
+	{
+		onClick = s => Galrarel.CoroutineRunner.Start(Reward());
+	}
+
+	/// <summary>
+	/// A tap on the open quest whose goal is met takes its reward: the relay moves past it, the
+	/// reward shows and the popup plays the slot's effect (OnReward).
+	/// </summary>
+	IEnumerator Reward()
+	{
+		var mgr = Reef.user.relayQuestMgr;
+		if (data.q_no != mgr.relay_quest_no + 1 || !mgr.IsClearRelayQuest())
+			yield break;
+		var req = Reef.SetRelayQuest(data.q_no);
+		yield return req;
+		if (req.isError)
+		{
+			yield return SessionCheck.Check(req.errorCode);
+			Toast.Show(req.displayError, 3f);
+			yield break;
+		}
+		mgr.ResetRelayQuestProgress();
+		PopupRelayQuestReward.ShowPopup(ItemSheet.sheet.GetItem(data.item_no));
+		UIOwner.Report(this, data.q_no, "OnReward");
+	}
+
 	public void SetSlot(RelayQuestData data)
 	{
 		this.data = data;

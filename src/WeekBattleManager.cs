@@ -133,6 +133,7 @@ public class WeekBattleManager : BattleManager
     info.reward.exp = req.response.br.exp;
     info.reward.item = new List<ItemResponse>();
     info.reward.item = req.response.items;
+    GetReward();
     
     // Stores the highest difficulty cleared for each day, which WeekLobby uses to unlock buttons.
     // Clearing difficulty 2 with 1 stored raises it to 2, and a lower clear leaves it unchanged.

@@ -41,35 +41,6 @@ public class AreaTests : IDisposable
     }
 
     [Fact]
-    public void J20_TheMapOpensWhatIsDueAndATapPlaysAnArea()
-    {
-        // A player at level 10 who has ended the first area: world 102, field 10102 and its area are due to open.
-        var record = Reef.user.record;
-        Reef.user.level = 10;
-        record.GetArea("1010101").endCount = 1;
-
-        Shortcut.TakeShortcut(ShortcutType.AREA);
-        var worlds = Shown<PopupWorldSelect>();
-        Assert.True(Play.Until(() => Sent("world/setWorldInfo", "wno", "102") && record.GetWorld("102").isOpen));
-
-        worlds.OnSelectWorld(record.GetWorld("101"));
-        var fields = Shown<PopupFieldSelect>();
-        Assert.True(Play.Until(() => Sent("field/setFieldInfo", "fno", "10102") && record.GetFieldList("101")[1].isOpen));
-        Assert.True(Play.Until(() => fields.IsInited() && !Locked));
-
-        // The field just opened: its first area is opened in turn, and a tap plays it.
-        var area = record.GetArea("1010201");
-        fields.OnSelectField(record.GetFieldList("101")[1]);
-        var areas = Shown<PopupAreaSelect>();
-        Assert.True(Play.Until(() => Sent("area/setAreaInfo", "ano", "1010201") && area.status == AreaStatus.Open));
-        areas.OnSelectArea(0);
-        Assert.True(Play.Until(() => Sent("area/setAreaStart", "ano", "1010201")));
-        var scene = Shown<AreaScene>();
-        Assert.True(Play.Until(() => scene.stateValue == AreaState.Field && FieldManager.me != null));
-        Assert.Same(area, AreaScene.area);
-    }
-
-    [Fact]
     public void J21_TheAreaWalksItsCellsFightsAndEndsCleared()
     {
         // The party's hero at level 30, fighting on its own; the field walks on by itself too.

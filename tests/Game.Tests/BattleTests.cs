@@ -214,24 +214,4 @@ public class BattleTests : IDisposable
         Assert.Contains(BattleState.GIVEUP, seen);
         Assert.Equal(BattleResultType.Giveup, battle.info.result);
     }
-
-    [Fact]
-    public void OpeningBattlePicksAHeroFightsAndGetsItsCard()
-    {
-        StartBattleManager battle = NewBattle<StartBattleManager, StartBattleUI>(b =>
-        {
-            b.mapNumber = 1;
-            b.allyCharacters = new List<string>();
-            b.enemyCharacters = new List<string> { "2041" };
-        });
-        Assert.True(Until(battle, () => battle.state == BattleState.SELECTMEMBER));
-        battle.SetAllyCharacter("1021");
-        Assert.Equal(new List<string> { "1021" }, battle.allyCharacters);
-        Assert.True(Until(battle, () => battle.state == BattleState.EXIT));
-        Assert.Contains(battle.info.result, new[] { BattleResultType.Win, BattleResultType.Lose });
-
-        battle.GetCard();
-        Assert.True(Play.Until(() => server.api.Received("init/setGameInfo").Exists(r => r["start_step"] == "3")));
-        Assert.Contains(server.api.Received("init/setGameInfo"), r => r["start_step"] == "3" && r["char_no"] == "1021");
-    }
 }

@@ -68,35 +68,6 @@ public class LobbyTests : IDisposable
     }
 
     [Fact]
-    public void J46_GachaDrawListsTheRepliedItems()
-    {
-        Lobby();
-        PopupMenuContents.ShowPopup(MenuContentsType.Shop).OnClickGachaShop();
-        GachaScene scene = null;
-        Assert.True(Play.Until(() => (scene = Shown<GachaScene>()) != null), "the gacha scene");
-        // The shop's ways to buy, as its prefab sets them up under the list.
-        var way = new GameObject("gacha 1").AddComponent<UIGachaItem>();
-        way.transform.SetParent(scene.gachaList.transform, false);
-        way.gachaNo = 1;
-        way.priceType = MoneyType.GOLD;
-        way.priceValue = 300;
-        Assert.True(Play.Until(() => scene.gachaList.loaded && GachaScene.canEscape), "the offers");
-        Reef.user.gold = 1000;
-        new GameObject("result list").AddComponent<UIItemResponseReward>();
-
-        scene.StartGacha(scene.boxIdx, scene.effIdx, way);
-        scene.OnClickSkip();
-        Assert.True(Play.Until(() => Shown<PopupGachaResult>() != null), "the result");
-
-        var sent = server.api.Received("shop/setBuyShopGacha.php").Single();
-        Assert.Equal("1", sent["gacha_id"]);
-        Assert.Equal(((int)MoneyType.GOLD).ToString(), sent["money_type"]);
-        var got = Shown<PopupGachaResult>().reward.i_list.Single();
-        Assert.NotNull(Reef.user.inventory.FindItem(got.item_no));
-        Assert.Equal(700, Reef.user.gold);
-    }
-
-    [Fact]
     public void J64_TheLobbyViewerSeatsTheMainPartysHeroes()
     {
         Party party = Reef.user.parties.mainParty;

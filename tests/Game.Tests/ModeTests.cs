@@ -84,34 +84,6 @@ public class ModeTests : IDisposable
         Assert.True(Play.Until(() => SceneManager.GetActiveScene().name == lobby && UnityEngine.Object.FindObjectOfType<BattleResultUI>() == null));
     }
 
-    [Fact]
-    public void J52_WeekGateEntersTheBattleAndItsEndIsReported()
-    {
-        SceneManager.LoadScene(ReefScene.WEEK_LOBBY);
-        WeekLobby lobby = Find<WeekLobby>();
-        Assert.True(Play.Until(() => lobby.today == 1 && lobby.count == 3), string.Join("\n", EngineLoop.exceptions));
-        // The gate's tabs, as its prefab holds them: the popup takes the parts already in the scene.
-        new GameObject("tab").AddComponent<UIToggle>();
-        new GameObject("party tab").AddComponent<UIWeekPartyInfo>();
-        lobby.OnClickDifficulty(1);
-        Find<PopupWeekGate>().OnClickEnter();
-        Ended("week/setWeekEnd", "2", ReefScene.WEEK_LOBBY);
-    }
-
-    [Fact]
-    public void J53_SpecialGateEntersTheBattleAndItsEndIsReported()
-    {
-        SceneManager.LoadScene(ReefScene.SPECIAL_LOBBY);
-        SpecialLobby lobby = Find<SpecialLobby>();
-        Assert.True(Play.Until(() => lobby.count == 3), string.Join("\n", EngineLoop.exceptions));
-        lobby.OnClickSlot(Find<UISpecialDungeonSlot>());
-        new GameObject("tab").AddComponent<UIToggle>();
-        new GameObject("tab contents").AddComponent<UISpecialContents>();
-        lobby.OnClickDifficulty(1);
-        Find<PopupSpecialGate>().OnClickEnter();
-        Ended("specialdungeon/setSpecialdungeonEnd", "2", ReefScene.SPECIAL_LOBBY);
-    }
-
     // The tower's lobby and battle are not in src (nothing calls SetTowerBattleStart/End): its entry popup hands
     // on to onEnter only with a party, else it stays with a toast.
     [Fact]

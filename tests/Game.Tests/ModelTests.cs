@@ -489,42 +489,6 @@ public class ModelTests : IDisposable
 	}
 
 	[Fact]
-	public void J49_TrainingEarnsExpWithTheTimeAndEndsForTitan()
-	{
-		var hero = Hero("1021");
-		var slot = Reef.user.training.GetSlot(2);
-		var res = new TrainingResponse(2);
-		res.FromJson(new Dictionary<string, object> { { "char_no_2", "1021" }, { "s_dtm_2", (RealTime.second - 300).ToString() }, { "e_dtm_2", (RealTime.second + 300).ToString() } });
-		Reef.user.training.SetSlot(res);
-
-		Assert.True(hero.isTraining);
-		Assert.Equal(100, slot.currentExp);
-		Assert.True(slot.canEnd && !slot.isEnd);
-
-		PopupTests.Parts(typeof(PopupTraining));
-		PopupTests.Parts(typeof(PopupTrainingStop));
-		PopupTraining.Show(slot).OnClickTitanEnd();
-		PopupTests.Shown<PopupTrainingStop>().OnClickOk();
-		Assert.True(Play.Until(() => slot.isEmpty), "ended");
-		Assert.Equal("2", Last("training/setTitanTrainingEnd")["train_idx"]);
-		Assert.False(hero.isTraining);
-	}
-
-	[Fact]
-	public void J26_ReportsCountRelayQuestsAndAchievements()
-	{
-		Reef.user.relayQuestMgr.relay_quest_no = 0;
-		Reef.user.relayQuestMgr.ResetRelayQuestProgress();
-		Send(Reef.GetAchieveInfo(1, 1, 1));
-
-		Reef.user.gameReporter.SetGameReport(GameReportType.BattleClear, 1);
-
-		Assert.True(Reef.user.relayQuestMgr.IsClearRelayQuest());
-		Assert.True(Play.Until(() => server.api.Received("quest/setAchieveInfo").Count > 0));
-		Assert.Equal("1", Last("quest/setAchieveInfo")["goal_ing"]);
-	}
-
-	[Fact]
 	public void J62_LoginStampListsTheMonthAndChecksToday()
 	{
 		Reef.user.loginStampDay = 3;

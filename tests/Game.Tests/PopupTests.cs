@@ -302,21 +302,6 @@ public class PopupTests : IDisposable
     }
 
     [Fact]
-    public void TutorialPlaysItsDialogsThenLocksTheScreen()
-    {
-        Parts(typeof(PopupTutorial));
-        Reef.CleanUser();
-        Reef.user.tutorialMgr.tutorial_no = 0;
-        var tutorial = PopupTutorial.ShowPopup();
-        ReadDialog();
-        ReadDialog();
-        Assert.True(Play.Until(() => Reef.user.tutorialMgr.isForce, 60), "the tutorial locker is set");
-        Assert.Equal(0, Reef.user.tutorialMgr.tutorial_progress);
-        tutorial.OnClickClose();
-        Assert.Equal(1, Reef.user.tutorialMgr.tutorial_progress);
-    }
-
-    [Fact]
     public void MailShowsEachPostInTurn()
     {
         SignedUp();

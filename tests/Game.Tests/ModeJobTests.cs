@@ -1,0 +1,213 @@
+// The opening battle, the story map, the tutorial, relay quests, gacha, training and the week and special dungeons
+// (issues 14-16): from the host's scenes, through the lobby's menus and the screens' handlers as a tap calls them.
+using System;
+using System.Linq;
+using Galrarel;
+using StandIn;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using Xunit;
+
+[Collection("engine")]
+public class ModeJobTests : IDisposable
+{
+    readonly StandInServer server;
+
+    public ModeJobTests()
+    {
+        server = Play.Lobby("mode");
+        // The string tables, as GameStarter loads them at the program's start.
+        GameString.Initialize();
+    }
+
+    public void Dispose()
+    {
+        server.Stop();
+        EngineLoop.Reset();
+    }
+
+    static string Active { get { return SceneManager.GetActiveScene().name; } }
+
+    static string Errors { get { return string.Join("\n", EngineLoop.exceptions.Select(e => e.ToString()).Where(e => !e.Contains("AssetBundleObserver")).Distinct().Take(3)); } }
+
+    // The lobby's battle menu, as its button opens it.
+    static PopupMenuContents BattleMenu()
+    {
+        Play.Shown<Menu>().OnClickBattle();
+        return Play.Shown<PopupMenuContents>();
+    }
+
+    // The player's hero strong enough to win, fighting on its own.
+    static void Strong()
+    {
+        Reef.user.AddorUpdateCharacter(new CharacterResponse { char_no = "1021", lv = 30, exp = ExpSheet.sheet.GetItem(30).char_exp, skill_lv_0 = 1 }, false);
+        ReefPrefs.battleAuto = true;
+        UnityEngine.Random.InitState(21);
+    }
+
+    // The story map's first field, from the battle menu's story button.
+    static PopupAreaSelect FirstField()
+    {
+        BattleMenu().OnClickStory();
+        var worlds = Play.Shown<PopupWorldSelect>();
+        worlds.OnSelectWorld(Reef.user.record.GetWorld("101"));
+        var fields = Play.Shown<PopupFieldSelect>();
+        Assert.True(Play.Until(() => fields.IsInited() && GameObject.Find("(dont destroy) locker") == null));
+        fields.OnSelectField(Reef.user.record.GetFieldList("101")[0]);
+        return Play.Shown<PopupAreaSelect>();
+    }
+
+    // The battle's end request, then a tap on the result screen goes back to the mode's lobby.
+    void Ended(string target, string lobby)
+    {
+        Assert.True(Play.Until(() => server.api.Received(target).Count > 0, 30000), target + "\n" + Errors);
+        Assert.Equal("2", server.api.Received(target).Last()["status"]);
+        var result = Play.Shown<BattleResultUI>(3000);
+        result.OnClickOk();
+        Assert.True(Play.Until(() => Active == lobby && UnityEngine.Object.FindObjectOfType<BattleResultUI>() == null), Errors);
+    }
+
+    [Fact]
+    public void J19_OpeningBattleWithARareHeroReachesItsEndAndGetsItsCard()
+    {
+        SceneManager.LoadScene(ReefScene.START_BATTLE);
+        var battle = Play.Shown<StartBattleManager>();
+        Assert.True(Play.Until(() => battle.state == BattleState.SELECTMEMBER, 6000), Errors);
+        Play.Shown<StartBattleUI>().OnSelectCharacter("1031");
+        Assert.True(Play.Until(() => battle.state == BattleState.EXIT, 30000), battle.state + "\n" + Errors);
+        Play.Shown<StartBattleExit>().OnClickOk();
+        Assert.True(Play.Until(() => server.api.Received("init/setGameInfo").Any(r => r["start_step"] == "3" && r["char_no"] == "1031")), Errors);
+    }
+
+    [Fact]
+    public void J20_TheMapRefusesALockedAreaWithAToastAndPlaysAnOpenOne()
+    {
+        var menu = BattleMenu();
+        Assert.True(menu.battleMenu.activeSelf);
+        Assert.False(menu.mainMenu.activeSelf || menu.shopMenu.activeSelf || menu.eventMenu.activeSelf || menu.eventMenu2.activeSelf || menu.memberMenu.activeSelf);
+        menu.OnClose();
+
+        var areas = FirstField();
+        areas.OnSelectArea(1);
+        Assert.Equal(GameString.GetString("msg_openlimit"), Play.Shown<ToastMessage2>().GetComponentInChildren<TMPro.TextMeshProUGUI>().text);
+        Assert.Empty(server.api.Received("area/setAreaStart"));
+        areas.OnSelectArea(0);
+        Assert.True(Play.Until(() => server.api.Received("area/setAreaStart").Any(r => r["ano"] == "1010101")), Errors);
+        Play.Shown<AreaScene>();
+    }
+
+    [Fact]
+    public void J25_TutorialZeroCompletesItsStepsWithSetBeginnerAndShowsItsReward()
+    {
+        Play.Shown<Menu>().OnClickMenu();
+        Play.Shown<PopupMenuContents>().OnClickTutorial();
+        var tutorial = Play.Shown<PopupTutorial>();
+        // Its opening dialogs, skipped; then the locker forces the steps.
+        Assert.True(Play.Until(() =>
+        {
+            var dialog = UnityEngine.Object.FindObjectOfType<PopupDialog>();
+            if (dialog != null) dialog.OnSkip();
+            return Reef.user.tutorialMgr.isForce;
+        }), Errors);
+        tutorial.OnClickClose();
+        for (int i = 0; i < 2; i++)
+        {
+            Play.Shown<Menu>().OnClickMember();
+            Play.Shown<PopupMenuContents>().OnClickParty();
+            var party = Play.Shown<PopupPartyInfo>();
+            party.OnClickClose();
+            Assert.True(Play.Until(() => party == null), Errors);
+        }
+        Assert.True(Play.Until(() => server.api.Received("quest/setBeginner").Count == 1), Errors);
+        Assert.Equal(ItemSheet.sheet.GetItem("6001").displayName, Play.Shown<PopupTutorialReward>().itemName.text);
+    }
+
+    [Fact]
+    public void J26_AStoryBattleWinMovesRelayQuestOneAndItsRewardIsClaimed()
+    {
+        Strong();
+        var relay = Reef.user.relayQuestMgr;
+        Assert.Equal(0, relay.relay_quest_no);
+        FirstField().OnSelectArea(0);
+        Assert.True(Play.Until(() => relay.IsClearRelayQuest(), 20000), Errors);
+
+        // The area cleared, back to the lobby, where the menu opens the relay quests.
+        Assert.True(Play.Until(() => server.api.Received("area/setAreaEnd").Any(), 20000), Errors);
+        Play.Shown<PopupItemResponseReward>().OnClickOk();
+        Play.Shown<PopupWorldSelect>(3000).OnClickGoLobby();
+        Assert.True(Play.Until(() => Active == ReefScene.LOBBY, 6000), Errors);
+        Play.Shown<Menu>().OnClickMenu();
+        Play.Shown<PopupMenuContents>().OnClickRelayQuest();
+        var popup = Play.Shown<PopupRelayQuest>();
+        popup.slots[0].OnClick();
+        Assert.True(Play.Until(() => relay.relay_quest_no == 1 && UnityEngine.Object.FindObjectOfType<PopupRelayQuestReward>() != null), Errors);
+        Assert.Equal("1", server.api.Received("init/setGameInfo").Last()["relay_q_no"]);
+        Assert.Equal(0, relay.relay_quest_progress);
+    }
+
+    [Fact]
+    public void J46_AGachaWayDrawsForItsPrice()
+    {
+        Play.Shown<Menu>().OnClickShop();
+        Play.Shown<PopupMenuContents>().OnClickGachaShop();
+        var scene = Play.Shown<GachaScene>(3000);
+        Assert.True(Play.Until(() => scene.gachaList.loaded && GachaScene.canEscape), Errors);
+        int gold = Reef.user.gold;
+        var way = scene.gachaList.GetDefaultItem();
+        way.OnClickBuy();
+        scene.OnClickSkip();
+        Play.Shown<PopupGachaResult>(3000);
+        var sent = server.api.Received("shop/setBuyShopGacha").Single();
+        Assert.Equal(way.gachaNo.ToString(), sent["gacha_id"]);
+        Assert.Equal(((int)way.priceType).ToString(), sent["money_type"]);
+        Assert.Equal(gold - way.priceValue, Reef.user.gold);
+    }
+
+    [Fact]
+    public void J49_TrainingStartsWithThePickedHero()
+    {
+        BattleMenu().OnClickTraining();
+        var popup = Play.Shown<PopupTraining>();
+        popup.OnClickSlot(null);
+        var selector = Play.Shown<PopupTrainingMemberSelector>();
+        Assert.True(Play.Until(() => selector.IsInited()), Errors);
+        selector.OnClickMember(Reef.user.characters.FindCharacter("1021"));
+        selector.OnClickSelect();
+        popup.OnClickStart();
+        Assert.True(Play.Until(() => server.api.Received("training/setTrainingStart").Count > 0), Errors);
+        var sent = server.api.Received("training/setTrainingStart").Single();
+        Assert.Equal("1021", sent["char_no"]);
+        Assert.Equal("1", sent["train_idx"]);
+    }
+
+    [Fact]
+    public void J52_TheWeekGateEntersTheBattleAndItsEndIsReported()
+    {
+        Strong();
+        BattleMenu().OnClickWeekDungeon();
+        var lobby = Play.Shown<WeekLobby>(3000);
+        Assert.True(Play.Until(() => lobby.count > 0 && lobby.difficultyBtnList[0].activeSelf), Errors);
+        // Today's slot is lit; a day's tap shows its rewards.
+        var today = lobby.list.GetComponentsInChildren<UIWeekSlot>().Single(s => (int)s.day == lobby.today);
+        Assert.True(today.todayMark.activeSelf);
+        today.OnClick();
+        Play.Shown<PopupWeekReward>().OnClickOk();
+        lobby.OnClickDifficulty(1);
+        Play.Shown<PopupWeekGate>().OnClickEnter();
+        Ended("week/setWeekEnd", ReefScene.WEEK_LOBBY);
+    }
+
+    [Fact]
+    public void J53_TheSpecialLobbysSlotOpensItsGateAndTheBattleEnds()
+    {
+        Strong();
+        BattleMenu().OnClickSpecialDungeon();
+        var lobby = Play.Shown<SpecialLobby>(3000);
+        Assert.True(Play.Until(() => lobby.dungeonList.loaded), Errors);
+        lobby.dungeonList.GetComponentInChildren<UISpecialDungeonSlot>().OnClick();
+        Assert.True(Play.Until(() => lobby.info != null && lobby.difficulty.activeSelf), Errors);
+        lobby.OnClickDifficulty(1);
+        Play.Shown<PopupSpecialGate>().OnClickEnter();
+        Ended("specialdungeon/setSpecialdungeonEnd", ReefScene.SPECIAL_LOBBY);
+    }
+}
