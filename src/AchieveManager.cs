@@ -68,6 +68,18 @@ public class AchieveManager
 	}
 
 	/// <summary>
+	/// Takes a cleared achievement's reward: the server gives its items and answers it rewarded.
+	/// </summary>
+	public IEnumerator Reward(int achieve)
+	{
+		AchieveResponse r = responses[achieve];
+		var req = Reef.SetAchieveReward(r.achieve, r.type);
+		yield return req;
+		if (req.isError) yield break;
+		foreach (AchieveResponse a in req.response.a_list) UpdateAchieveList(a, false);
+	}
+
+	/// <summary>
 	/// Shows a toast for each cleared achievement not yet told of.
 	/// </summary>
 	public void Notify()

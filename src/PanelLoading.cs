@@ -68,6 +68,8 @@ public class PanelLoading : FSMManager<LoadingState>
 			}
 			sheet.Init();
 		}
+		// The game info came before the tables: the relay quest it names is looked up now.
+		Reef.user.relayQuestMgr.relay_quest_no = Reef.user.relayQuestMgr.relay_quest_no;
 	}
 
 	static List<IDataBox> GetSheets()

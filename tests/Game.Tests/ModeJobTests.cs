@@ -75,6 +75,8 @@ public class ModeJobTests : IDisposable
         Assert.True(Play.Until(() => battle.state == BattleState.SELECTMEMBER, 6000), Errors);
         Play.Shown<StartBattleUI>().OnSelectCharacter("1031");
         Assert.True(Play.Until(() => battle.state == BattleState.EXIT, 30000), battle.state + "\n" + Errors);
+        // Its special's cut-in showed the frame of its rarity (2).
+        Assert.Same(battle.skillEffect.frames[1], battle.skillEffect.frame.sprite);
         Play.Shown<StartBattleExit>().OnClickOk();
         Assert.True(Play.Until(() => server.api.Received("init/setGameInfo").Any(r => r["start_step"] == "3" && r["char_no"] == "1031")), Errors);
     }
@@ -143,6 +145,22 @@ public class ModeJobTests : IDisposable
         Assert.True(Play.Until(() => relay.relay_quest_no == 1 && UnityEngine.Object.FindObjectOfType<PopupRelayQuestReward>() != null), Errors);
         Assert.Equal("1", server.api.Received("init/setGameInfo").Last()["relay_q_no"]);
         Assert.Equal(0, relay.relay_quest_progress);
+    }
+
+    // An achievement the server keeps is counted by a report and, once cleared, its reward is taken.
+    [Fact]
+    public void J26_AClearedAchievementsRewardIsTaken()
+    {
+        var info = Reef.GetAchieveInfo(1, 1, 1);
+        Assert.True(Play.Until(() => info.isDone) && !info.isError);
+        var mgr = Reef.user.achieveMgr;
+        Reef.user.gameReporter.SetGameReport(GameReportType.BattleClear, 1);
+        Assert.True(Play.Until(() => mgr.GetItem(1).isClear), Errors);
+        bool done = false;
+        CoroutineRunner.Start(mgr.Reward(1), () => done = true);
+        Assert.True(Play.Until(() => done), Errors);
+        Assert.Equal("1", server.api.Received("quest/setAchieveReward").Single()["achieve"]);
+        Assert.True(mgr.GetItem(1).isRewarded);
     }
 
     [Fact]
