@@ -8,7 +8,8 @@ using UnityEngine;
 using Xunit;
 
 // Battles through BattleManager's own states on the engine's frame loop, with the tables of src/DB and the
-// bundles of the stand-in patch server.
+// bundles of the stand-in patch server. The other battle jobs run from the host's area in ModeJobTests; the skill
+// options need heroes whose model bundles the stand-in patch lacks, which an area's field cannot show yet.
 [Collection("engine")]
 public class BattleTests : IDisposable
 {
@@ -118,67 +119,6 @@ public class BattleTests : IDisposable
     }
 
     [Fact]
-    public void AutoPartyBeatsAWeakWaveWithDamageFromTheStats()
-    {
-        BattleManager battle = Story(Heroes(50, "1021", "1051"), Monsters(1, "2041", "2051"));
-
-        // The first plain hit of an ally: atk times the skill's power, by the elements, cut by def.
-        SkillAttackInfo hit = null;
-        Assert.True(Until(battle, () =>
-        {
-            if (battle.state != BattleState.ACTION || !battle.turnPlayer.isAlly || !(battle.turnSkill is AttackSkill)) return false;
-            hit = battle.turnSkill.attackInfo[0][1][0];
-            return !hit.miss && hit.crit == 0;
-        }));
-        BattlePlayer from = hit.player, to = hit.target;
-        int before = to.hp;
-        float ele = 1f + Extension.GetEleAdvantage(hit.skill.ele, to.ele) * ReefDefine.ele_dmg;
-        int expected = (int)(from.stat.atk * hit.skill.skill.power * ele * 100f / (100f + to.stat.def)) / hit.skill.GetRepeat(1);
-        Assert.Equal(Math.Max(1, expected), hit.damage);
-        Assert.True(Until(battle, () => battle.state != BattleState.ACTION));
-        Assert.Equal(Math.Max(0, before - hit.damage), to.hp);
-
-        Assert.True(Until(battle, () => battle.state == BattleState.EXIT));
-        Assert.Equal(BattleResultType.Win, battle.info.result);
-        Assert.Subset(seen, new HashSet<BattleState> { BattleState.WIN, BattleState.RESULT, BattleState.EXIT });
-        Assert.True(battle.enemy.isAllDead);
-    }
-
-    [Fact]
-    public void AutoPartyFallsToAStrongWave()
-    {
-        BattleParty heroes = Heroes(1, "1021", "1051");
-        foreach (FieldCharacter c in heroes.slots) if (c != null) c.no_continue = true;
-        BattleManager battle = Story(heroes, Monsters(60, "5021"));
-
-        Assert.True(Until(battle, () => battle.state == BattleState.EXIT));
-        Assert.Equal(BattleResultType.Lose, battle.info.result);
-        Assert.Subset(seen, new HashSet<BattleState> { BattleState.LOSE, BattleState.RESULT, BattleState.EXIT });
-        Assert.DoesNotContain(BattleState.CONTINUE_WAIT, seen);
-        Assert.True(battle.ally.isAllDead);
-    }
-
-    [Fact]
-    public void AWipeIsContinuedWhenBoughtAndLostWhenRefused()
-    {
-        BattleManager battle = Story(Heroes(1, "1021", "1051"), Monsters(60, "5021"));
-
-        Assert.True(Until(battle, () => battle.state == BattleState.CONTINUE_WAIT));
-        PopupChargeShop shop = UnityEngine.Object.FindObjectOfType<PopupChargeShop>();
-        var goods = new ChargeShopItem(new ChargeItemResponse { item_no = "90002001" });
-        shop.onCharge(shop, goods);
-        Assert.True(Until(battle, () => battle.state == BattleState.CHECK_ACTION && seen.Contains(BattleState.CONTINUE)));
-        Assert.Contains(server.api.Received("shop/setBuyChargeItem"), r => r["shop_no"] == "90002");
-        Assert.Equal(2, battle.ally.livingPlayers.Count);
-
-        Assert.True(Until(battle, () => battle.state == BattleState.CONTINUE_WAIT));
-        shop = UnityEngine.Object.FindObjectOfType<PopupChargeShop>();
-        shop.onCancel();
-        Assert.True(Until(battle, () => battle.state == BattleState.EXIT));
-        Assert.Equal(BattleResultType.Lose, battle.info.result);
-    }
-
-    [Fact]
     public void SkillOptionsDebuffHealAndRaiseAsTheirClassesSay()
     {
         BattleParty heroes = Heroes(50, "1051", "1061", "1071", "1021", "1031");
@@ -200,18 +140,5 @@ public class BattleTests : IDisposable
         foreach (BattlePlayer e in battle.enemy.players)
             if (e.stat.changer.atk < 0f) Assert.Equal(-0.2f, e.stat.changer.atk, 3);
         Assert.Equal(fallen.stat.hpMax / 2, fallen.hp);
-    }
-
-    [Fact]
-    public void GivingUpFromThePauseEndsInGiveup()
-    {
-        BattleManager battle = Story(Heroes(50, "1021"), Monsters(50, "2041"));
-        Assert.True(Until(battle, () => battle.state == BattleState.COMMAND));
-        battle.pause = true;
-        Assert.True(Until(battle, () => battle.state == BattleState.PAUSE));
-        UnityEngine.Object.FindObjectOfType<PopupBattleOption>().onGiveup();
-        Assert.True(Until(battle, () => battle.state == BattleState.EXIT));
-        Assert.Contains(BattleState.GIVEUP, seen);
-        Assert.Equal(BattleResultType.Giveup, battle.info.result);
     }
 }

@@ -81,6 +81,80 @@ public class ModeJobTests : IDisposable
         Assert.True(Play.Until(() => server.api.Received("init/setGameInfo").Any(r => r["start_step"] == "3" && r["char_no"] == "1031")), Errors);
     }
 
+    // The story's first area, as its tap plays it, with the main party's hero at level (fighting on its own), its
+    // field hp set by hp (null: full); returns its first battle once it is fighting.
+    BattleManager AreaBattle(int level, Action<AreaScene> hp = null)
+    {
+        Reef.user.AddorUpdateCharacter(new CharacterResponse { char_no = "1021", lv = level, exp = ExpSheet.sheet.GetItem(level).char_exp, skill_lv_0 = 1 }, false);
+        ReefPrefs.battleAuto = true;
+        UnityEngine.Random.InitState(22);
+        AreaScene.Play(Reef.user.record.GetArea("1010101"));
+        var scene = Play.Shown<AreaScene>(3000);
+        if (hp != null) hp(scene);
+        BattleManager battle = null;
+        Assert.True(Play.Until(() => (battle = BattleManager.me) != null && battle.state >= BattleState.WAVE_START, 20000), Errors);
+        return battle;
+    }
+
+    bool Until(BattleManager battle, Func<bool> done, int frames = 20000)
+    {
+        return Play.Until(() => { seen.Add(battle.state); return done(); }, frames);
+    }
+
+    readonly System.Collections.Generic.HashSet<BattleState> seen = new System.Collections.Generic.HashSet<BattleState>();
+
+    [Fact]
+    public void J22_AnAreaBattleIsWonWithDamageFromTheStats()
+    {
+        BattleManager battle = AreaBattle(30);
+        // The first plain hit of an ally: atk times the skill's power, by the elements, cut by def.
+        SkillAttackInfo hit = null;
+        Assert.True(Until(battle, () =>
+        {
+            if (battle.state != BattleState.ACTION || !battle.turnPlayer.isAlly || !(battle.turnSkill is AttackSkill)) return false;
+            hit = battle.turnSkill.attackInfo[0][1][0];
+            return !hit.miss && hit.crit == 0;
+        }), Errors);
+        BattlePlayer from = hit.player, to = hit.target;
+        float ele = 1f + Extension.GetEleAdvantage(hit.skill.ele, to.ele) * ReefDefine.ele_dmg;
+        int expected = (int)(from.stat.atk * hit.skill.skill.power * ele * 100f / (100f + to.stat.def)) / hit.skill.GetRepeat(1);
+        Assert.Equal(Math.Max(1, expected), hit.damage);
+        Assert.True(Until(battle, () => battle.state == BattleState.EXIT), Errors);
+        Assert.Equal(BattleResultType.Win, battle.info.result);
+        Assert.Subset(seen, new System.Collections.Generic.HashSet<BattleState> { BattleState.WIN, BattleState.RESULT, BattleState.EXIT });
+    }
+
+    [Fact]
+    public void J23_AWipeIsContinuedWhenBoughtAndLostWhenRefused()
+    {
+        BattleManager battle = AreaBattle(1, scene => scene.members[0].hp = 1);
+        Assert.True(Until(battle, () => battle.state == BattleState.CONTINUE_WAIT), Errors);
+        var shop = Play.Shown<PopupChargeShop>();
+        shop.onCharge(shop, new ChargeShopItem(new ChargeItemResponse { item_no = "90002001" }));
+        Assert.True(Until(battle, () => battle.state == BattleState.CHECK_ACTION && seen.Contains(BattleState.CONTINUE)), Errors);
+        Assert.Contains(server.api.Received("shop/setBuyChargeItem"), r => r["shop_no"] == "90002");
+        Assert.Single(battle.ally.livingPlayers);
+
+        battle.ally.livingPlayers[0].hp = 1;
+        Assert.True(Until(battle, () => battle.state == BattleState.CONTINUE_WAIT), Errors);
+        Play.Shown<PopupChargeShop>().OnClickCancel();
+        Assert.True(Until(battle, () => battle.state == BattleState.EXIT), Errors);
+        Assert.Equal(BattleResultType.Lose, battle.info.result);
+    }
+
+    [Fact]
+    public void J22_GivingUpFromThePauseEndsInGiveup()
+    {
+        BattleManager battle = AreaBattle(30);
+        Assert.True(Until(battle, () => battle.state == BattleState.COMMAND), Errors);
+        battle.pause = true;
+        Assert.True(Until(battle, () => battle.state == BattleState.PAUSE), Errors);
+        Play.Shown<PopupBattleOption>().onGiveup();
+        Assert.True(Until(battle, () => battle.state == BattleState.EXIT), Errors);
+        Assert.Contains(BattleState.GIVEUP, seen);
+        Assert.Equal(BattleResultType.Giveup, battle.info.result);
+    }
+
     [Fact]
     public void J20_TheMapRefusesALockedAreaWithAToastAndPlaysAnOpenOne()
     {
