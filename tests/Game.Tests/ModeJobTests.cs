@@ -237,6 +237,17 @@ public class ModeJobTests : IDisposable
         Assert.True(mgr.GetItem(1).isRewarded);
     }
 
+    // Every string table GameString loads is there in both languages, with the area clear's text and the rune set's name.
+    [Fact]
+    public void Texts_EveryStringTableIsThereWithTheKeysTheCodeReads()
+    {
+        foreach (string lang in new[] { "kr", "jp" })
+            foreach (string table in new[] { "quest", "achieve", "penalty", "relay_quest", "area_mission", "rune_set", "plvup", "beginnerquest" })
+                Assert.NotNull(Resources.Load<TextAsset>("strings/" + lang + "/" + table));
+        Assert.True(GameString.HasString("msg_area_clear"));
+        Assert.True(GameString.HasString(RunePetSheet.sheet.GetItem("1").name));
+    }
+
     [Fact]
     public void J46_AGachaWayDrawsForItsPrice()
     {
