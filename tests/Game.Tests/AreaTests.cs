@@ -1,6 +1,5 @@
-// The story map and the story areas (issue 9): from the lobby's shortcut to the map, through the world, field and area
-// popups' handlers as a tap calls them, to the area scene, its field and battles, and the clear, on the engine's
-// frame loop against the stand-in server.
+// The story areas (issue 9; the map's popups are in ModeJobTests): an area as its tap plays it, its field and
+// battles, and the clear, on the engine's frame loop against the stand-in server.
 using System;
 using System.Linq;
 using Galrarel;
@@ -27,13 +26,6 @@ public class AreaTests : IDisposable
     }
 
     static string Active { get { return SceneManager.GetActiveScene().name; } }
-
-    bool Sent(string target, string key, string value)
-    {
-        return server.api.Received(target).Any(r => r[key] == value && r["status"] != "0");
-    }
-
-    static bool Locked { get { return GameObject.Find("(dont destroy) locker") != null; } }
 
     static T Shown<T>() where T : Component
     {

@@ -1,4 +1,4 @@
-// The lobby and what it leads to (issue 9): the gacha draw (J46) and the lobby's character viewer (J64), from a
+// The lobby (issue 9): the lobby's character viewer (J64; the gacha draw is in ModeJobTests), from a
 // signed-up player whose heroes, parties and tables are loaded as the loading panel loads them, with the stand-in
 // server and the bundles of its patch server.
 using System;

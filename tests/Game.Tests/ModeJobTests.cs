@@ -130,7 +130,8 @@ public class ModeJobTests : IDisposable
         BattleManager battle = AreaBattle(1, scene => scene.members[0].hp = 1);
         Assert.True(Until(battle, () => battle.state == BattleState.CONTINUE_WAIT), Errors);
         var shop = Play.Shown<PopupChargeShop>();
-        shop.onCharge(shop, new ChargeShopItem(new ChargeItemResponse { item_no = "90002001" }));
+        Assert.True(Play.Until(() => shop.IsInited()), Errors);
+        shop.OnClickCharge(0);
         Assert.True(Until(battle, () => battle.state == BattleState.CHECK_ACTION && seen.Contains(BattleState.CONTINUE)), Errors);
         Assert.Contains(server.api.Received("shop/setBuyChargeItem"), r => r["shop_no"] == "90002");
         Assert.Single(battle.ally.livingPlayers);
