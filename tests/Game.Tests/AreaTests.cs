@@ -1,6 +1,5 @@
-// The story map and the story areas (issue 9): from the lobby's shortcut to the map, through the world, field and area
-// popups' handlers as a tap calls them, to the area scene, its field and battles, and the clear, on the engine's
-// frame loop against the stand-in server.
+// The story areas (issue 9; the map's popups are in ModeJobTests): an area as its tap plays it, its field and
+// battles, and the clear, on the engine's frame loop against the stand-in server.
 using System;
 using System.Linq;
 using Galrarel;
@@ -28,45 +27,9 @@ public class AreaTests : IDisposable
 
     static string Active { get { return SceneManager.GetActiveScene().name; } }
 
-    bool Sent(string target, string key, string value)
-    {
-        return server.api.Received(target).Any(r => r[key] == value && r["status"] != "0");
-    }
-
-    static bool Locked { get { return GameObject.Find("(dont destroy) locker") != null; } }
-
     static T Shown<T>() where T : Component
     {
         return Play.Shown<T>();
-    }
-
-    [Fact]
-    public void J20_TheMapOpensWhatIsDueAndATapPlaysAnArea()
-    {
-        // A player at level 10 who has ended the first area: world 102, field 10102 and its area are due to open.
-        var record = Reef.user.record;
-        Reef.user.level = 10;
-        record.GetArea("1010101").endCount = 1;
-
-        Shortcut.TakeShortcut(ShortcutType.AREA);
-        var worlds = Shown<PopupWorldSelect>();
-        Assert.True(Play.Until(() => Sent("world/setWorldInfo", "wno", "102") && record.GetWorld("102").isOpen));
-
-        worlds.OnSelectWorld(record.GetWorld("101"));
-        var fields = Shown<PopupFieldSelect>();
-        Assert.True(Play.Until(() => Sent("field/setFieldInfo", "fno", "10102") && record.GetFieldList("101")[1].isOpen));
-        Assert.True(Play.Until(() => fields.IsInited() && !Locked));
-
-        // The field just opened: its first area is opened in turn, and a tap plays it.
-        var area = record.GetArea("1010201");
-        fields.OnSelectField(record.GetFieldList("101")[1]);
-        var areas = Shown<PopupAreaSelect>();
-        Assert.True(Play.Until(() => Sent("area/setAreaInfo", "ano", "1010201") && area.status == AreaStatus.Open));
-        areas.OnSelectArea(0);
-        Assert.True(Play.Until(() => Sent("area/setAreaStart", "ano", "1010201")));
-        var scene = Shown<AreaScene>();
-        Assert.True(Play.Until(() => scene.stateValue == AreaState.Field && FieldManager.me != null));
-        Assert.Same(area, AreaScene.area);
     }
 
     [Fact]

@@ -1,4 +1,4 @@
-// The lobby and what it leads to (issue 9): the gacha draw (J46) and the lobby's character viewer (J64), from a
+// The lobby (issue 9): the lobby's character viewer (J64; the gacha draw is in ModeJobTests), from a
 // signed-up player whose heroes, parties and tables are loaded as the loading panel loads them, with the stand-in
 // server and the bundles of its patch server.
 using System;
@@ -65,35 +65,6 @@ public class LobbyTests : IDisposable
     {
         SceneManager.LoadScene(ReefScene.NEWCHAR);
         Assert.True(Play.Until(() => Shown<LobbyScene>() != null), "the lobby");
-    }
-
-    [Fact]
-    public void J46_GachaDrawListsTheRepliedItems()
-    {
-        Lobby();
-        PopupMenuContents.ShowPopup(MenuContentsType.Shop).OnClickGachaShop();
-        GachaScene scene = null;
-        Assert.True(Play.Until(() => (scene = Shown<GachaScene>()) != null), "the gacha scene");
-        // The shop's ways to buy, as its prefab sets them up under the list.
-        var way = new GameObject("gacha 1").AddComponent<UIGachaItem>();
-        way.transform.SetParent(scene.gachaList.transform, false);
-        way.gachaNo = 1;
-        way.priceType = MoneyType.GOLD;
-        way.priceValue = 300;
-        Assert.True(Play.Until(() => scene.gachaList.loaded && GachaScene.canEscape), "the offers");
-        Reef.user.gold = 1000;
-        new GameObject("result list").AddComponent<UIItemResponseReward>();
-
-        scene.StartGacha(scene.boxIdx, scene.effIdx, way);
-        scene.OnClickSkip();
-        Assert.True(Play.Until(() => Shown<PopupGachaResult>() != null), "the result");
-
-        var sent = server.api.Received("shop/setBuyShopGacha.php").Single();
-        Assert.Equal("1", sent["gacha_id"]);
-        Assert.Equal(((int)MoneyType.GOLD).ToString(), sent["money_type"]);
-        var got = Shown<PopupGachaResult>().reward.i_list.Single();
-        Assert.NotNull(Reef.user.inventory.FindItem(got.item_no));
-        Assert.Equal(700, Reef.user.gold);
     }
 
     [Fact]
