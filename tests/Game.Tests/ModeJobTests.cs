@@ -196,7 +196,7 @@ public class ModeJobTests : IDisposable
             Assert.True(Play.Until(() => party == null), Errors);
         }
         Assert.True(Play.Until(() => server.api.Received("quest/setBeginner").Count == 1), Errors);
-        Assert.Equal(ItemSheet.sheet.GetItem("6001").displayName, Play.Shown<PopupTutorialReward>().itemName.text);
+        Assert.Equal(ItemSheet.sheet.GetItem("3001").displayName, Play.Shown<PopupTutorialReward>().itemName.text);
     }
 
     [Fact]
