@@ -25,7 +25,7 @@ public static class SceneTable
         new[] { "01 init", "InitScene", "PanelLogin", "PanelSignup", "PopupUserName", "PanelLoading", "PanelOpening" },
         new[] { "01 restart", "RestartScene", "RestartPanelLoading", "RestartPanelComplete" },
         new[] { "01.1 start battle", "StartBattleManager", "StartBattleUI", "StartBattleExit", "BattleCameraManager", "BattleSkillEffect", "UIMotion", "ImageWithAlpha" },
-        new[] { "02.1 new char checker", "NewCharChecker" },
+        new[] { "02.1 new char checker", "NewCharChecker", "MainUI" },
         new[] { "02 lobby", "LobbyScene", "LobbyCharacterViewer", "UIMotionInterval", "MainUI", "Menu", "LocalNotification", "InApp", "ChatManager" },
         new[] { "03 area", "AreaScene" },
         new[] { "03.1 area select", "AreaSelectScene" },

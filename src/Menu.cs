@@ -94,6 +94,26 @@ public class Menu : MonoBehaviour
 		ShowContents(MenuContentsType.Member);
 	}
 
+	public void OnClickMemberSub()
+	{
+		PopupMemberSub.ShowPopup();
+	}
+
+	public void OnClickRune()
+	{
+		PopupRuneSub.ShowPopup();
+	}
+
+	public void OnClickSoulpiece()
+	{
+		PopupSoulpieceSub.ShowPopup();
+	}
+
+	public void OnClickResearch()
+	{
+		PopupResearch.ShowPopup();
+	}
+
 	void ShowContents(MenuContentsType type)
 	{
 		Galrarel.SoundControl.PlayFxs("23001", 1f);

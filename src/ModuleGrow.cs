@@ -15,6 +15,7 @@ public class ModuleGrow : ModuleCharacter
 	public TextMeshProUGUI level;
 	public Image expBar;
 	public Button growBtn;
+	public UIGrowItemList materials;
 
 	public CharacterGrowEditor editor { get; private set; }
 
@@ -32,6 +33,18 @@ public class ModuleGrow : ModuleCharacter
 		level.text = editor.level.ToString();
 		expBar.fillAmount = editor.normalizedExp;
 		growBtn.interactable = editor.materialCount > 0;
+	}
+
+	/// <summary>
+	/// A tapped material goes into the preview, its stack showing what is left; a second tap on it
+	/// takes it back out.
+	/// </summary>
+	public void OnClickGrowItem(UIGrowItemSlot slot)
+	{
+		if (editor == null || slot.item == null) return;
+		if (editor.GetMaterial(slot.item.no) != null) editor.SubMaterial(slot);
+		else if (editor.AddMaterial(slot, false) == 1) slot.cnt = slot.item.cnt - editor.GetMaterial(slot.item.no).count;
+		UpdatePanel();
 	}
 
 	public void OnClickGrow()
@@ -57,5 +70,6 @@ public class ModuleGrow : ModuleCharacter
 
 		if (popup != null) popup.RenewCharacter();
 		selectedChar = Reef.user.characters[selectedChar.charNo];
+		materials.SetFilter(materials.sort.element);
 	}
 }

@@ -1,3 +1,4 @@
+using System.Collections;
 using System.Collections.Generic;
 using Galrarel;
 using TMPro;
@@ -10,6 +11,7 @@ using UnityEngine;
 [Version("v4")]
 public class ModuleMix : ModuleCharacter
 {
+	public PopupMemberInfo popup;
 	public TextMeshProUGUI count;
 
 	protected override void UpdateModule()
@@ -22,6 +24,32 @@ public class ModuleMix : ModuleCharacter
 	public bool CanCoreMix()
 	{
 		return selectedChar != null && CountCores() > 0;
+	}
+
+	/// <summary>
+	/// The tab's button fuses the hero's core (setRankup); the hero takes what the reply says.
+	/// </summary>
+	public void OnClickMix()
+	{
+		if (!CanCoreMix()) return;
+		CoroutineRunner.Start(Mix());
+	}
+
+	IEnumerator Mix()
+	{
+		yield return NetworkCheck.Check();
+
+		var req = Reef.SetRankup(selectedChar.charNo);
+		yield return req;
+
+		if (req.isError) {
+			yield return SessionCheck.Check(req.errorCode);
+			SystemLayer.ShowAlarm(GameString.GetString("label_error"), req.displayError);
+			yield break;
+		}
+
+		if (popup != null) popup.RenewCharacter();
+		selectedChar = Reef.user.characters[selectedChar.charNo];
 	}
 
 	int CountCores()

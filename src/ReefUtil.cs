@@ -72,6 +72,9 @@ public static class ReefUtil
         T player = null;
         bool loaded = false;
         ModelPool.GetCharacter(character.data.model_01, delegate (GameObject go) {
+            // A missing bundle gives no model: a blank object stands in, as the battle's loaders do.
+            if (go == null)
+                go = new GameObject(character.data.model_01);
             player = go.GetComponent<T>();
             if (player == null)
                 player = go.AddComponent<T>();

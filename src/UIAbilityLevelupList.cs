@@ -36,6 +36,9 @@ public class UIAbilityLevelupList : UIList
 		Ability a = ((UIAbilitySlot)cell).ability;
 		if (a == null)
 			return;
+		// The info shows a level and the next: a locked ability (level 0) shows its first level.
+		if (a.isLock)
+			a = new Ability(a.data, a.data.default_lv);
 		PopupAbilityLevelupInfo.Show(a).onOk = () => SetList(job);
 	}
 }

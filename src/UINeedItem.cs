@@ -28,6 +28,10 @@ public class UINeedItem : UISlot
 		SetIcon(icon, "s/icon/item_s", data == null ? null : data.icon);
 		Item held = Reef.user.inventory.FindItem(itemNo.ToString());
 		int have = held == null ? 0 : held.cnt;
+		// A rune base is held in the rune store, not the inventory.
+		if (data != null && data.type == ItemType.RUNE)
+			foreach (Item rune in Reef.user.runes.GetNotEquipItems())
+				if (rune.no == data.no) have += rune.cnt;
 		isOverMaxCnt = have >= needCnt;
 		count.color = isOverMaxCnt ? enoughColor : shortColor;
 		count.text = string.Format("{0} / {1}", have, needCnt);

@@ -18,6 +18,9 @@ public static class Play
     public static string Fresh()
     {
         EngineLoop.Reset();
+        // As in a new process, no new hero waits to be shown (a test's popup that failed leaves its card queued).
+        typeof(NewCharacterManager).GetField("newCharList", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static)
+            .SetValue(null, new System.Collections.Generic.List<CardInfoData>());
         string data = Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N"));
         EngineLoop.Setup(data, Path.Combine(root, "src", "Resources"));
         SceneTable.Register();

@@ -367,28 +367,6 @@ public class PopupTests : IDisposable
         Assert.True(name.gameObject.activeSelf);
     }
 
-    // J24: the stat tab's episode button plays the episode's dialog, then claims its reward.
-    [Fact]
-    public void HeroEpisodePlaysThenItsRewardIsClaimed()
-    {
-        SignedUp();
-        Images();
-        Sheets(CharacterSheet.sheet, CharacterDetailSheet.sheet, CharacterEpisiodeSheet.sheet, ExpSheet.sheet, RankInfoSheet.sheet, ItemSheet.sheet);
-        Reef.user.AddorUpdateCharacter(new CharacterResponse { char_no = "1021", skill_lv_0 = 1 }, false);
-        new GameObject("stat").AddComponent<UICharacterStat>();
-        Parts(typeof(PopupMemberInfo));
-        Parts(typeof(PopupDialog));
-        Parts(typeof(PopupItemResponseReward));
-        var info = PopupMemberInfo.Show(null, null, Reef.user.characters["1021"]);
-        info.mStat.popup = info;
-        info.mStat.OnClickScenario();
-        ReadDialog();
-        Assert.True(Play.Until(() => Shown<PopupItemResponseReward>() != null), "the reward is shown");
-        Assert.Equal("1", server.api.Received("character/setCharEpisodeReward.php").Single()["order"]);
-        Assert.Equal(1, Reef.user.characters["1021"].ep_reward);
-        Assert.NotNull(Reef.user.inventory.FindItem("3004011"));
-    }
-
     // J57: scene "06.1 special shop".
     [Fact]
     public void SpecialShopListsBuysAndResets()

@@ -1,4 +1,4 @@
-// Lists, slots and sort popups through the first commit's screens (J38 inventory, J27 member list, J37 party).
+// Lists, slots and sort popups through the first commit's screens (J38 inventory).
 using System;
 using System.Collections;
 using System.IO;
@@ -85,12 +85,6 @@ public class WidgetTests
         Reef.user.inventory.AddOrUpdateItem(new ItemResponse { i_num = inum, item_no = no, item_cnt = cnt, status = ItemStatus.ON });
     }
 
-    static Character Hero(string no)
-    {
-        Reef.user.characters.AddOrUpdate(new CharacterResponse { char_no = no }, false);
-        return Reef.user.characters[no];
-    }
-
     [Fact]
     public void J38_InventoryListsTheItemsAndTheSortPopupReordersThem()
     {
@@ -132,80 +126,6 @@ public class WidgetTests
         var nos = new System.Collections.Generic.List<string>();
         for (int i = 0; list.GetItem(i) != null; i++) nos.Add(list.GetItem(i).no);
         return string.Join(" ", nos);
-    }
-
-    [Fact]
-    public void J27_MemberListFiltersByElementJobAndKindAndKeepsTheChoice()
-    {
-        var server = Start();
-        try
-        {
-            Hero("1021"); Hero("1031"); Hero("2041"); Hero("2051");
-            Prefab<PopupMembers>("popup members");
-            Prefab<PopupMemberSort>("popup member sort");
-            var members = PopupMembers.ShowPopup(null);
-            var list = members.characterList;
-            Assert.Equal("1021 1031 2041 2051", Shown(list));
-
-            members.OnClickSort();
-            var sort = UnityEngine.Object.FindObjectOfType<PopupMemberSort>();
-            sort.OnElemSelect((int)Element.FIRE);
-            Assert.Equal("1021 2041", Shown(list));
-            sort.OnJobSelect((int)JobType.knight);
-            Assert.Equal("2041", Shown(list));
-            sort.OnJobSelect((int)JobType.all);
-            // The kind a selector targets narrows the same sort: only heroes, no monsters.
-            list.sort.kind = CharacterKind.hero;
-            list.RefreshGrid();
-            Assert.Equal("1021", Shown(list));
-
-            // Reopened, the roster reads the saved sort again.
-            members.OnClickClose();
-            Prefab<PopupMembers>("popup members");
-            var again = PopupMembers.ShowPopup(null).characterList;
-            Assert.Equal("1021", Shown(again));
-        }
-        finally { server.Stop(); }
-    }
-
-    static string Shown(UIMemberList list)
-    {
-        var nos = new System.Collections.Generic.List<string>();
-        for (int i = 0; list.grid.GetSlot<UICharacterSlot>(i) != null; i++)
-            if (list.grid.GetSlot<UICharacterSlot>(i).character != null) nos.Add(list.grid.GetSlot<UICharacterSlot>(i).character.charNo);
-        return string.Join(" ", nos);
-    }
-
-    [Fact]
-    public void J37_PartyPopupSeatsTheTappedHeroInTheTappedSlotAndSendsTheParty()
-    {
-        var server = Start();
-        try
-        {
-            Hero("1021");
-            var hero = Hero("1031");
-            Reef.user.parties.SetParty(new PartyResponse { p_idx = 0, set = 1, char_no_0 = "1021", status = PartyStatus.OPEN });
-            var seats = new UIPartyMemberSlot[5];
-            for (int i = 0; i < seats.Length; i++) seats[i] = Part<UIPartyMemberSlot>();
-            Prefab<PopupPartyInfo>("popup party info");
-            Resources.Load<PopupPartyInfo>("popup party info").slots = seats;
-            Prefab<PopupMemberSelector>("popup member selector");
-            var popup = PopupPartyInfo.Show(Reef.user.parties[0]);
-            Assert.Equal("1021", seats[0].character.charNo);
-
-            popup.OnClickSlot(seats[2].gameObject.AddComponent<UISlotHandler>());
-            var selector = UnityEngine.Object.FindObjectOfType<PopupMemberSelector>();
-            Assert.True(EngineLoop.exceptions.Count == 0, string.Join("\n", EngineLoop.exceptions));
-            Adopt(selector);
-            // The hero in the first party is left out; the tap on the other one picks it.
-            Assert.Equal("1031", Shown(selector.list));
-            selector.list.grid.GetSlot<UICharacterSlot>(0).OnClick();
-            Assert.True(Play.Until(() => Reef.user.parties[0][2] == hero), string.Join("\n", EngineLoop.exceptions));
-            var sent = server.requests.FindLast(r => r.target.EndsWith("setPartyInfo.php"));
-            Assert.Equal("1031", sent["char_no_2"]);
-            Assert.Equal("1021", sent["char_no_0"]);
-        }
-        finally { server.Stop(); }
     }
 
     [Fact]

@@ -1,0 +1,282 @@
+// The hero, rune and ability jobs (J24, J27-J37) from the lobby reached through the host's scenes, each through the
+// handler a button calls, against the stand-in server; the parts come from the scenes and the prefab descriptions.
+using System;
+using System.Linq;
+using Galrarel;
+using StandIn;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using Xunit;
+
+[Collection("engine")]
+public class HeroTests : IDisposable
+{
+	readonly StandInServer server;
+
+	public HeroTests()
+	{
+		server = Play.Lobby("hero");
+	}
+
+	public void Dispose()
+	{
+		server.Stop();
+		EngineLoop.Reset();
+	}
+
+	// What the frames threw, but the bundle observer's: an engine reset of the test before cleared the lists it reads.
+	static void NoErrors()
+	{
+		var thrown = EngineLoop.exceptions.Where(e => !e.ToString().Contains("AssetBundleObserver")).ToList();
+		Assert.True(thrown.Count == 0, string.Join("\n", thrown));
+	}
+
+	static void Give(string inum, string no, int cnt)
+	{
+		Reef.user.inventory.AddOrUpdateItem(new ItemResponse { i_num = inum, item_no = no, item_cnt = cnt, status = ItemStatus.ON });
+	}
+
+	static RuneItem Rune(string num, string no, int cnt = 1)
+	{
+		Reef.user.runes.AddOrUpdateItem(new RuneResponse { rune_num = num, rune_no = no, rune_grade = 1, rune_cnt = cnt, status = (int)RuneStatus.ON });
+		return Reef.user.runes.FindItem(num);
+	}
+
+	// The roster from the lobby's menu, then the hero's info popup on its tapped slot, on the tab named.
+	static PopupMemberInfo Info(string charNo, string tab = "stat")
+	{
+		Play.Shown<Menu>().OnClickMember();
+		Play.Shown<PopupMenuContents>().OnClickMember();
+		var info = Tap(Play.Shown<PopupMembers>(), charNo);
+		info.OnClickSelector(tab);
+		NoErrors();
+		return info;
+	}
+
+	static PopupMemberInfo Tap(PopupMembers members, string charNo)
+	{
+		Assert.True(Play.Until(() => members.characterList.loaded), "the roster");
+		members.characterList.grid.GetComponentsInChildren<UICharacterSlot>().First(s => s.character != null && s.character.charNo == charNo).OnClick();
+		return Play.Shown<PopupMemberInfo>();
+	}
+
+	static T Of<T>(PopupMemberInfo info) where T : ModuleCharacter
+	{
+		return (T)info.CurrentModule;
+	}
+
+	[Fact]
+	public void J27_TheMemberMenuOpensTheRosterAndAHerosTabs()
+	{
+		Play.Shown<Menu>().OnClickMemberSub();
+		Play.Shown<PopupMemberSub>().OnClickMember();
+		var info = Tap(Play.Shown<PopupMembers>(), "1021");
+		foreach (var tab in new[] { "skill", "grow", "rankup", "mix", "rune", "stat" })
+		{
+			info.OnClickSelector(tab);
+			Assert.True(info.CurrentModule.gameObject.activeSelf);
+			Assert.Same(info.character, info.CurrentModule.selectedChar);
+		}
+		Assert.Same(info.mStat, info.CurrentModule);
+		NoErrors();
+	}
+
+	[Fact]
+	public void J24_TheStatTabsEpisodePlaysThenItsRewardIsClaimed()
+	{
+		Info("1021").mStat.OnClickScenario();
+		PopupDialog dialog = Play.Shown<PopupDialog>();
+		Assert.True(Play.Until(() => { if (dialog != null) dialog.OnClick(); return dialog == null; }, 600), "the dialog ends");
+		Play.Shown<PopupItemResponseReward>();
+		Assert.Equal("1", server.api.Received("character/setCharEpisodeReward.php").Single()["order"]);
+		Assert.Equal(1, Reef.user.characters["1021"].ep_reward);
+	}
+
+	[Fact]
+	public void J28_TheRankUpTabEnhancesWhenPaidFor()
+	{
+		Give("61", "6001", 1);
+		var tab = Of<ModuleRankUp>(Info("1021", "rankup"));
+		Assert.True(tab.enhanceBtn.gameObject.activeSelf);
+		tab.OnClickRankUp();
+		Play.Shown<Ask>().OnClickOk();
+		Assert.True(Play.Until(() => Reef.user.characters["1021"].enhance == 1), "enhanced");
+		Assert.Equal("1021", server.api.Received("character/setCharEnhanceUp").Single()["char_no"]);
+	}
+
+	[Fact]
+	public void J29_TheSkillTabsSlotSkillsUp()
+	{
+		Give("61", "6001", 1);
+		var tab = Of<ModuleSkill>(Info("1021", "skill"));
+		tab.OnSelectSkill(tab.skills[0].character.skills[0]);
+		var popup = Play.Shown<PopupSkillup>();
+		popup.OnSkillup();
+		popup.OnSkillup();
+		Assert.True(Play.Until(() => popup == null), "the popup closes");
+		Assert.Equal("10211011", server.api.Received("character/setCharSkillUp").Single()["skill_no"]);
+	}
+
+	[Fact]
+	public void J30_TheGrowTabAddsAndTakesBackAMaterialThenGrows()
+	{
+		Give("31", "3001", 2);
+		var tab = Of<ModuleGrow>(Info("1021", "grow"));
+		var slot = tab.materials.grid.GetSlot<UIGrowItemSlot>(0);
+		slot.OnClick();
+		Assert.True(Play.Until(() => tab.editor.materialCount == 1), "added");
+		Assert.Equal("1", slot.count.text);
+		slot.OnClick();
+		Assert.True(Play.Until(() => tab.editor.materialCount == 0), "taken back");
+		Assert.Equal("2", slot.count.text);
+
+		slot.OnClick();
+		Assert.True(Play.Until(() => tab.editor.materialCount == 1), "added again");
+		tab.OnClickGrow();
+		Assert.True(Play.Until(() => Reef.user.characters["1021"].exp == 100 && tab.editor.materialCount == 0), "grown, the tab anew");
+		var sent = server.api.Received("character/setCharLevelUp").Single();
+		Assert.Equal("1021", sent["char_no"]);
+		NoErrors();
+	}
+
+	[Fact]
+	public void J31_TheMixTabFusesTheHerosCore()
+	{
+		Give("51", "5001", 1);
+		var tab = Of<ModuleMix>(Info("1021", "mix"));
+		Assert.Equal("1", tab.count.text);
+		tab.OnClickMix();
+		Assert.True(Play.Until(() => Reef.user.characters["1021"].rank == RankType.B), "fused");
+		Assert.Equal("1021", server.api.Received("character/setCharRankUp").Single()["char_no"]);
+		NoErrors();
+	}
+
+	// The way back to the lobby: a core of a hero not held gives its popup, which closes, then the lobby.
+	[Fact]
+	public void J31_ANewCoresPopupShowsAndClosesOnTheWayToTheLobby()
+	{
+		Give("52", "5002", 1);
+		SceneUtility.LoadScene(ReefScene.NEWCHAR, false);
+		var popup = Play.Shown<PopupNewCharacter>();
+		Assert.Equal("5002", server.api.Received("character/addCharInfo").Single()["item_no"]);
+		Assert.True(Play.Until(() => { if (popup != null) popup.OnClose(); return popup == null; }), "the popup closes");
+		Assert.True(Play.Until(() => SceneManager.GetActiveScene().name == ReefScene.LOBBY), "the lobby");
+		NoErrors();
+	}
+
+	[Fact]
+	public void AHeroWithoutAModelBundleStillClosesItsPopup()
+	{
+		Give("53", "5003", 1);
+		SceneUtility.LoadScene(ReefScene.NEWCHAR, false);
+		var popup = Play.Shown<PopupNewCharacter>();
+		Assert.True(Play.Until(() => { if (popup != null) popup.OnClose(); return popup == null; }), "the popup closes");
+		Assert.True(Play.Until(() => SceneManager.GetActiveScene().name == ReefScene.LOBBY), "the lobby");
+	}
+
+	[Fact]
+	public void J32_TheRuneTabPutsARuneOnAndTakesItOff()
+	{
+		var rune = Rune("2001", "7001");
+		var tab = Of<ModuleRune>(Info("1021", "rune"));
+		tab.OnClickInvenSlot(rune);
+		tab.OnClickSlot(tab.runeSlots.slots[0].handler);
+		Assert.True(Play.Until(() => rune.isEquip), "put on");
+		Assert.Equal("2001", server.api.Received("rune/setRunePutOn").Single()["rune_num"]);
+		tab.OnClickOff(0);
+		Assert.True(Play.Until(() => !rune.isEquip), "taken off");
+		NoErrors();
+	}
+
+	// The rune menu from the lobby's rune button, on the rune tapped.
+	static PopupRuneMenu RuneMenu()
+	{
+		Play.Shown<Menu>().OnClickRune();
+		Play.Shown<PopupRuneSub>().OnClickRuneMenu();
+		var menu = Play.Shown<PopupRuneMenu>();
+		Assert.True(Play.Until(() => menu.info.rune != null), "the first rune is picked");
+		return menu;
+	}
+
+	[Fact]
+	public void J33_AHeldRuneBaseEnablesTheEnhance()
+	{
+		Rune("2001", "7001", 3);
+		RuneMenu().OnEnhanceRune();
+		var popup = Play.Shown<PopupRuneEnhance>();
+		Assert.True(popup.enhanceBtn.activeSelf);
+		Assert.Equal("3 / 3", popup.needItem.count.text);
+		popup.OnEnhance();
+		Assert.True(Play.Until(() => popup == null), "the popup closes");
+		Assert.Equal("7001", server.api.Received("rune/setRuneEnchant").Single()["base_no"]);
+		NoErrors();
+	}
+
+	[Fact]
+	public void J34_TheRuneMenuCracksTheRune()
+	{
+		Rune("2001", "7001");
+		Rune("2002", "7003");
+		RuneMenu().OnDisassembleRune();
+		var popup = Play.Shown<PopupRuneCrack>();
+		popup.OnCrack();
+		Assert.True(Play.Until(() => popup == null), "the popup closes");
+		Assert.Equal("7001", server.api.Received("rune/setRuneCrack").Single()["rune_no"]);
+		Assert.Null(Reef.user.runes.FindItem("2001"));
+		NoErrors();
+	}
+
+	[Fact]
+	public void J35_TheRuneMakeMakesTheTappedRune()
+	{
+		Play.Shown<Menu>().OnClickRune();
+		Play.Shown<PopupRuneSub>().OnClickMake();
+		var make = Play.Shown<PopupRuneMake>();
+		make.runeSelector.OnClickSlot(make.runeSlots[0].handler);
+		Play.Shown<PopupRuneMakeConfirm>().OnMake();
+		Assert.True(Play.Until(() => Reef.user.runes.Count == 1), "made");
+		Assert.Equal("7001", server.api.Received("rune/setRuneMake").Single()["make_no"]);
+		NoErrors();
+	}
+
+	[Fact]
+	public void J36_ALockedAbilitysInfoOpensFromTheAbilityMenu()
+	{
+		Play.Shown<Menu>().OnClickSoulpiece();
+		Play.Shown<PopupSoulpieceSub>().OnClickAbilityLevelUp();
+		var list = Play.Shown<PopupAbilityLevelup>().list;
+		var slot = list.grid.GetSlot<UIAbilitySlot>(0);
+		Assert.True(slot.ability.isLock);
+		slot.OnClick();
+		Play.Shown<PopupAbilityLevelupInfo>();
+		NoErrors();
+	}
+
+	[Fact]
+	public void J36_TheAbilitySettingAndTheLabOpen()
+	{
+		Play.Shown<Menu>().OnClickSoulpiece();
+		Play.Shown<PopupSoulpieceSub>().OnClickAbilitySetting();
+		var setting = Play.Shown<PopupAbilitySetting>();
+		setting.OnClickNextGroup();
+		Assert.Equal(2, setting.group);
+		Play.Shown<Menu>().OnClickResearch();
+		Assert.True(Play.Shown<PopupResearch>().list.loaded);
+		NoErrors();
+	}
+
+	[Fact]
+	public void J37_ThePartyPopupSeatsAHero()
+	{
+		Reef.user.AddorUpdateCharacter(new CharacterResponse { char_no = "1031", skill_lv_0 = 1 }, false);
+		Play.Shown<Menu>().OnClickMember();
+		Play.Shown<PopupMenuContents>().OnClickParty();
+		var popup = Play.Shown<PopupPartyInfo>();
+		popup.OnClickSlot(popup.slots[2].handler);
+		var selector = Play.Shown<PopupMemberSelector>();
+		selector.list.grid.GetComponentsInChildren<UICharacterSlot>().First(s => s.character != null && s.character.charNo == "1031").OnClick();
+		Assert.True(Play.Until(() => Reef.user.parties.mainParty[2] != null && GameObject.Find("(dont destroy) locker") == null), "seated");
+		Assert.Equal("1031", server.api.Received("party/setPartyInfo").Last()["char_no_2"]);
+		NoErrors();
+	}
+}
