@@ -167,6 +167,8 @@ public class HeroTests : IDisposable
 	[Fact]
 	public void AHeroWithoutAModelBundleStillClosesItsPopup()
 	{
+		// The core's hero names a model whose bundle the patch server has not.
+		CharacterSheet.sheet.GetItem("1091").model_01 = "c0";
 		Give("53", "5003", 1);
 		SceneUtility.LoadScene(ReefScene.NEWCHAR, false);
 		var popup = Play.Shown<PopupNewCharacter>();
