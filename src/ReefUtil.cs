@@ -72,9 +72,13 @@ public static class ReefUtil
         T player = null;
         bool loaded = false;
         ModelPool.GetCharacter(character.data.model_01, delegate (GameObject go) {
-            // A missing bundle gives no model: a blank object stands in, as the battle's loaders do.
+            // A missing bundle gives no model: logged and gone on with (as FactoryManager's effect loader does), a
+            // blank object standing in for it.
             if (go == null)
+            {
+                Debug.LogError("no model " + character.data.model_01);
                 go = new GameObject(character.data.model_01);
+            }
             player = go.GetComponent<T>();
             if (player == null)
                 player = go.AddComponent<T>();
