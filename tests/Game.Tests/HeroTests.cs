@@ -109,7 +109,7 @@ public class HeroTests : IDisposable
 	{
 		Give("61", "6001", 1);
 		var tab = Of<ModuleSkill>(Info("1021", "skill"));
-		tab.OnSelectSkill(tab.skills[0].character.skills[0]);
+		tab.skills[0].OnClick();
 		var popup = Play.Shown<PopupSkillup>();
 		popup.OnSkillup();
 		popup.OnSkillup();
@@ -181,7 +181,8 @@ public class HeroTests : IDisposable
 	{
 		var rune = Rune("2001", "7001");
 		var tab = Of<ModuleRune>(Info("1021", "rune"));
-		tab.OnClickInvenSlot(rune);
+		tab.runeList.grid.GetSlot<UIRuneInvenSlot>(0).OnClick();
+		Assert.True(Play.Until(() => tab.selectedItem == rune), "picked");
 		tab.OnClickSlot(tab.runeSlots.slots[0].handler);
 		Assert.True(Play.Until(() => rune.isEquip), "put on");
 		Assert.Equal("2001", server.api.Received("rune/setRunePutOn").Single()["rune_num"]);
