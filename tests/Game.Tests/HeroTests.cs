@@ -120,9 +120,10 @@ public class HeroTests : IDisposable
 	[Fact]
 	public void J30_TheGrowTabAddsAndTakesBackAMaterialThenGrows()
 	{
-		Give("31", "3001", 2);
+		Give("31", "3002", 2);
 		var tab = Of<ModuleGrow>(Info("1021", "grow"));
-		var slot = tab.materials.grid.GetSlot<UIGrowItemSlot>(0);
+		// the tapped stack: the one given here (the player may hold others)
+		var slot = Enumerable.Range(0, tab.materials.grid.count).Select(i => tab.materials.grid.GetSlot<UIGrowItemSlot>(i)).First(s => s.item.no == "3002");
 		slot.OnClick();
 		Assert.True(Play.Until(() => tab.editor.materialCount == 1), "added");
 		Assert.Equal("1", slot.count.text);
@@ -218,14 +219,17 @@ public class HeroTests : IDisposable
 	[Fact]
 	public void J34_TheRuneMenuCracksTheRune()
 	{
-		Rune("2001", "7001");
+		// a rune the server handed (made): the crack takes the player's rune of the rune_no sent
+		var made = Reef.SetRuneMake("7001");
+		Assert.True(Play.Until(() => made.isDone) && !made.isError, "made");
+		string num = Reef.user.runes.GetNotEquipItems().Single().ii_num;
 		Rune("2002", "7003");
 		RuneMenu().OnDisassembleRune();
 		var popup = Play.Shown<PopupRuneCrack>();
 		popup.OnCrack();
 		Assert.True(Play.Until(() => popup == null), "the popup closes");
 		Assert.Equal("7001", server.api.Received("rune/setRuneCrack").Single()["rune_no"]);
-		Assert.Null(Reef.user.runes.FindItem("2001"));
+		Assert.Null(Reef.user.runes.FindItem(num));
 		NoErrors();
 	}
 
