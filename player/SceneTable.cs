@@ -26,7 +26,7 @@ public static class SceneTable
         new[] { "01 restart", "RestartScene", "RestartPanelLoading", "RestartPanelComplete" },
         new[] { "01.1 start battle", "StartBattleManager", "StartBattleUI", "StartBattleExit", "BattleCameraManager", "BattleSkillEffect", "UIMotion", "ImageWithAlpha" },
         new[] { "02.1 new char checker", "NewCharChecker" },
-        new[] { "02 lobby", "LobbyScene", "LobbyCharacterViewer", "UIMotionInterval", "MainUI", "Menu", "LocalNotification", "InApp", "ChatManager" },
+        new[] { "02 lobby", "LobbyScene", "LobbyCharacterViewer", "UIMotionInterval", "MainUI", "Menu", "LocalNotification", "InApp", "ChatManager", "PostChecker" },
         new[] { "03 area", "AreaScene" },
         new[] { "03.1 area select", "AreaSelectScene" },
         new[] { "04 field", "FieldCamera", "FieldManager", "FieldCameraHandler", "FieldParty", "FieldHPBar", "UIField" },
@@ -93,6 +93,13 @@ public static class SceneTable
         new object[] { "06 gacha", "GachaScene", "effects", 3, null },
     };
 
+    // scene, holder class, the parts it holds as a prefab's description gives them (see src/Resources)
+    static readonly string[][] descriptions =
+    {
+        new[] { "01 init", "PanelSignup", "{ \"takeover\": \"PopupTakeoverInput\", \"inactive\": [\"takeover\"] }" },
+        new[] { "02 lobby", "MainUI", "{ \"boxes\": 5, \"topLayer\": \"TopLayer\" }" },
+    };
+
     public static void Register()
     {
         var missing = new SortedSet<string>();
@@ -137,6 +144,11 @@ public static class SceneTable
                         foreach (var go in made)
                             if (go.GetComponent(holder) != null) field.SetValue(go.GetComponent(holder), Resources.Load(prefab, field.FieldType));
                     });
+        }
+        foreach (var d in descriptions)
+        {
+            Type holder = Find(d[1]);
+            if (holder != null) SceneManager.Describe(d[0], holder, d[2]);
         }
         foreach (var v in values)
         {

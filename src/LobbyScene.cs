@@ -1,3 +1,4 @@
+using System.Collections;
 using UnityEngine;
 
 using Galrarel;
@@ -20,6 +21,25 @@ public class LobbyScene : MonoBehaviour, IScene
 		HideCharacterInfo();
 		SeatParty();
 		ReefScreen.FadeIn();
+		CoroutineRunner.Start(this, Greet());
+	}
+
+	/// <summary>
+	/// On entering: every achievement (0 for all), which AchieveManager counts on; the day's login stamp, once
+	/// (loginStampDay stays 0 until it is stamped), shown with its reward; then the notice list, once, when there are
+	/// notices. The mail comes from the scene's PostChecker.
+	/// </summary>
+	IEnumerator Greet()
+	{
+		yield return Reef.GetAchieveInfo(0, 0, 0);
+		if (Reef.user.loginStampDay == 0) {
+			var stamp = Reef.SetLoginStamp();
+			yield return stamp;
+			if (!stamp.isError)
+				PopupLoginStamp.ShowPopup(Reef.user.loginStampDay, true);
+		}
+		if (!NoticeManager.showNoti && Reef.user.noticeMgr.IsNotiExist())
+			PopupNoticeList.ShowPopup();
 	}
 
 	/// <summary>

@@ -13,6 +13,11 @@ public class MainUI : MonoBehaviour
 	public TopLayer topLayer;
 
 	/// <summary>
+	/// The lobby's box slots, one for each of user.boxes, in order.
+	/// </summary>
+	public UIBoxSlot[] boxes;
+
+	/// <summary>
 	/// The main UI itself (menus, buttons), without the top layer.
 	/// </summary>
 	public static CanvasGroup canvas
@@ -66,6 +71,7 @@ public class MainUI : MonoBehaviour
 	void Awake()
 	{
 		_me = this;
+		for (int i = 0; i < boxes.Length; i++) boxes[i].idx = i;
 	}
 
 	void OnDestroy()

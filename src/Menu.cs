@@ -69,6 +69,24 @@ public class Menu : MonoBehaviour
 		PopupOption.ShowPopup();
 	}
 
+	/// <summary>
+	/// The inventory button, which the newInven badge marks.
+	/// </summary>
+	public void OnClickInventory()
+	{
+		PopupInventory.ShowPopup();
+	}
+
+	public void OnClickChat()
+	{
+		PopupChat.ShowPopup();
+	}
+
+	public void OnClickNavigation()
+	{
+		PopupNavigation.ShowPopup();
+	}
+
 	public void OnClickMenu()
 	{
 		ShowContents(MenuContentsType.Menu);

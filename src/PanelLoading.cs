@@ -49,7 +49,7 @@ public class PanelLoading : FSMManager<LoadingState>
 
 	IEnumerator LoadGame()
 	{
-		yield return Send(Reef.InitGame());
+		yield return Send(Reef.InitGame);
 	}
 
 	/// <summary>
@@ -90,22 +90,22 @@ public class PanelLoading : FSMManager<LoadingState>
 	/// </summary>
 	IEnumerator LoadUserData()
 	{
-		yield return Send(Reef.GetInventory());
-		yield return Send(Reef.GetRune());
-		yield return Send(Reef.GetCharacters());
-		yield return Send(Reef.GetParties());
-		yield return Send(Reef.GetWorldRecord());
-		yield return Send(Reef.GetFieldRecord());
-		yield return Send(Reef.GetAreaRecord());
-		yield return Send(Reef.GetBattleItem());
-		yield return Send(Reef.GetBoxInfo());
-		yield return Send(Reef.GetAbility());
-		yield return Send(Reef.GetSoulPiece());
-		yield return Send(Reef.GetTrainingInfo());
-		yield return Send(Reef.GetExpeditionInfo());
-		yield return Send(Reef.GetBoost());
-		yield return Send(Reef.GetEventInfo());
-		yield return Send(Reef.GetNoticeInfo());
+		yield return Send(Reef.GetInventory);
+		yield return Send(Reef.GetRune);
+		yield return Send(Reef.GetCharacters);
+		yield return Send(() => Reef.GetParties());
+		yield return Send(Reef.GetWorldRecord);
+		yield return Send(Reef.GetFieldRecord);
+		yield return Send(Reef.GetAreaRecord);
+		yield return Send(Reef.GetBattleItem);
+		yield return Send(Reef.GetBoxInfo);
+		yield return Send(Reef.GetAbility);
+		yield return Send(Reef.GetSoulPiece);
+		yield return Send(Reef.GetTrainingInfo);
+		yield return Send(Reef.GetExpeditionInfo);
+		yield return Send(Reef.GetBoost);
+		yield return Send(Reef.GetEventInfo);
+		yield return Send(Reef.GetNoticeInfo);
 	}
 
 	/// <summary>
@@ -120,14 +120,15 @@ public class PanelLoading : FSMManager<LoadingState>
 	}
 
 	/// <summary>
-	/// Waits for one request; after an earlier failure the request is not waited on.
+	/// Sends one request and waits for it; after an earlier failure it is not sent.
 	/// </summary>
-	IEnumerator Send(Request req)
+	IEnumerator Send(Func<Request> send)
 	{
 		if (string.IsNullOrEmpty(error) == false) {
 			yield break;
 		}
 
+		Request req = send();
 		yield return req;
 
 		if (req.isError) {

@@ -16,6 +16,7 @@ public class PanelSignup : FSMManager<SignupState> {
 	public TextMeshProUGUI text;
 	public TextMeshProUGUI termsText;
 	public TextMeshProUGUI personalText;
+	public PopupTakeoverInput takeover;
 	
 	/// <summary>
 	/// Starts at Enter, which hides the popup and text.
@@ -45,6 +46,17 @@ public class PanelSignup : FSMManager<SignupState> {
 
 	public void OnClickAgreeTerms(){
 		state = SignupState.Signup;
+	}
+
+	/// <summary>
+	/// A player with an account elsewhere enters its takeover key instead; the account it saves logs in.
+	/// </summary>
+	public void OnClickTakeover(){
+		takeover.Show();
+		takeover.onOk = delegate {
+			scene.pLogin.GetComponent<PanelLogin>().state = LoginState.Check;
+			scene.state = InitState.Login;
+		};
 	}
 
 	public void SetOkButtonOn(){

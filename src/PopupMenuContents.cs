@@ -137,6 +137,12 @@ public class PopupMenuContents : SystemPopup
 		OnClose();
 	}
 
+	public void OnClickItemPocket()
+	{
+		PopupItemPocket.ShowPopup();
+		OnClose();
+	}
+
 	public void OnClickEventList()
 	{
 		PopupEventList.ShowPopup();

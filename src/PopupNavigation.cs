@@ -36,6 +36,32 @@ public class PopupNavigation : SystemPopup {
 		achieve.Init ();
 	}
 
+	// The lists' entries: the boosts are used from the inventory; a box entry is its lobby slot's box.
+	public void OnClickBoost()
+	{
+		PopupInventory.ShowPopup();
+	}
+
+	public void OnClickBox(int idx)
+	{
+		UIBoxSlot.ShowBox(idx);
+	}
+
+	public void OnClickExpedition()
+	{
+		Shortcut.TakeShortcut(ShortcutType.EXPEDITION);
+	}
+
+	public void OnClickSpecialShop()
+	{
+		Shortcut.TakeShortcut(ShortcutType.SPECIAL_SHOP);
+	}
+
+	public void OnClickRelayQuest()
+	{
+		PopupRelayQuest.ShowPopup();
+	}
+
 	public void OnClose()
 	{
 		move.onRewindEnd = delegate(string s) {

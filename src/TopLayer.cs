@@ -41,6 +41,14 @@ public class TopLayer : MonoBehaviour
 		}
 	}
 
+	/// <summary>
+	/// The bar's user button opens the profile.
+	/// </summary>
+	public void OnClickUserInfo()
+	{
+		PopupUserInfo.ShowPopup();
+	}
+
 	public bool isActive {
 		get {
 			return (_observer > 0);

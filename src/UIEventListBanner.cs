@@ -22,9 +22,13 @@ public class UIEventListBanner : MonoBehaviour
 
 	public RectTransform rt { get { return transform as RectTransform; } }
 
+	/// <summary>
+	/// The banner opens in full in place of its list (whose Back opens a new list).
+	/// </summary>
 	public void OnClickBanner()
 	{
 		PopupEventBanner.ShowPopup(info);
+		GetComponentInParent<PopupEventList>().OnClickClose();
 	}
 
 	/// <summary>

@@ -22,9 +22,13 @@ public class UINoticeListBanner : MonoBehaviour
 
 	public RectTransform rt { get { return transform as RectTransform; } }
 
+	/// <summary>
+	/// The banner opens in full in place of its list (whose Back opens a new list).
+	/// </summary>
 	public void OnClickBanner()
 	{
 		PopupNoticeBig.ShowPopup(info);
+		GetComponentInParent<PopupNoticeList>().OnClickClose();
 	}
 
 	/// <summary>

@@ -59,6 +59,8 @@ namespace StandIn
         public readonly List<IssuedAccount> accounts = new List<IssuedAccount>();
         /// <summary>getUserInfo and addUserInfo answer 505 when c_ver is below this version.</summary>
         public string minVersion = "0";
+        /// <summary>Targets (with ".php") that answer this error code instead of their reply, as a test sets them.</summary>
+        public readonly Dictionary<string, string> errors = new Dictionary<string, string>();
 
         readonly string repliesFolder;
         readonly StandInServer server;
@@ -96,9 +98,10 @@ namespace StandIn
             }
             lock (requests) requests.Add(req);
 
-            IssuedAccount account;
+            IssuedAccount account = null;
             string error;
-            lock (accounts) error = Login(req, out account);
+            lock (errors) errors.TryGetValue(req.target, out error);
+            if (error == null) lock (accounts) error = Login(req, out account);
             if (error != null)
                 return "{\"result\":\"false\",\"error\":\"" + error + "\",\"message\":\"\"}";
             if (account == null && req["u_num"] != null)

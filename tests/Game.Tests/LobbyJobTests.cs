@@ -1,0 +1,437 @@
+// The account, item, box, expedition, shop, social and lobby-start jobs (issues 14-16), each from the host's scenes:
+// "01 init" for the start's jobs, Play.Lobby for the rest, through the handler a button calls, against the stand-in
+// server; the scenes' and prefabs' parts come from the scene table and src/Resources, none made here.
+using System;
+using System.IO;
+using System.Linq;
+using Galrarel;
+using StandIn;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using Xunit;
+
+[Collection("engine")]
+public class LobbyJobTests : IDisposable
+{
+    StandInServer server;
+
+    public void Dispose()
+    {
+        if (server != null) server.Stop();
+        EngineLoop.Reset();
+    }
+
+    // The host's "01 init" for a player with no account on this device (or the one the server issues first).
+    void Init(string signedUp = null)
+    {
+        string data = Play.Fresh();
+        server = Play.Server();
+        var settings = Resources.Load<ReefSettings>("ReefSettings");
+        settings.__devServerUri = server.serverUri + "/";
+        settings.__devPatchServerUri = server.patchServerUri;
+        PatchServer.uri = server.patchServerUri;
+        LocalPath.path = data;
+        DBPath.path = Path.Combine(Play.root, "src");
+        Reef.Initialize();
+        Reef.CleanUser();
+        Curse.Initialize();
+        new GameObject("push").AddComponent<RemoteNotification>();
+        if (signedUp != null)
+        {
+            var req = Reef.AddUser(signedUp);
+            Assert.True(Play.Until(() => req.isDone) && !req.isError, "sign-up");
+        }
+    }
+
+    void Lobby(string nickname)
+    {
+        server = Play.Lobby(nickname);
+        Curse.Initialize();
+        // What the lobby shows on entering (J59, J60, J62) closes as a tap closes it.
+        Assert.True(Play.Until(() => Play.Shown<PopupLoginStamp>() != null && !Locked && Shown<PopupMessage>() != null), "the lobby's greeting");
+        Shown<PopupLoginStamp>().OnClose();
+        if (Shown<PopupNoticeList>() != null) Shown<PopupNoticeList>().OnClickClose();
+        Shown<PopupMessage>().OnClickOk();
+        EngineLoop.RunFrames(3);
+    }
+
+    static T Shown<T>() where T : Component
+    {
+        return UnityEngine.Object.FindObjectOfType<T>();
+    }
+
+    static bool Locked { get { return GameObject.Find("(dont destroy) locker") != null; } }
+
+    ApiRequest Last(string target)
+    {
+        return server.api.Received(target).Last();
+    }
+
+    static Item Give(string inum, string no, int cnt)
+    {
+        Reef.user.inventory.AddOrUpdateItem(new ItemResponse { i_num = inum, item_no = no, item_cnt = cnt, status = ItemStatus.ON });
+        return Reef.user.inventory.FindItemByNum(inum);
+    }
+
+    static string Active { get { return SceneManager.GetActiveScene().name; } }
+
+    // ---- the start ("01 init")
+
+    [Fact]
+    public void J5_ATakenNicknameShowsItsToastAndStaysAtSignUp()
+    {
+        Init();
+        server.accounts.Add(new IssuedAccount { unum = "900001", id = "ID", pw = "PW", nname = "taken" });
+        SceneManager.LoadScene(ReefScene.INIT);
+        Play.Shown<PopupLanguage>().OnCancel();
+        var name = Play.Shown<PopupUserName>();
+        Assert.True(Play.Until(() => name.onOk != null), "the nickname step");
+        name.input.text = "taken";
+        name.OnClickOk();
+
+        var toast = Play.Shown<ToastMessage2>();
+        Assert.Equal(GameString.GetString("msg_nickname_exist"), toast.text.text);
+        Assert.Equal("taken", Last("login_new/addUserInfo")["n_nm"]);
+        Assert.Equal(InitState.Signup, Play.Shown<InitScene>().state);
+    }
+
+    [Fact]
+    public void J10_AFailedPingShowsTheAlarmAndItsRetryGoesOn()
+    {
+        Init("again");
+        var settings = Resources.Load<ReefSettings>("ReefSettings");
+        string live = settings.__devServerUri;
+        settings.__devServerUri = "http://127.0.0.1:9/";
+        SceneManager.LoadScene(ReefScene.INIT);
+        NetworkAlarm alarm = null;
+        Assert.True(Play.Until(() => (alarm = Shown<NetworkAlarm>()) != null && alarm.gameObject.activeSelf), "the alarm");
+        Assert.Empty(server.api.Received("login_new/getUserInfo"));
+
+        settings.__devServerUri = live;
+        alarm.OnRetry();
+        Assert.True(Play.Until(() => server.api.Received("login_new/getUserInfo").Count == 1), "the login goes on");
+        Assert.False(alarm.gameObject.activeSelf);
+    }
+
+    [Fact]
+    public void J13_ATakeoverKeyAtSignUpLogsInWithItsAccount()
+    {
+        Init();
+        server.accounts.Add(new IssuedAccount { unum = "900001", id = "KEYID", pw = "KEYPW", nname = "old" });
+        SceneManager.LoadScene(ReefScene.INIT);
+        Play.Shown<PopupLanguage>().OnCancel();
+        var signup = Play.Shown<PanelSignup>();
+        Assert.False(signup.takeover.gameObject.activeSelf);
+        signup.OnClickTakeover();
+        Assert.True(signup.takeover.gameObject.activeSelf);
+        signup.takeover.id.text = "KEYID";
+        signup.takeover.pw.text = "KEYPW";
+        signup.takeover.OnClickOk();
+
+        Assert.True(Play.Until(() => server.api.Received("login_new/getUserInfo").Count == 1), "the login");
+        Assert.Equal("KEYPW", Last("login_new/getUserInfo")["pw"]);
+        Assert.Equal("900001", Reef.user.account.unum);
+        Assert.Empty(server.api.Received("login_new/addUserInfo"));
+    }
+
+    [Fact]
+    public void J9_AFailedLoadingStepSendsNothingAfterIt()
+    {
+        Init("loading");
+        server.api.errors["rune/getRuneInfo.php"] = "9999";
+        SceneManager.LoadScene(ReefScene.INIT);
+        Assert.True(Play.Until(() => server.api.Received("rune/getRuneInfo").Count == 1), "the failed step");
+        EngineLoop.RunFrames(200);
+        Assert.Single(server.api.Received("item/getItemInfo"));
+        Assert.Empty(server.api.Received("character/getCharacterInfo"));
+        Assert.Empty(server.api.Received("notice/getNoticeBannerList"));
+    }
+
+    // ---- entering the lobby
+
+    [Fact]
+    public void J62_TheLobbyStampsTheDayAndShowsItsReward()
+    {
+        server = Play.Lobby("stamp");
+        var stamp = Play.Shown<PopupLoginStamp>();
+        Assert.Single(server.api.Received("stemp/setLoginStemp"));
+        Assert.True(Play.Until(() => stamp.stampList.loaded && !Locked), "the reward");
+        Assert.Equal(1, Reef.user.loginStampDay);
+        Assert.True(stamp.stampList.GetSlot(1).isChecked);
+        Assert.Single(server.api.Received("quest/getAchieveInfo"));
+    }
+
+    [Fact]
+    public void J59_TheLobbyShowsTheMail()
+    {
+        server = Play.Lobby("mail");
+        var post = Play.Shown<PopupMessage>();
+        Assert.Single(server.api.Received("post/setPostInfo"));
+        post.OnClickOk();
+        Assert.True(Play.Until(() => Shown<PopupMessage>() == null, 60), "the only post closes");
+    }
+
+    [Fact]
+    public void J60_TheNoticesShowOnceAndABannerReplacesTheList()
+    {
+        server = Play.Lobby("notice");
+        var list = Play.Shown<PopupNoticeList>();
+        Assert.True(NoticeManager.showNoti);
+        var banner = list.grid.GetComponentInChildren<UINoticeListBanner>();
+        banner.OnClickBanner();
+        var big = Play.Shown<PopupNoticeBig>();
+        Assert.True(Play.Until(() => list == null, 10), "the list closes");
+        big.OnClickBack();
+        Assert.True(Play.Until(() => big == null, 10), "the notice closes");
+        OneLeft<PopupNoticeList>(l => l.OnClickClose());
+    }
+
+    [Fact]
+    public void J61_AnEventBannerReplacesItsList()
+    {
+        Lobby("event");
+        PopupMenuContents.ShowPopup(MenuContentsType.Event).OnClickEventList();
+        var list = Play.Shown<PopupEventList>();
+        list.grid.GetComponentInChildren<UIEventListBanner>().OnClickBanner();
+        var banner = Play.Shown<PopupEventBanner>();
+        Assert.True(Play.Until(() => list == null, 10), "the list closes");
+        banner.OnClickBack();
+        Assert.True(Play.Until(() => banner == null, 10), "the banner closes");
+        OneLeft<PopupEventList>(l => l.OnClickClose());
+    }
+
+    // One list is open: closing it leaves none.
+    static void OneLeft<T>(Action<T> close) where T : Component
+    {
+        close(Play.Shown<T>());
+        EngineLoop.RunFrames(3);
+        Assert.Null(Shown<T>());
+    }
+
+    // ---- the profile (the top bar's user button)
+
+    PopupUserInfo Profile(string nickname)
+    {
+        Lobby(nickname);
+        Play.Shown<MainUI>().topLayer.OnClickUserInfo();
+        return Play.Shown<PopupUserInfo>();
+    }
+
+    [Fact]
+    public void J11_LogOutAsksThenRestarts()
+    {
+        var info = Profile("logout");
+        info.OnClickLogoutGoogle();
+        Play.Shown<Ask>().OnClickOk();
+        Assert.True(Play.Until(() => Active == ReefScene.RESTART, 120), "the restart scene");
+    }
+
+    [Fact]
+    public void J14_TheProfileIssuesATakeoverKey()
+    {
+        var info = Profile("key");
+        info.OnClickGetTempKey();
+        Play.Shown<PopupGetTakeoverKeyWarning>().OnClickOk();
+        var key = Play.Shown<PopupGetTakeoverKey>();
+        key.OnClickOk();
+        Assert.True(Play.Until(() => key.pw.text != ""), "the key");
+        Assert.Equal(Reef.user.account.id, key.id.text);
+        Assert.Equal(server.accounts.Single().pw, key.pw.text);
+    }
+
+    [Fact]
+    public void J15_TheProfileChangesTheGroupName()
+    {
+        var info = Profile("group");
+        Assert.Equal("group", info.nname_l.text);
+        info.OnClickChangeGroupName();
+        var change = Play.Shown<PopupChangeGname>();
+        change.input.text = "guild";
+        change.OnClickOk();
+        Assert.True(Play.Until(() => info.gname.text == "guild"), "the new group name");
+        Assert.Equal("guild", Last("login_new/setUserInfo")["g_nm"]);
+    }
+
+    // ---- the inventory (the menu's inventory button)
+
+    PopupInventory Inventory(string nickname, Item item = null)
+    {
+        Lobby(nickname);
+        if (item == null) item = Give("7", "1001", 1);
+        Play.Shown<Menu>().OnClickInventory();
+        var inven = Play.Shown<PopupInventory>();
+        inven.OnClickFilter(item.data.type == ItemType.CORE ? "core" : "usable");
+        inven.OnSelectItem(item);
+        return inven;
+    }
+
+    [Fact]
+    public void J38_TheInventoryListsTheTabsItems()
+    {
+        Lobby("inven");
+        Give("11", "1001", 2);
+        Give("12", "1002", 5);
+        Play.Shown<Menu>().OnClickInventory();
+        var inven = Play.Shown<PopupInventory>();
+        Assert.Equal("1001", inven.list.GetItem(0).no);
+        Assert.Equal("1002", inven.list.GetItem(1).no);
+        inven.OnClickFilter("core");
+        Assert.Null(inven.list.GetItem(0));
+    }
+
+    [Fact]
+    public void J39_UsingAnItemSendsItsCount()
+    {
+        var inven = Inventory("use", Give("7", "1001", 1));
+        inven.OnClickUseItem();
+        Play.Shown<PopupUseItem>().OnClickUse();
+        Assert.True(Play.Until(() => Reef.user.inventory.FindItem("1001") == null && !Locked), "used");
+        Assert.Equal("1", Last("item/setUsingItem")["item_cnt_0"]);
+    }
+
+    [Fact]
+    public void J40_SellingTheStackGivesItsGold()
+    {
+        var inven = Inventory("sell", Give("8", "1003", 10));
+        int gold = Reef.user.gold;
+        inven.OnClickSellItem();
+        var sell = Play.Shown<PopupSellItem>();
+        sell.OnClickAll();
+        sell.OnClickSell();
+        Assert.True(Play.Until(() => sell == null), "sold");
+        Assert.Equal("10", Last("item/delItemInfo")["item_cnt_0"]);
+        Assert.True(Reef.user.gold > gold);
+    }
+
+    [Fact]
+    public void J41_SellAllSendsAtMostTenItems()
+    {
+        var items = Enumerable.Range(0, 12).Select(i => Give("s" + i, "600" + (i % 3 + 1), 1)).ToList();
+        var inven = Inventory("sellall", items[0]);
+        inven.OnClickSellAll();
+        foreach (var item in items) inven.OnCheckItem(item);
+        inven.OnClickSellAllItem();
+        Play.Shown<PopupWarningSellAll>().OnClickOkay();
+        Assert.True(Play.Until(() => server.api.Received("item/delItemInfo").Count == 1), "sold");
+        Assert.NotNull(Last("item/delItemInfo")["i_num_9"]);
+        Assert.Null(Last("item/delItemInfo")["i_num_10"]);
+    }
+
+    [Fact]
+    public void J42_DisassemblingACoreAsksThenSends()
+    {
+        var inven = Inventory("core", Give("9", "5001", 1));
+        inven.OnClickDisassemble();
+        Play.Shown<Ask>().OnClickOk();
+        Assert.True(Play.Until(() => Reef.user.inventory.FindItem("5001") == null), "taken");
+        Assert.Equal("9", Last("item/delCardInfo")["i_num_0"]);
+    }
+
+    // ---- the pocket (the main menu), boxes, expeditions, special shop (the navigation), chat
+
+    [Fact]
+    public void J43_ThePocketSetsASlotAndShowsItsToast()
+    {
+        Lobby("pocket");
+        Give("21", "2001", 3);
+        PopupMenuContents.ShowPopup(MenuContentsType.Menu).OnClickItemPocket();
+        var pocket = Play.Shown<PopupItemPocket>();
+        pocket.OnClickSlot(pocket.slots[0].GetComponent<UISlotHandler>());
+        var selector = Play.Shown<PopupItemSelector>();
+        selector.OnSelectItem(selector.list.GetItem(0));
+        selector.OnClickSelectItem();
+        Assert.True(Play.Until(() => server.api.Received("battle_item/setBattleItem").Count == 1 && !Locked), "sent");
+        Assert.Equal("21", Last("battle_item/setBattleItem")["i_num_0"]);
+        Assert.Equal("21", Reef.user.pocket.GetSlot(0).inum);
+        Assert.Equal(GameString.GetString("msg_setpocket"), Play.Shown<ToastMessage2>().text.text);
+    }
+
+    [Fact]
+    public void J44_ABoxSlotShowsItsBoxByItsStateAndSendsItsRequest()
+    {
+        Lobby("box");
+        var slot = Play.Shown<MainUI>().boxes[1];
+        Reef.user.boxes.SetBox(Box(1, 0, 0));
+        slot.OnClickBox();
+        Play.Shown<PopupWaitBox>().OnClickOpen();
+        Assert.True(Play.Until(() => server.api.Received("box/setOpenBoxStart").Count == 1), "started");
+        Assert.Equal("1", Last("box/setOpenBoxStart")["box_idx"]);
+
+        Reef.user.boxes.SetBox(Box(1, RealTime.second - 10, RealTime.second + 100));
+        slot.OnClickBox();
+        Play.Shown<PopupOpenBox>().OnClickUnlock();
+        Assert.True(Play.Until(() => server.api.Received("box/setTitanBoxStart").Count == 1), "unlocked");
+
+        Reef.user.boxes.SetBox(Box(1, RealTime.second - 100, RealTime.second - 10));
+        slot.OnClickBox();
+        Play.Shown<PopupEndBox>().OnClickConfirm();
+        Assert.True(Play.Until(() => server.api.Received("box/setOpenBoxEnd").Count == 1), "opened");
+        Assert.NotNull(Reef.user.inventory.FindItem("3004011"));
+    }
+
+    static BoxResponse Box(int idx, int start, int end)
+    {
+        var r = new BoxResponse(idx);
+        r.FromJson(new System.Collections.Generic.Dictionary<string, object> {
+            { "item_no_" + idx, BoxItemSheet.sheet.GetAllItems().First().no }, { "s_dtm_" + idx, start.ToString() }, { "e_dtm_" + idx, end.ToString() } });
+        return r;
+    }
+
+    [Fact]
+    public void J47_RenewingTheExpeditionsPaysItsPrice()
+    {
+        Lobby("renew");
+        Play.Shown<Menu>().OnClickNavigation();
+        Play.Shown<PopupNavigation>().OnClickExpedition();
+        var popup = Play.Shown<PopupExpedition>();
+        Reef.user.expedition.resetCount = 1;
+        popup.OnClickRenewExpeditions();
+        Play.Shown<PopupRenewExpedition>().OnClickOk();
+        Assert.True(Play.Until(() => Reef.user.expedition.resetCount == 2), "renewed");
+        var price = ExpeditionRefreshSheet.sheet.GetItem(Reef.user.lab.expeditionLv);
+        Assert.Equal((price.e_val * 2).ToString(), Last("expedition/setBuyExpeditionList")["value"]);
+    }
+
+    [Fact]
+    public void J48_AnExpeditionStartsWithAHeroSeated()
+    {
+        Lobby("expedition");
+        Reef.user.ap = 100;
+        Play.Shown<Menu>().OnClickNavigation();
+        Play.Shown<PopupNavigation>().OnClickExpedition();
+        var board = Play.Shown<PopupExpedition>();
+        board.list.grid.GetComponentInChildren<UIExpeditionSlot>().OnClick();
+        var setting = Play.Shown<PopupExpeditionSetting>();
+        setting.OnClickSlot(setting.slots[0].GetComponent<UISlotHandler>());
+        var hero = Reef.user.characters.GetAllCharacters().First();
+        Play.Shown<PopupMemberSelector>().onClickMember(hero);
+        setting.OnClickStart();
+        Assert.True(Play.Until(() => server.api.Received("expedition/setExpeditionStart").Count == 1), "started");
+        Assert.Equal(hero.charNo, Last("expedition/setExpeditionStart")["char_no_0"]);
+    }
+
+    [Fact]
+    public void J57_TheSpecialShopBuysItsGoods()
+    {
+        Lobby("special");
+        Reef.user.ap = 100;
+        Play.Shown<Menu>().OnClickNavigation();
+        Play.Shown<PopupNavigation>().OnClickSpecialShop();
+        var shop = Play.Shown<SpecialShopScene>();
+        Assert.True(Play.Until(() => server.api.Received("shop/getSpecialItemList").Count == 1), "the goods");
+        EngineLoop.RunFrames(5);
+        shop.OnClickBuy(0);
+        Assert.True(Play.Until(() => server.api.Received("shop/setBuySpecialItem").Count == 1), "bought");
+    }
+
+    [Fact]
+    public void J58_TheChatSendsALine()
+    {
+        Lobby("chat");
+        Play.Shown<Menu>().OnClickChat();
+        var chat = Play.Shown<PopupChat>();
+        chat.input.text = "hello";
+        chat.OnClickSend();
+        Assert.True(Play.Until(() => chat.lines.text.Contains("hello")), "the line comes back");
+    }
+}
