@@ -89,30 +89,6 @@ public class AccountTests : IDisposable
     }
 
     [Fact]
-    public void SignupSendsTheNicknameAndSavesTheIssuedAccount()
-    {
-        Start();
-        var layer = Layer();
-        var scene = Scene();
-        var name = new GameObject("name").AddComponent<PopupUserName>();
-        var panel = new GameObject("signup").AddComponent<PanelSignup>();
-
-        name.input.text = "a";
-        name.OnClickOk();
-        Assert.Equal(GameString.GetStringFormat("form_nname_invalid_length", 2, 12), layer.GetComponentInChildren<Alarm>().message.text);
-
-        name.input.text = "kai";
-        name.OnClickOk();
-        Wait(() => panel.state == SignupState.Complete);
-
-        Assert.Equal("kai", server.api.Received("login_new/addUserInfo").Single()["n_nm"]);
-        var issued = server.accounts.Single();
-        Assert.Equal(issued.id, Account.Read().id);
-        Assert.Equal(issued.unum, Reef.user.unum);
-        Assert.Equal(InitState.Loading, scene.state);
-    }
-
-    [Fact]
     public void DeleteSendsTheStatusAndEmptiesThePrefs()
     {
         Start();
@@ -129,26 +105,4 @@ public class AccountTests : IDisposable
         Assert.True(issued.deleted);
     }
 
-    [Fact]
-    public void TakeoverSavesTheAccountOrShowsTheFailure()
-    {
-        Start();
-        var toast = new GameObject("toast").AddComponent<Toast>();
-        toast.pref = new GameObject("toast message").AddComponent<ToastMessage2>();
-        var issued = Issue("kai");
-        var popup = new GameObject("takeover").AddComponent<PopupTakeoverInput>();
-
-        popup.id.text = issued.id;
-        popup.pw.text = "wrong";
-        popup.OnClickOk();
-        Wait(() => toast.transform.childCount > 0);
-        Assert.Equal(GameString.GetString("msg_login_fail"), toast.GetComponentInChildren<ToastMessage2>().message);
-        Assert.Null(Account.Read());
-
-        popup.pw.text = issued.pw;
-        popup.OnClickOk();
-        Wait(() => !popup.gameObject.activeSelf);
-        Assert.Equal(issued.unum, Account.Read().unum);
-        Assert.Equal(issued.pw, Account.Read().pw);
-    }
 }

@@ -19,11 +19,21 @@ public class LobbyJobTests : IDisposable
     {
         if (server != null) server.Stop();
         EngineLoop.Reset();
+        Launch();
+    }
+
+    // A new process: the game's statics as a launch finds them (the lock count, the notices not shown yet), also
+    // for the tests after these (the stamp's reward holds the lock for seconds).
+    static void Launch()
+    {
+        for (int i = 0; i < 100; i++) Locker.Release();
+        NoticeManager.showNoti = false;
     }
 
     // The host's "01 init" for a player with no account on this device (or the one the server issues first).
     void Init(string signedUp = null)
     {
+        Launch();
         string data = Play.Fresh();
         server = Play.Server();
         var settings = Resources.Load<ReefSettings>("ReefSettings");
@@ -45,6 +55,7 @@ public class LobbyJobTests : IDisposable
 
     void Lobby(string nickname)
     {
+        Launch();
         server = Play.Lobby(nickname);
         Curse.Initialize();
         // What the lobby shows on entering (J59, J60, J62) closes as a tap closes it.
@@ -152,6 +163,7 @@ public class LobbyJobTests : IDisposable
     [Fact]
     public void J62_TheLobbyStampsTheDayAndShowsItsReward()
     {
+        Launch();
         server = Play.Lobby("stamp");
         var stamp = Play.Shown<PopupLoginStamp>();
         Assert.Single(server.api.Received("stemp/setLoginStemp"));
@@ -164,6 +176,7 @@ public class LobbyJobTests : IDisposable
     [Fact]
     public void J59_TheLobbyShowsTheMail()
     {
+        Launch();
         server = Play.Lobby("mail");
         var post = Play.Shown<PopupMessage>();
         Assert.Single(server.api.Received("post/setPostInfo"));
@@ -174,6 +187,7 @@ public class LobbyJobTests : IDisposable
     [Fact]
     public void J60_TheNoticesShowOnceAndABannerReplacesTheList()
     {
+        Launch();
         server = Play.Lobby("notice");
         var list = Play.Shown<PopupNoticeList>();
         Assert.True(NoticeManager.showNoti);
@@ -204,8 +218,7 @@ public class LobbyJobTests : IDisposable
     static void OneLeft<T>(Action<T> close) where T : Component
     {
         close(Play.Shown<T>());
-        EngineLoop.RunFrames(3);
-        Assert.Null(Shown<T>());
+        Assert.True(Play.Until(() => Shown<T>() == null, 30), "no other " + typeof(T).Name);
     }
 
     // ---- the profile (the top bar's user button)
@@ -254,13 +267,14 @@ public class LobbyJobTests : IDisposable
 
     // ---- the inventory (the menu's inventory button)
 
-    PopupInventory Inventory(string nickname, Item item = null)
+    PopupInventory Inventory(string nickname, Func<Item> give)
     {
         Lobby(nickname);
-        if (item == null) item = Give("7", "1001", 1);
+        Item item = give();
         Play.Shown<Menu>().OnClickInventory();
         var inven = Play.Shown<PopupInventory>();
         inven.OnClickFilter(item.data.type == ItemType.CORE ? "core" : "usable");
+        EngineLoop.RunFrames(3);
         inven.OnSelectItem(item);
         return inven;
     }
@@ -282,7 +296,7 @@ public class LobbyJobTests : IDisposable
     [Fact]
     public void J39_UsingAnItemSendsItsCount()
     {
-        var inven = Inventory("use", Give("7", "1001", 1));
+        var inven = Inventory("use", () => Give("7", "1001", 1));
         inven.OnClickUseItem();
         Play.Shown<PopupUseItem>().OnClickUse();
         Assert.True(Play.Until(() => Reef.user.inventory.FindItem("1001") == null && !Locked), "used");
@@ -292,7 +306,7 @@ public class LobbyJobTests : IDisposable
     [Fact]
     public void J40_SellingTheStackGivesItsGold()
     {
-        var inven = Inventory("sell", Give("8", "1003", 10));
+        var inven = Inventory("sell", () => Give("8", "1003", 10));
         int gold = Reef.user.gold;
         inven.OnClickSellItem();
         var sell = Play.Shown<PopupSellItem>();
@@ -306,8 +320,8 @@ public class LobbyJobTests : IDisposable
     [Fact]
     public void J41_SellAllSendsAtMostTenItems()
     {
-        var items = Enumerable.Range(0, 12).Select(i => Give("s" + i, "600" + (i % 3 + 1), 1)).ToList();
-        var inven = Inventory("sellall", items[0]);
+        System.Collections.Generic.List<Item> items = null;
+        var inven = Inventory("sellall", () => (items = Enumerable.Range(0, 12).Select(i => Give("s" + i, "600" + (i % 3 + 1), 1)).ToList())[0]);
         inven.OnClickSellAll();
         foreach (var item in items) inven.OnCheckItem(item);
         inven.OnClickSellAllItem();
@@ -320,7 +334,7 @@ public class LobbyJobTests : IDisposable
     [Fact]
     public void J42_DisassemblingACoreAsksThenSends()
     {
-        var inven = Inventory("core", Give("9", "5001", 1));
+        var inven = Inventory("core", () => Give("9", "5001", 1));
         inven.OnClickDisassemble();
         Play.Shown<Ask>().OnClickOk();
         Assert.True(Play.Until(() => Reef.user.inventory.FindItem("5001") == null), "taken");
@@ -397,13 +411,15 @@ public class LobbyJobTests : IDisposable
     {
         Lobby("expedition");
         Reef.user.ap = 100;
+        // A hero who is not the main party's only one.
+        Reef.user.AddorUpdateCharacter(new CharacterResponse { char_no = "1031", rank = RankType.C, lv = 1, skill_lv_0 = 1 });
         Play.Shown<Menu>().OnClickNavigation();
         Play.Shown<PopupNavigation>().OnClickExpedition();
         var board = Play.Shown<PopupExpedition>();
         board.list.grid.GetComponentInChildren<UIExpeditionSlot>().OnClick();
         var setting = Play.Shown<PopupExpeditionSetting>();
         setting.OnClickSlot(setting.slots[0].GetComponent<UISlotHandler>());
-        var hero = Reef.user.characters.GetAllCharacters().First();
+        var hero = Reef.user.characters["1031"];
         Play.Shown<PopupMemberSelector>().onClickMember(hero);
         setting.OnClickStart();
         Assert.True(Play.Until(() => server.api.Received("expedition/setExpeditionStart").Count == 1), "started");

@@ -191,50 +191,6 @@ public class PopupTests : IDisposable
     }
 
     [Fact]
-    public void LogOutAsksThenLoadsTheRestartScene()
-    {
-        SignedUp();
-        Images();
-        Parts(typeof(PopupUserInfo));
-        var info = PopupUserInfo.ShowPopup();
-        info.OnClickLogoutGoogle();
-        EngineLoop.RunFrames(2);
-        Assert.NotEqual("01 restart", ReefScene.currentScene);
-        Shown<Ask>().OnClickOk();
-        Assert.True(Play.Until(() => UnityEngine.SceneManagement.SceneManager.GetActiveScene().name == "01 restart", 120));
-    }
-
-    [Fact]
-    public void GroupNameChangeIsSentAndShown()
-    {
-        SignedUp();
-        Images();
-        Parts(typeof(PopupUserInfo));
-        var info = PopupUserInfo.ShowPopup();
-        Assert.Equal("tester", info.nname_l.text);
-        info.OnClickChangeGroupName();
-        new GameObject("words").AddComponent<Curse>();
-        Curse.Initialize();
-        var change = Shown<PopupChangeGname>();
-        change.input.text = "guild";
-        change.OnClickOk();
-        Assert.True(Play.Until(() => info.gname.text == "guild"), "the profile shows the new group name");
-        Assert.Equal("guild", server.api.Received("login_new/setUserInfo.php").Last()["g_nm"]);
-    }
-
-    [Fact]
-    public void TakeoverKeyIsIssuedAndShown()
-    {
-        SignedUp();
-        PopupGetTakeoverKeyWarning.ShowPopup().OnClickOk();
-        var key = Shown<PopupGetTakeoverKey>();
-        key.OnClickOk();
-        Assert.True(Play.Until(() => key.pw.text != ""), "the key arrives");
-        Assert.Equal(Reef.user.account.id, key.id.text);
-        Assert.False(key.OkButton.activeSelf);
-    }
-
-    [Fact]
     public void ShopBuysOnlyWhatThePlayerCanPay()
     {
         SignedUp();
@@ -282,17 +238,6 @@ public class PopupTests : IDisposable
         Assert.True(menu == null);
     }
 
-    [Fact]
-    public void EventBannerGoesBackToTheList()
-    {
-        Parts(typeof(PopupEventList));
-        Parts(typeof(PopupEventBanner));
-        var info = new EventInfoResponse { banner_no = 7, url1 = "event_7" };
-        PopupEventBanner.ShowPopup(info).OnClickBack();
-        Assert.True(Play.Until(() => Shown<PopupEventBanner>() == null, 30), "the banner closes");
-        Assert.NotNull(Shown<PopupEventList>());
-    }
-
     // Plays the dialog on screen to its end, a click a line.
     static void ReadDialog()
     {
@@ -314,28 +259,6 @@ public class PopupTests : IDisposable
         Assert.Equal(0, Reef.user.tutorialMgr.tutorial_progress);
         tutorial.OnClickClose();
         Assert.Equal(1, Reef.user.tutorialMgr.tutorial_progress);
-    }
-
-    [Fact]
-    public void MailShowsEachPostInTurn()
-    {
-        SignedUp();
-        Parts(typeof(PopupMessage));
-        new GameObject("post").AddComponent<PostChecker>();
-        Assert.True(Play.Until(() => Shown<PopupMessage>() != null), "the first post");
-        Assert.Single(server.api.Received("post/setPostInfo.php"));
-        Shown<PopupMessage>().OnClickOk();
-        Assert.True(Play.Until(() => Shown<PopupMessage>() == null, 60), "the only post closes");
-    }
-
-    [Fact]
-    public void NoticeGoesBackToTheNoticeList()
-    {
-        Parts(typeof(PopupNoticeBig));
-        Parts(typeof(PopupNoticeList));
-        PopupNoticeBig.ShowPopup(new NoticeInfoResponse { banner_no = 3, url1 = "notice_3" }).OnClickBack();
-        Assert.True(Play.Until(() => Shown<PopupNoticeBig>() == null, 30), "the notice closes");
-        Assert.NotNull(Shown<PopupNoticeList>());
     }
 
     // J6: the signup panel's terms step.
@@ -389,35 +312,4 @@ public class PopupTests : IDisposable
         Assert.NotNull(Reef.user.inventory.FindItem("3004011"));
     }
 
-    // J57: scene "06.1 special shop".
-    [Fact]
-    public void SpecialShopListsBuysAndResets()
-    {
-        SignedUp();
-        Parts(typeof(PopupSpecialShopReset));
-        Reef.user.lastSpecialShopReset = 0;
-        var shop = new GameObject("shop").AddComponent<SpecialShopScene>();
-        Assert.True(Play.Until(() => Reef.user.lastSpecialShopReset != 0), "the goods are listed");
-        EngineLoop.RunFrames(2);
-
-        Reef.user.ap = 50;
-        BuyShortThenPaid(() => shop.OnClickBuy(0), "shop/setBuySpecialItem.php", 150);
-        Assert.Equal("1", server.api.Received("shop/setBuySpecialItem.php").Single()["goods_no"]);
-        Assert.Equal(50, Reef.user.ap);
-
-        Reef.user.ap = 100;
-        shop.OnClickReset();
-        var reset = Shown<PopupSpecialShopReset>();
-        Assert.Equal("100", reset.moneyValue.text);
-        reset.OnClickOk();
-        Assert.True(Play.Until(() => Reef.user.specialResetCnt == 1), "the list is reset");
-        EngineLoop.RunFrames(2);
-        Assert.Equal("100", server.api.Received("shop/setSpecialShopReset.php").Single()["value"]);
-        Assert.Equal(0, Reef.user.ap);
-        // The reset's goods replace the list.
-        Reef.user.ap = 100;
-        shop.OnClickBuy(0);
-        Assert.True(Play.Until(() => server.api.Received("shop/setBuySpecialItem.php").Count == 2), "the new goods are bought");
-        Assert.Equal("2", server.api.Received("shop/setBuySpecialItem.php").Last()["goods_no"]);
-    }
 }

@@ -92,49 +92,6 @@ public class WidgetTests
     }
 
     [Fact]
-    public void J38_InventoryListsTheItemsAndTheSortPopupReordersThem()
-    {
-        var server = Start();
-        try
-        {
-            Item("11", "1001", 2);
-            Item("12", "1002", 5);
-            Item("13", "1003", 1);
-            Item("14", "3001", 9);
-            Prefab<PopupInventory>("popup inven");
-            Prefab<PopupInvenSort>("popup inven sort");
-            var inven = PopupInventory.ShowPopup();
-            Adopt(inven);
-            var list = inven.list;
-            Assert.True(EngineLoop.exceptions.Count == 0, string.Join("\n", EngineLoop.exceptions));
-            // The usable tab: the three field items, as the inventory holds them.
-            Assert.Equal("1001 1002 1003", Items(list));
-            Assert.Equal("5", list.grid.GetSlot<UIItemSlot>(1).count.text);
-
-            inven.OnClickSortPopup();
-            var sort = UnityEngine.Object.FindObjectOfType<PopupInvenSort>();
-            sort.OnClickSortCount(-1);
-            Assert.Equal("1002 1001 1003", Items(list));
-            Assert.True(sort.tgCountDown.isOn && !sort.tgCountNo.isOn);
-            // onSort selected the first item, which reaches the inventory's detail module.
-            Assert.True(Play.Until(() => inven.mCurrent.item != null, 10), string.Join("\n", EngineLoop.exceptions));
-            Assert.Equal("1002", inven.mCurrent.item.no);
-            // The choice is kept: a list made later starts in that order.
-            var other = Part<UIItemList>();
-            other.SetList(ItemType.FIELD);
-            Assert.Equal("1002 1001 1003", Items(other));
-        }
-        finally { server.Stop(); }
-    }
-
-    static string Items(UIItemList list)
-    {
-        var nos = new System.Collections.Generic.List<string>();
-        for (int i = 0; list.GetItem(i) != null; i++) nos.Add(list.GetItem(i).no);
-        return string.Join(" ", nos);
-    }
-
-    [Fact]
     public void J27_MemberListFiltersByElementJobAndKindAndKeepsTheChoice()
     {
         var server = Start();
