@@ -152,6 +152,8 @@ public class LobbyJobTests : IDisposable
         server.api.errors["rune/getRuneInfo.php"] = "9999";
         SceneManager.LoadScene(ReefScene.INIT);
         Assert.True(Play.Until(() => server.api.Received("rune/getRuneInfo").Count == 1), "the failed step");
+        var loading = Play.Shown<PanelLoading>();
+        Assert.True(Play.Until(() => !string.IsNullOrEmpty(loading.error)), "the step's error");
         EngineLoop.RunFrames(200);
         Assert.Single(server.api.Received("item/getItemInfo"));
         Assert.Empty(server.api.Received("character/getCharacterInfo"));
@@ -198,6 +200,13 @@ public class LobbyJobTests : IDisposable
         big.OnClickBack();
         Assert.True(Play.Until(() => big == null, 10), "the notice closes");
         OneLeft<PopupNoticeList>(l => l.OnClickClose());
+
+        // Back in the lobby, the notices are not shown again.
+        SceneManager.LoadScene(ReefScene.NEWCHAR);
+        Assert.True(Play.Until(() => Active == ReefScene.LOBBY && Shown<LobbyScene>() != null), "the lobby again");
+        EngineLoop.RunFrames(300);
+        Assert.Null(Shown<PopupNoticeList>());
+        Assert.Single(server.api.Received("stemp/setLoginStemp"));
     }
 
     [Fact]
@@ -364,23 +373,43 @@ public class LobbyJobTests : IDisposable
     public void J44_ABoxSlotShowsItsBoxByItsStateAndSendsItsRequest()
     {
         Lobby("box");
-        var slot = Play.Shown<MainUI>().boxes[1];
+        var slots = Play.Shown<MainUI>().boxes;
+        // (the stand-in answers every request with empty slots)
         Reef.user.boxes.SetBox(Box(1, 0, 0));
-        slot.OnClickBox();
-        Play.Shown<PopupWaitBox>().OnClickOpen();
-        Assert.True(Play.Until(() => server.api.Received("box/setOpenBoxStart").Count == 1), "started");
+        slots[1].OnClickBox();
+        Opened<PopupWaitBox>().OnClickOpen();
+        Assert.True(Play.Until(() => Reef.user.boxes.GetBox(1).isEmpty), "started");
         Assert.Equal("1", Last("box/setOpenBoxStart")["box_idx"]);
 
         Reef.user.boxes.SetBox(Box(1, RealTime.second - 10, RealTime.second + 100));
-        slot.OnClickBox();
-        Play.Shown<PopupOpenBox>().OnClickUnlock();
-        Assert.True(Play.Until(() => server.api.Received("box/setTitanBoxStart").Count == 1), "unlocked");
+        slots[1].OnClickBox();
+        Opened<PopupOpenBox>().OnClickUnlock();
+        Assert.True(Play.Until(() => Reef.user.boxes.GetBox(1).isEmpty), "unlocked");
+        Assert.Equal("1", Last("box/setTitanBoxStart")["box_idx"]);
+
+        // While box 1 opens, box 2 waits: the slot warns, then offers the titans' unlock.
+        Reef.user.boxes.SetBox(Box(1, RealTime.second - 10, RealTime.second + 100));
+        Reef.user.boxes.SetBox(Box(2, 0, 0));
+        slots[2].OnClickBox();
+        Assert.Null(Shown<PopupWaitBox>());
+        Opened<PopupWarningNoBoxslot>().OnClickOk();
+        Opened<PopupUnlockBox>().OnClickUnlock();
+        Assert.True(Play.Until(() => Reef.user.boxes.GetBox(2).isEmpty), "unlocked at once");
+        Assert.Equal("2", Last("box/setTitanBoxStart")["box_idx"]);
 
         Reef.user.boxes.SetBox(Box(1, RealTime.second - 100, RealTime.second - 10));
-        slot.OnClickBox();
-        Play.Shown<PopupEndBox>().OnClickConfirm();
-        Assert.True(Play.Until(() => server.api.Received("box/setOpenBoxEnd").Count == 1), "opened");
-        Assert.NotNull(Reef.user.inventory.FindItem("3004011"));
+        slots[1].OnClickBox();
+        Opened<PopupEndBox>().OnClickConfirm();
+        Assert.True(Play.Until(() => Reef.user.boxes.GetBox(1).isEmpty), "opened");
+        Assert.Equal("1", Last("box/setOpenBoxEnd")["box_idx"]);
+    }
+
+    // A system popup, once it has come in (a tap before that is overtaken by its opening tween).
+    static T Opened<T>() where T : PopupBase
+    {
+        var popup = Play.Shown<T>();
+        EngineLoop.RunFrames(30);
+        return popup;
     }
 
     static BoxResponse Box(int idx, int start, int end)
