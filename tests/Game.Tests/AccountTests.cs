@@ -7,7 +7,7 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
 
-// The account jobs (J4, J5, J12, J13) through Reef, the request classes and NetworkManager,
+// The login (J4) through Reef, the request classes and NetworkManager,
 // against the game-server stand-in on a free loopback port.
 [Collection("engine")]
 public class AccountTests : IDisposable
@@ -59,14 +59,6 @@ public class AccountTests : IDisposable
         return scene;
     }
 
-    static SystemLayer Layer()
-    {
-        new GameObject("cover").AddComponent<UICover>();
-        new GameObject("alarm").AddComponent<Alarm>();
-        new GameObject("ask").AddComponent<Ask>();
-        return new GameObject("system layer").AddComponent<SystemLayer>();
-    }
-
     [Theory]
     [InlineData(null, LoginState.Complete)]
     [InlineData("506", LoginState.Signup)]
@@ -86,23 +78,6 @@ public class AccountTests : IDisposable
 
         Assert.Equal(code == null ? issued.unum : "", Account.Read().unum);
         Assert.Equal(code == null ? InitState.Loading : code == "506" ? InitState.Language : InitState.Enter, scene.state);
-    }
-
-    [Fact]
-    public void DeleteSendsTheStatusAndEmptiesThePrefs()
-    {
-        Start();
-        var layer = Layer();
-        var issued = Issue("kai");
-        Reef.user.account = new Account { unum = issued.unum, id = issued.id, pw = issued.pw };
-        Reef.user.account.Save();
-
-        PopupGameSetting.ShowPopup().OnClickRemoveAccount();
-        layer.GetComponentInChildren<Ask>().OnClickOk();
-        Wait(() => server.api.Received("login_new/disUserInfo").Count == 1 && Account.Read() == null);
-
-        Assert.Equal(((int)DisconnectType.delete).ToString(), server.api.Received("login_new/disUserInfo")[0]["u_status"]);
-        Assert.True(issued.deleted);
     }
 
 }

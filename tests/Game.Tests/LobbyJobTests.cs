@@ -274,6 +274,56 @@ public class LobbyJobTests : IDisposable
         Assert.Equal("guild", Last("login_new/setUserInfo")["g_nm"]);
     }
 
+    // ---- the options (the menu's option button)
+
+    PopupGameSetting Settings(string nickname)
+    {
+        Lobby(nickname);
+        Play.Shown<Menu>().OnClickOption();
+        Opened<PopupOption>().OnClickSetting();
+        return Opened<PopupGameSetting>();
+    }
+
+    [Fact]
+    public void J12_DeletingTheAccountSendsItsStatusAndRestarts()
+    {
+        var setting = Settings("delete");
+        setting.OnClickRemoveAccount();
+        Opened<Ask>().OnClickOk();
+        Assert.True(Play.Until(() => Active == ReefScene.RESTART), "the restart");
+        Assert.Equal(((int)DisconnectType.delete).ToString(), Last("login_new/disUserInfo")["u_status"]);
+        Assert.True(server.accounts.Single().deleted);
+        Assert.Null(Account.Read());
+    }
+
+    [Fact]
+    public void J16_TheSettingsOpenTheTerms()
+    {
+        Settings("terms").OnClickTerms();
+        Assert.Contains("http://s.game.example/web/legal/rules.html", UniWebView.OpenedUrls);
+    }
+
+    [Fact]
+    public void J17_RepatchAsksThenQuitsToDownloadAgain()
+    {
+        Settings("repatch").OnClickRepatch();
+        Assert.False(EngineLoop.quitRequested);
+        Opened<PopupAskRepatch>().OnClickOk();
+        Assert.True(EngineLoop.quitRequested);
+        Assert.True(ReefPrefs.repatch);
+    }
+
+    [Fact]
+    public void J18_QuitAsksFirst()
+    {
+        Lobby("quit");
+        Play.Shown<Menu>().OnClickOption();
+        Opened<PopupOption>().OnClickGameOver();
+        Assert.False(EngineLoop.quitRequested);
+        Opened<Ask>().OnClickOk();
+        Assert.True(EngineLoop.quitRequested);
+    }
+
     // ---- the inventory (the menu's inventory button)
 
     PopupInventory Inventory(string nickname, Func<Item> give)
@@ -455,18 +505,64 @@ public class LobbyJobTests : IDisposable
         Assert.Equal(hero.charNo, Last("expedition/setExpeditionStart")["char_no_0"]);
     }
 
-    [Fact]
-    public void J57_TheSpecialShopBuysItsGoods()
+    SpecialShopScene SpecialShop(string nickname)
     {
-        Lobby("special");
-        Reef.user.ap = 100;
+        Lobby(nickname);
         Play.Shown<Menu>().OnClickNavigation();
-        Play.Shown<PopupNavigation>().OnClickSpecialShop();
+        Opened<PopupNavigation>().OnClickSpecialShop();
         var shop = Play.Shown<SpecialShopScene>();
         Assert.True(Play.Until(() => server.api.Received("shop/getSpecialItemList").Count == 1), "the goods");
         EngineLoop.RunFrames(5);
+        return shop;
+    }
+
+    [Fact]
+    public void J57_TheSpecialShopBuysItsGoodsAndResets()
+    {
+        var shop = SpecialShop("special");
+        Reef.user.ap = 200;
         shop.OnClickBuy(0);
-        Assert.True(Play.Until(() => server.api.Received("shop/setBuySpecialItem").Count == 1), "bought");
+        Assert.True(Play.Until(() => server.api.Received("shop/setBuySpecialItem").Count == 1 && !Locked), "bought");
+        Assert.Equal(100, Reef.user.ap);
+
+        shop.OnClickReset();
+        var reset = Opened<PopupSpecialShopReset>();
+        Assert.Equal("100", reset.moneyValue.text);
+        reset.OnClickOk();
+        Assert.True(Play.Until(() => Reef.user.specialResetCnt == 1), "reset");
+        Assert.Equal("100", Last("shop/setSpecialShopReset")["value"]);
+    }
+
+    [Fact]
+    public void J56_AShortageLeadsToTheItemShop()
+    {
+        var special = SpecialShop("short");
+        Reef.user.ap = 0;
+        special.OnClickBuy(0);
+        Opened<Shortage>().OnClickOk();
+        var shop = Play.Shown<PopupItemShop>();
+        Assert.True(Play.Until(() => shop.IsInited()), "the goods");
+        Reef.user.ap = 500;
+        shop.OnClickBuy(0);
+        Assert.True(Play.Until(() => server.api.Received("shop/setBuyShopItem").Count == 1 && !Locked), "bought");
+        Assert.Equal(400, Reef.user.ap);
+        Assert.Empty(server.api.Received("shop/setBuySpecialItem"));
+    }
+
+    // ---- the lobby's menus
+
+    [Fact]
+    public void J63_TheMenuShowsItsContentsAndTheMemberShortcut()
+    {
+        Lobby("menus");
+        ReefSettings.reviewVer = true;
+        Play.Shown<Menu>().OnClickEvent();
+        var menu = Play.Shown<PopupMenuContents>();
+        Assert.True(menu.eventMenu2.activeSelf);
+        Assert.False(menu.eventMenu.activeSelf || menu.battleMenu.activeSelf || menu.mainMenu.activeSelf);
+        menu.OnClickMember();
+        Assert.NotNull(Play.Shown<PopupMembers>());
+        Assert.True(Play.Until(() => menu == null, 10), "the menu closes");
     }
 
     [Fact]
