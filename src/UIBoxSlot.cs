@@ -8,8 +8,8 @@ using Galrarel.Network;
 /// <summary>
 /// One of the lobby's box slots (user.boxes, by idx): a tap shows the box's popup by its state, and the popup's button
 /// sends the box's request. A waiting box starts opening on time, or opens at once for titans; one box opens at a time,
-/// so while another opens the slot warns, then offers the titans' unlock. An opening box opens at once for the titans
-/// of the time left; an opened box gives its items.
+/// so while another opens only the titans' unlock is offered. An opening box opens at once for the titans of the time
+/// left; an opened box gives its items.
 /// </summary>
 public class UIBoxSlot : MonoBehaviour
 {
@@ -35,11 +35,9 @@ public class UIBoxSlot : MonoBehaviour
 			open.onUnlock = () => Send(() => Reef.SetTitanBoxStart(idx));
 		}
 		else if (Reef.user.boxes.busy) {
-			PopupWarningNoBoxslot.ShowPopup().onOk = () => {
-				var unlock = SystemPopup.Show<PopupUnlockBox>("popup unlock box");
-				unlock.box = box;
-				unlock.onUnlock = () => Send(() => Reef.SetTitanBoxStart(idx));
-			};
+			var unlock = SystemPopup.Show<PopupUnlockBox>("popup unlock box");
+			unlock.box = box;
+			unlock.onUnlock = () => Send(() => Reef.SetTitanBoxStart(idx));
 		}
 		else {
 			var wait = SystemPopup.Show<PopupWaitBox>("popup wait box");

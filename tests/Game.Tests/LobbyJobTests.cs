@@ -437,12 +437,11 @@ public class LobbyJobTests : IDisposable
         Assert.True(Play.Until(() => Reef.user.boxes.GetBox(1).isEmpty), "unlocked");
         Assert.Equal("1", Last("box/setTitanBoxStart")["box_idx"]);
 
-        // While box 1 opens, box 2 waits: the slot warns, then offers the titans' unlock.
+        // While box 1 opens, box 2 waits: only the titans' unlock is offered.
         Reef.user.boxes.SetBox(Box(1, RealTime.second - 10, RealTime.second + 100));
         Reef.user.boxes.SetBox(Box(2, 0, 0));
         slots[2].OnClickBox();
         Assert.Null(Shown<PopupWaitBox>());
-        Opened<PopupWarningNoBoxslot>().OnClickOk();
         Opened<PopupUnlockBox>().OnClickUnlock();
         Assert.True(Play.Until(() => Reef.user.boxes.GetBox(2).isEmpty), "unlocked at once");
         Assert.Equal("2", Last("box/setTitanBoxStart")["box_idx"]);
