@@ -502,6 +502,7 @@ public class LobbyJobTests : IDisposable
         setting.OnClickStart();
         Assert.True(Play.Until(() => server.api.Received("expedition/setExpeditionStart").Count == 1), "started");
         Assert.Equal(hero.charNo, Last("expedition/setExpeditionStart")["char_no_0"]);
+        Assert.Equal((setting.expedition.data.ap + setting.party.cost).ToString(), Last("expedition/setExpeditionStart")["ap"]);
     }
 
     SpecialShopScene SpecialShop(string nickname)
