@@ -27,7 +27,7 @@ public static class SceneTable
         new[] { "01 restart", "RestartScene", "RestartPanelLoading", "RestartPanelComplete" },
         new[] { "01.1 start battle", "StartBattleManager", "StartBattleUI", "StartBattleExit", "BattleCameraManager", "BattleSkillEffect", "UIMotion", "ImageWithAlpha" },
         new[] { "02.1 new char checker", "NewCharChecker", "MainUI" },
-        new[] { "02 lobby", "LobbyScene", "LobbyCharacterViewer", "UIMotionInterval", "MainUI", "Menu", "LocalNotification", "InApp", "ChatManager" },
+        new[] { "02 lobby", "LobbyScene", "LobbyCharacterViewer", "UIMotionInterval", "MainUI", "Menu", "LocalNotification", "InApp", "ChatManager", "PostChecker" },
         new[] { "03 area", "AreaScene" },
         new[] { "03.1 area select", "AreaSelectScene" },
         new[] { "04 field", "FieldCamera", "FieldManager", "FieldCameraHandler", "FieldParty", "FieldHPBar", "UIField" },
@@ -132,6 +132,8 @@ public static class SceneTable
         new[] { "10.1 special lobby", "SpecialLobby", "{ \"dungeonList\": {} }" },
         new[] { "opening test", "OpeningTest", "{ \"scene1\": {}, \"scene2\": {}, \"inactive\": [\"scene1\", \"scene2\"] }" },
         new[] { "character viewer", "CharacterViewerManager", "{ \"character\": {}, \"enemy\": {}, \"cam\": {} }" },
+        new[] { "01 init", "PanelSignup", "{ \"takeover\": \"PopupTakeoverInput\", \"inactive\": [\"takeover\"] }" },
+        new[] { "02 lobby", "MainUI", "{ \"boxes\": 5, \"topLayer\": \"TopLayer\" }" },
     };
 
     // scene, holder class, the class of the parts it holds under it that no field names, how many, and the field

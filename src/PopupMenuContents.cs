@@ -186,6 +186,12 @@ public class PopupMenuContents : SystemPopup
 		OnClose();
 	}
 
+	public void OnClickItemPocket()
+	{
+		PopupItemPocket.ShowPopup();
+		OnClose();
+	}
+
 	public void OnClickEventList()
 	{
 		PopupEventList.ShowPopup();

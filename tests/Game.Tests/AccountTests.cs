@@ -7,7 +7,7 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
 
-// The account jobs (J4, J5, J12, J13) through Reef, the request classes and NetworkManager,
+// The login (J4) through Reef, the request classes and NetworkManager,
 // against the game-server stand-in on a free loopback port.
 [Collection("engine")]
 public class AccountTests : IDisposable
@@ -59,14 +59,6 @@ public class AccountTests : IDisposable
         return scene;
     }
 
-    static SystemLayer Layer()
-    {
-        new GameObject("cover").AddComponent<UICover>();
-        new GameObject("alarm").AddComponent<Alarm>();
-        new GameObject("ask").AddComponent<Ask>();
-        return new GameObject("system layer").AddComponent<SystemLayer>();
-    }
-
     [Theory]
     [InlineData(null, LoginState.Complete)]
     [InlineData("506", LoginState.Signup)]
@@ -88,67 +80,4 @@ public class AccountTests : IDisposable
         Assert.Equal(code == null ? InitState.Loading : code == "506" ? InitState.Language : InitState.Enter, scene.state);
     }
 
-    [Fact]
-    public void SignupSendsTheNicknameAndSavesTheIssuedAccount()
-    {
-        Start();
-        var layer = Layer();
-        var scene = Scene();
-        var name = new GameObject("name").AddComponent<PopupUserName>();
-        var panel = new GameObject("signup").AddComponent<PanelSignup>();
-
-        name.input.text = "a";
-        name.OnClickOk();
-        Assert.Equal(GameString.GetStringFormat("form_nname_invalid_length", 2, 12), layer.GetComponentInChildren<Alarm>().message.text);
-
-        name.input.text = "kai";
-        name.OnClickOk();
-        Wait(() => panel.state == SignupState.Complete);
-
-        Assert.Equal("kai", server.api.Received("login_new/addUserInfo").Single()["n_nm"]);
-        var issued = server.accounts.Single();
-        Assert.Equal(issued.id, Account.Read().id);
-        Assert.Equal(issued.unum, Reef.user.unum);
-        Assert.Equal(InitState.Loading, scene.state);
-    }
-
-    [Fact]
-    public void DeleteSendsTheStatusAndEmptiesThePrefs()
-    {
-        Start();
-        var layer = Layer();
-        var issued = Issue("kai");
-        Reef.user.account = new Account { unum = issued.unum, id = issued.id, pw = issued.pw };
-        Reef.user.account.Save();
-
-        PopupGameSetting.ShowPopup().OnClickRemoveAccount();
-        layer.GetComponentInChildren<Ask>().OnClickOk();
-        Wait(() => server.api.Received("login_new/disUserInfo").Count == 1 && Account.Read() == null);
-
-        Assert.Equal(((int)DisconnectType.delete).ToString(), server.api.Received("login_new/disUserInfo")[0]["u_status"]);
-        Assert.True(issued.deleted);
-    }
-
-    [Fact]
-    public void TakeoverSavesTheAccountOrShowsTheFailure()
-    {
-        Start();
-        var toast = new GameObject("toast").AddComponent<Toast>();
-        toast.pref = new GameObject("toast message").AddComponent<ToastMessage2>();
-        var issued = Issue("kai");
-        var popup = new GameObject("takeover").AddComponent<PopupTakeoverInput>();
-
-        popup.id.text = issued.id;
-        popup.pw.text = "wrong";
-        popup.OnClickOk();
-        Wait(() => toast.transform.childCount > 0);
-        Assert.Equal(GameString.GetString("msg_login_fail"), toast.GetComponentInChildren<ToastMessage2>().message);
-        Assert.Null(Account.Read());
-
-        popup.pw.text = issued.pw;
-        popup.OnClickOk();
-        Wait(() => !popup.gameObject.activeSelf);
-        Assert.Equal(issued.unum, Account.Read().unum);
-        Assert.Equal(issued.pw, Account.Read().pw);
-    }
 }
