@@ -19,21 +19,11 @@ public class LobbyJobTests : IDisposable
     {
         if (server != null) server.Stop();
         EngineLoop.Reset();
-        Launch();
-    }
-
-    // A new process: the game's statics as a launch finds them (the lock count, the notices not shown yet), also
-    // for the tests after these (the stamp's reward holds the lock for seconds).
-    static void Launch()
-    {
-        for (int i = 0; i < 100; i++) Locker.Release();
-        NoticeManager.showNoti = false;
     }
 
     // The host's "01 init" for a player with no account on this device (or the one the server issues first).
     void Init(string signedUp = null)
     {
-        Launch();
         string data = Play.Fresh();
         server = Play.Server();
         var settings = Resources.Load<ReefSettings>("ReefSettings");
@@ -55,15 +45,8 @@ public class LobbyJobTests : IDisposable
 
     void Lobby(string nickname)
     {
-        Launch();
         server = Play.Lobby(nickname);
         Curse.Initialize();
-        // What the lobby shows on entering (J59, J60, J62) closes as a tap closes it.
-        Assert.True(Play.Until(() => Play.Shown<PopupLoginStamp>() != null && !Locked && Shown<PopupMessage>() != null), "the lobby's greeting");
-        Shown<PopupLoginStamp>().OnClose();
-        if (Shown<PopupNoticeList>() != null) Shown<PopupNoticeList>().OnClickClose();
-        Shown<PopupMessage>().OnClickOk();
-        EngineLoop.RunFrames(3);
     }
 
     static T Shown<T>() where T : Component
@@ -165,8 +148,7 @@ public class LobbyJobTests : IDisposable
     [Fact]
     public void J62_TheLobbyStampsTheDayAndShowsItsReward()
     {
-        Launch();
-        server = Play.Lobby("stamp");
+        server = Play.Lobby("stamp", false);
         var stamp = Play.Shown<PopupLoginStamp>();
         Assert.Single(server.api.Received("stemp/setLoginStemp"));
         Assert.True(Play.Until(() => stamp.stampList.loaded && !Locked), "the reward");
@@ -178,8 +160,7 @@ public class LobbyJobTests : IDisposable
     [Fact]
     public void J59_TheLobbyShowsTheMail()
     {
-        Launch();
-        server = Play.Lobby("mail");
+        server = Play.Lobby("mail", false);
         var post = Play.Shown<PopupMessage>();
         Assert.Single(server.api.Received("post/setPostInfo"));
         post.OnClickOk();
@@ -189,8 +170,7 @@ public class LobbyJobTests : IDisposable
     [Fact]
     public void J60_TheNoticesShowOnceAndABannerReplacesTheList()
     {
-        Launch();
-        server = Play.Lobby("notice");
+        server = Play.Lobby("notice", false);
         var list = Play.Shown<PopupNoticeList>();
         Assert.True(NoticeManager.showNoti);
         var banner = list.grid.GetComponentInChildren<UINoticeListBanner>();
@@ -258,7 +238,7 @@ public class LobbyJobTests : IDisposable
         key.OnClickOk();
         Assert.True(Play.Until(() => key.pw.text != ""), "the key");
         Assert.Equal(Reef.user.account.id, key.id.text);
-        Assert.Equal(server.accounts.Single().pw, key.pw.text);
+        Assert.Equal(server.accounts.Single().keyPw, key.pw.text);
     }
 
     [Fact]

@@ -21,6 +21,9 @@ public static class Play
         // As in a new process, no new hero waits to be shown (a test's popup that failed leaves its card queued).
         typeof(NewCharacterManager).GetField("newCharList", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static)
             .SetValue(null, new System.Collections.Generic.List<CardInfoData>());
+        // nor is the screen locked (a stamp's reward holds the lock for seconds), nor have the notices been shown
+        for (int i = 0; i < 100; i++) Locker.Release();
+        NoticeManager.showNoti = false;
         string data = Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N"));
         EngineLoop.Setup(data, Path.Combine(root, "src", "Resources"));
         SceneTable.Register();
@@ -34,8 +37,10 @@ public static class Play
     }
 
     // A new player who has signed up and taken the opening battle's card, through the host's "01 init" (login, the
-    // tables, the player's data) to the lobby, against the stand-in server (returned; the test stops it).
-    public static StandInServer Lobby(string nickname)
+    // tables, the player's data) to the lobby, against the stand-in server (returned; the test stops it); what the
+    // lobby shows on entering (the day's stamp, the notices, the mail: J59, J60, J62) closed as a tap closes it,
+    // unless greeted is false.
+    public static StandInServer Lobby(string nickname, bool greeted = true)
     {
         string data = Fresh();
         var server = Server();
@@ -58,7 +63,18 @@ public static class Play
         Assert.True(Until(() => listed), "bundles");
         UnityEngine.SceneManagement.SceneManager.LoadScene(ReefScene.INIT);
         Assert.True(Until(() => UnityEngine.SceneManagement.SceneManager.GetActiveScene().name == ReefScene.LOBBY, 6000), "lobby");
+        if (!greeted) return server;
+        Assert.True(Until(() => Find<PopupLoginStamp>() != null && GameObject.Find("(dont destroy) locker") == null && Find<PopupMessage>() != null), "the lobby's greeting");
+        Find<PopupLoginStamp>().OnClose();
+        if (Find<PopupNoticeList>() != null) Find<PopupNoticeList>().OnClickClose();
+        Find<PopupMessage>().OnClickOk();
+        EngineLoop.RunFrames(3);
         return server;
+    }
+
+    static T Find<T>() where T : Component
+    {
+        return UnityEngine.Object.FindObjectOfType<T>();
     }
 
     // The first object of T, once one is there (within frames).
