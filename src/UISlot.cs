@@ -11,10 +11,6 @@ using UnityEngine.UI;
 public class UISlot : MonoBehaviour
 {
 	public GameObject selectMark;
-	/// <summary>
-	/// The cell's button, where its popup's OnClickSlot takes the cell by it.
-	/// </summary>
-	public UISlotHandler handler;
 
 	[NonSerialized]
 	public Action<UISlot> onClick;

@@ -184,7 +184,7 @@ public class HeroTests : IDisposable
 		var tab = Of<ModuleRune>(Info("1021", "rune"));
 		tab.runeList.grid.GetSlot<UIRuneInvenSlot>(0).OnClick();
 		Assert.True(Play.Until(() => tab.selectedItem == rune), "picked");
-		tab.OnClickSlot(tab.runeSlots.slots[0].handler);
+		tab.OnClickSlot(tab.runeSlots.slots[0].GetComponent<UISlotHandler>());
 		Assert.True(Play.Until(() => rune.isEquip), "put on");
 		Assert.Equal("2001", server.api.Received("rune/setRunePutOn").Single()["rune_num"]);
 		tab.OnClickOff(0);
@@ -239,7 +239,7 @@ public class HeroTests : IDisposable
 		Play.Shown<Menu>().OnClickRune();
 		Play.Shown<PopupRuneSub>().OnClickMake();
 		var make = Play.Shown<PopupRuneMake>();
-		make.runeSelector.OnClickSlot(make.runeSlots[0].handler);
+		make.runeSelector.OnClickSlot(make.runeSlots[0].GetComponent<UISlotHandler>());
 		Play.Shown<PopupRuneMakeConfirm>().OnMake();
 		Assert.True(Play.Until(() => Reef.user.runes.Count == 1), "made");
 		Assert.Equal("7001", server.api.Received("rune/setRuneMake").Single()["make_no"]);
@@ -279,7 +279,7 @@ public class HeroTests : IDisposable
 		Play.Shown<Menu>().OnClickMember();
 		Play.Shown<PopupMenuContents>().OnClickParty();
 		var popup = Play.Shown<PopupPartyInfo>();
-		popup.OnClickSlot(popup.slots[2].handler);
+		popup.OnClickSlot(popup.slots[2].GetComponent<UISlotHandler>());
 		var selector = Play.Shown<PopupMemberSelector>();
 		selector.list.grid.GetComponentsInChildren<UICharacterSlot>().First(s => s.character != null && s.character.charNo == "1031").OnClick();
 		Assert.True(Play.Until(() => Reef.user.parties.mainParty[2] != null && GameObject.Find("(dont destroy) locker") == null), "seated");
