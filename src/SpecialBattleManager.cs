@@ -9,56 +9,16 @@ using Galrarel;
 /// the items the pocket used, shows the result and goes back to the special lobby.
 /// </summary>
 [Version("v4")]
-public class SpecialBattleManager : BattleManager
+public class SpecialBattleManager : ModeBattleManager
 {
-    private BattlePocket _pocket;
-
-    public override BattlePocket pocket
+    protected override string lobby
     {
-        get
-        {
-            if (_pocket == null)
-            {
-                _pocket = new BattlePocket();
-                _pocket.Init(Reef.user.pocket);
-            }
-            return _pocket;
-        }
+        get { return "10.1 special lobby"; }
     }
 
-    protected override void Awake()
+    protected override Galrarel.FSMBase<BattleState> PrepareState()
     {
-        base.Awake();
-        _me = this;
-    }
-
-    protected override void InitializeState()
-    {
-        AddState(new BattleStateNone(this));
-        AddState(new Prepare(this));
-        AddState(new BattleStateLoading(this));
-        AddState(new BattleStateIntro(this));
-        AddState(new BattleStateIntroEnd(this));
-        AddState(new BattleStateInit(this));
-        AddState(new BattleStateWaveStart(this));
-        AddState(new BattleStateTurnInit(this));
-        AddState(new BattleStateTurnEnd(this));
-        AddState(new BattleStateCheckAction(this));
-        AddState(new BattleStateActionStart(this));
-        AddState(new BattleStateCommand(this));
-        AddState(new BattleStateAction(this));
-        AddState(new BattleStateActionEnd(this));
-        AddState(new BattleStateCheckBattle(this));
-        AddState(new BattleStateContinueWait(this));
-        AddState(new BattleStateContinue(this));
-        AddState(new BattleStateWaveEnd(this));
-        AddState(new BattleStateWin(this));
-        AddState(new BattleStateLose(this));
-        AddState(new BattleStateGiveup(this));
-        AddState(new Result(this));
-        AddState(new Exit(this));
-        AddState(new BattleStatePause(this));
-        state = BattleState.NONE;
+        return new Prepare(this);
     }
 
     SpecialBattleInfo special
@@ -83,7 +43,7 @@ public class SpecialBattleManager : BattleManager
     /// <summary>
     /// On an error the alarm's close leaves for the lobby without a reward.
     /// </summary>
-    public IEnumerator SetBattleEnd()
+    public override IEnumerator SetBattleEnd()
     {
         yield return NetworkCheck.Check();
         SetSpecialInfoEndRequest req = Reef.SetSpecialInfoEnd(info.b_num, info.result == BattleResultType.Win ? 2 : 3);
@@ -100,15 +60,6 @@ public class SpecialBattleManager : BattleManager
         info.reward = new BattleReward();
         info.reward.item = req.response.items;
         GetReward();
-    }
-
-    public override void OnMonsterSkillTurn()
-    {
-    }
-
-    public override int currentTurn
-    {
-        get { return (int)info.useTurn; }
     }
 
     class Prepare : BattleStateBase<SpecialBattleManager>
@@ -141,75 +92,6 @@ public class SpecialBattleManager : BattleManager
                 return true;
             }
             return false;
-        }
-    }
-
-    /// <summary>
-    /// Reports the end; a giveup leaves at once, any other end shows the result and waits for
-    /// the result screen to set EXIT.
-    /// </summary>
-    class Result : BattleStateBase<SpecialBattleManager>
-    {
-        bool exit;
-
-        public Result(SpecialBattleManager battle) : base(battle, BattleState.RESULT) { }
-
-        public override void OnEnter()
-        {
-            base.OnEnter();
-            exit = false;
-            CoroutineRunner.Start(Init());
-        }
-
-        IEnumerator Init()
-        {
-            Time.timeScale = 1;
-            yield return battle.SetBattleEnd();
-            if (battle.info.result == BattleResultType.Giveup)
-            {
-                exit = true;
-                yield break;
-            }
-            battle.OnUI(false);
-            battle.cameraManager.SetGray(battle.info.result != BattleResultType.Win);
-            if (battle.info.result == BattleResultType.Win)
-            {
-                battle.cameraManager.SetState(BattleCameraState.Result);
-            }
-            battle.resultUI.SetResult();
-        }
-
-        public override bool OnCheck(ref BattleState state)
-        {
-            if (exit)
-            {
-                state = BattleState.EXIT;
-                return true;
-            }
-            return false;
-        }
-    }
-
-    class Exit : BattleStateBase<SpecialBattleManager>
-    {
-        public Exit(SpecialBattleManager battle) : base(battle, BattleState.EXIT) { }
-
-        public override void OnEnter()
-        {
-            base.OnEnter();
-            CoroutineRunner.Start(Init());
-        }
-
-        IEnumerator Init()
-        {
-            if (!ReefScreen.IsFadeOut())
-            {
-                yield return ReefScreen.FadeOut(0.5f);
-            }
-            yield return new SetItemUsing().Work(battle.pocket);
-            SoundControl.StopBgm(true);
-            Time.timeScale = 1;
-            SceneUtility.LoadScene("10.1 special lobby", false);
         }
     }
 }
