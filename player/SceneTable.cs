@@ -134,6 +134,7 @@ public static class SceneTable
         new[] { "character viewer", "CharacterViewerManager", "{ \"character\": {}, \"enemy\": {}, \"cam\": {} }" },
         new[] { "01 init", "PanelSignup", "{ \"takeover\": \"PopupTakeoverInput\", \"inactive\": [\"takeover\"] }" },
         new[] { "02 lobby", "MainUI", "{ \"boxes\": 5, \"topLayer\": \"TopLayer\" }" },
+        new[] { "03 area", "AreaScene", "{ \"newBox\": { \"icon\": {}, \"twinkle\": {}, \"boxes\": {} }, \"inactive\": [\"newBox\"] }" },
     };
 
     // scene, holder class, the class of the parts it holds under it that no field names, how many, and the field

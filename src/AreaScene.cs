@@ -45,6 +45,10 @@ public class AreaScene : FSMManager<AreaState>
 	public List<FieldCharacter> members = new List<FieldCharacter>();
 	public AreaReport report = new AreaReport();
 	public int monsterSkill;
+	/// <summary>
+	/// The new box's view, shown when the end drops a box.
+	/// </summary>
+	public PopupNewBox newBox;
 
 	public static void Play(Area a)
 	{

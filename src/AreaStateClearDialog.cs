@@ -36,6 +36,21 @@ public class AreaStateClearDialog : AreaStateWork
 			yield return null;
 		}
 
+		// A box that dropped into an empty slot is told of, then shown landing on the box shelf.
+		BoxResponse dropped = req.response.boxes.Find(b => b.isNew);
+		if (dropped != null) {
+			closed = false;
+			BoxItem box = Reef.user.boxes.GetBox(dropped.idx);
+			PopupDropBox.Show(box).onClose = delegate {
+				scene.newBox.gameObject.SetActive(true);
+				scene.newBox.box = box;
+				scene.newBox.onClose = delegate { closed = true; };
+			};
+			while (closed == false) {
+				yield return null;
+			}
+		}
+
 		SceneUtility.LoadScene(ReefScene.SELECT, true);
 	}
 }

@@ -21,6 +21,18 @@ public class Boxes
 	}
 
 	/// <summary>
+	/// True when no slot the replies fill (1 to 4: they never set box 0) is empty, so a box that drops has no place.
+	/// </summary>
+	public bool full
+	{
+		get
+		{
+			for (int i = 1; i < slots.Length; i++) if (slots[i].isEmpty) return false;
+			return true;
+		}
+	}
+
+	/// <summary>
 	/// True while any box is opening.
 	/// </summary>
 	public bool busy

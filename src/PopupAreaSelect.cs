@@ -68,6 +68,11 @@ public class PopupAreaSelect : Popup<PopupAreaSelect>
 			Toast.Show(GameString.GetString("msg_openlimit"), 3f);
 			return;
 		}
+		// With every box slot taken, a box the area drops is lost: the warning's ok plays it all the same.
+		if (Reef.user.boxes.full) {
+			PopupWarningNoBoxslot.ShowPopup().onOk = () => AreaScene.Play(area);
+			return;
+		}
 		AreaScene.Play(area);
 	}
 

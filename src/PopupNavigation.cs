@@ -36,7 +36,8 @@ public class PopupNavigation : SystemPopup {
 		achieve.Init ();
 	}
 
-	// The lists' entries: the boosts are used from the inventory; a box entry is its lobby slot's box.
+	// The lists' entries: the boosts are used from the inventory; a box entry is its lobby slot's box; an achievement's
+	// entry takes its reward.
 	public void OnClickBoost()
 	{
 		PopupInventory.ShowPopup();
@@ -60,6 +61,11 @@ public class PopupNavigation : SystemPopup {
 	public void OnClickRelayQuest()
 	{
 		PopupRelayQuest.ShowPopup();
+	}
+
+	public void OnClickAchieve(int achieve)
+	{
+		Galrarel.CoroutineRunner.Start(Reef.user.achieveMgr.Reward(achieve));
 	}
 
 	public void OnClose()

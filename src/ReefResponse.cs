@@ -622,7 +622,10 @@ public class SetAreaEndRequest : LoaderRequest<SetAreaEndResponse>
         max = response.boxes.Count;
         if(max > 0) {
             for (int i = 1; i < max; i++) {
+                bool was = user.boxes.GetBox(i).isEmpty;
                 user.boxes.SetBox(response.boxes[i]);
+                // A box in a slot that was empty dropped at this end.
+                response.boxes[i].isNew = was && !user.boxes.GetBox(i).isEmpty;
             } // for..
         }
 

@@ -69,6 +69,8 @@ namespace StandIn
         public string minVersion = "0";
         /// <summary>Targets (with ".php") that answer this error code instead of their reply, as a test sets them.</summary>
         public readonly Dictionary<string, string> errors = new Dictionary<string, string>();
+        /// <summary>Targets (with ".php") that answer this reply (a reply file's text) instead of their file, as a test sets them.</summary>
+        public readonly Dictionary<string, string> replies = new Dictionary<string, string>();
 
         readonly string repliesFolder;
         readonly StandInServer server;
@@ -218,7 +220,10 @@ namespace StandIn
         string Reply(ApiRequest req, IssuedAccount account)
         {
             string file = Path.Combine(repliesFolder, Regex.Replace(req.target, @"\.php$", "") + ".json");
-            JsonObject body = File.Exists(file) ? JsonNode.Parse(File.ReadAllText(file)).AsObject() : new JsonObject();
+            string text;
+            lock (replies) replies.TryGetValue(req.target, out text);
+            if (text == null && File.Exists(file)) text = File.ReadAllText(file);
+            JsonObject body = text != null ? JsonNode.Parse(text).AsObject() : new JsonObject();
             var picked = account == null ? new Dictionary<string, string>() : Picked(req, account);
             var reply = (JsonObject)Fill(body, req, account, picked, false);
             if (account != null) KeepRunes(reply, account);

@@ -555,4 +555,62 @@ public class LobbyJobTests : IDisposable
         chat.OnClickSend();
         Assert.True(Play.Until(() => chat.lines.text.Contains("hello")), "the line comes back");
     }
+
+    // ---- the boxes an area drops, the tutorial's steps
+
+    // The story map's first field from the battle menu, the main party's hero strong enough to win on its own.
+    PopupAreaSelect FirstField(string nickname)
+    {
+        Lobby(nickname);
+        Reef.user.AddorUpdateCharacter(new CharacterResponse { char_no = "1021", lv = 30, exp = ExpSheet.sheet.GetItem(30).char_exp, skill_lv_0 = 1 }, false);
+        ReefPrefs.battleAuto = true;
+        UnityEngine.Random.InitState(21);
+        Play.Shown<Menu>().OnClickBattle();
+        Play.Shown<PopupMenuContents>().OnClickStory();
+        Play.Shown<PopupWorldSelect>().OnSelectWorld(Reef.user.record.GetWorld("101"));
+        var fields = Play.Shown<PopupFieldSelect>();
+        Assert.True(Play.Until(() => fields.IsInited() && !Locked), "the fields");
+        fields.OnSelectField(Reef.user.record.GetFieldList("101")[0]);
+        return Play.Shown<PopupAreaSelect>();
+    }
+
+    [Fact]
+    public void J44_ABoxAnAreaDropsIsToldOfAndLandsOnTheShelf()
+    {
+        var areas = FirstField("drop");
+        string box = BoxItemSheet.sheet.GetAllItems().First().no;
+        string end = File.ReadAllText(Path.Combine(Play.root, "stubs", "Server", "replies", "area", "setAreaEnd.json"));
+        server.api.replies["area/setAreaEnd.php"] = end.Replace("\"item_no_1\":\"0\"", "\"item_no_1\":\"" + box + "\"");
+        areas.OnSelectArea(0);
+        Assert.True(Play.Until(() => Shown<PopupItemResponseReward>() != null, 20000), "cleared");
+        Opened<PopupItemResponseReward>().OnClickOk();
+        Assert.Equal(box, Reef.user.boxes.GetBox(1).box_no);
+        Opened<PopupDropBox>().OnClickOk();
+        var view = Play.Shown<PopupNewBox>();
+        Assert.Same(Reef.user.boxes.GetBox(1), view.box);
+        view.OnClickOk();
+        Assert.True(Play.Until(() => SceneManager.GetActiveScene().name == ReefScene.SELECT), "back to the map");
+    }
+
+    [Fact]
+    public void J44_WithEveryBoxSlotTakenAnAreaStartsAfterTheWarning()
+    {
+        var areas = FirstField("full");
+        for (int i = 1; i < 5; i++) Reef.user.boxes.SetBox(Box(i, 0, 0));
+        areas.OnSelectArea(0);
+        Opened<PopupWarningNoBoxslot>().OnClickOk();
+        Assert.True(Play.Until(() => server.api.Received("area/setAreaStart").Count == 1), "started");
+    }
+
+    [Fact]
+    public void J25_TheTutorialsSlotsShowTheirOwnSteps()
+    {
+        Lobby("steps");
+        Play.Shown<Menu>().OnClickMenu();
+        Play.Shown<PopupMenuContents>().OnClickTutorial();
+        var slots = Play.Shown<PopupTutorial>().slots;
+        // tutorial 0, the party, is being taught; the rank-up comes last
+        Assert.True(slots[0].currentMark.activeSelf);
+        Assert.True(slots[7].lockMark.activeSelf && !slots[7].currentMark.activeSelf);
+    }
 }

@@ -222,7 +222,8 @@ public class ModeJobTests : IDisposable
         Assert.Equal(0, relay.relay_quest_progress);
     }
 
-    // An achievement the server keeps is counted by a report and, once cleared, its reward is taken.
+    // An achievement the server keeps is counted by a report and, once cleared, its reward is taken from its entry
+    // on the navigation panel.
     [Fact]
     public void J26_AClearedAchievementsRewardIsTaken()
     {
@@ -231,11 +232,10 @@ public class ModeJobTests : IDisposable
         var mgr = Reef.user.achieveMgr;
         Reef.user.gameReporter.SetGameReport(GameReportType.BattleClear, 1);
         Assert.True(Play.Until(() => mgr.GetItem(1).isClear), Errors);
-        bool done = false;
-        CoroutineRunner.Start(mgr.Reward(1), () => done = true);
-        Assert.True(Play.Until(() => done), Errors);
+        Play.Shown<Menu>().OnClickNavigation();
+        Play.Shown<PopupNavigation>().OnClickAchieve(1);
+        Assert.True(Play.Until(() => mgr.GetItem(1).isRewarded), Errors);
         Assert.Equal("1", server.api.Received("quest/setAchieveReward").Single()["achieve"]);
-        Assert.True(mgr.GetItem(1).isRewarded);
     }
 
     // Every string table GameString loads is there in both languages, with the area clear's text and the rune set's name.
