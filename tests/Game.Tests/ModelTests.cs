@@ -30,9 +30,6 @@ public class ModelTests : IDisposable
 		LoadSheets();
 		// The lock count is static: other tests may leave it held, and extra releases stop at zero.
 		for (int i = 0; i < 100; i++) Locker.Release();
-		PopupTests.Layers();
-		new GameObject("screen").AddComponent<ReefScreen>();
-		PopupTests.Parts(typeof(Shortage));
 	}
 
 	public void Dispose()

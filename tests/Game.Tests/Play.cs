@@ -36,11 +36,9 @@ public static class Play
         return StandInServer.Start();
     }
 
-    // A new player who has signed up and taken the opening battle's card, through the host's "01 init" (login, the
-    // tables, the player's data) to the lobby, against the stand-in server (returned; the test stops it); what the
-    // lobby shows on entering (the day's stamp, the notices, the mail: J59, J60, J62) closed as a tap closes it,
-    // unless greeted is false.
-    public static StandInServer Lobby(string nickname, bool greeted = true)
+    // A fresh engine as the patch scene leaves it for "01 init", pointed at a new stand-in server (returned; the test
+    // stops it): no account on this device, the push token's RemoteNotification (a "01 patch" part) there.
+    public static StandInServer Start()
     {
         string data = Fresh();
         var server = Server();
@@ -53,6 +51,16 @@ public static class Play
         Reef.Initialize();
         Reef.CleanUser();
         new GameObject("push").AddComponent<RemoteNotification>();
+        return server;
+    }
+
+    // A new player who has signed up and taken the opening battle's card, through the host's "01 init" (login, the
+    // tables, the player's data) to the lobby, against the stand-in server (returned; the test stops it); what the
+    // lobby shows on entering (the day's stamp, the notices, the mail: J59, J60, J62) closed as a tap closes it,
+    // unless greeted is false.
+    public static StandInServer Lobby(string nickname, bool greeted = true)
+    {
+        var server = Start();
         var signup = Reef.AddUser(nickname);
         Assert.True(Until(() => signup.isDone) && !signup.isError, "sign-up");
         var card = Reef.GetCardStartBattle("1021");
