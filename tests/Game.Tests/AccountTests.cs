@@ -1,14 +1,12 @@
 using System;
-using System.IO;
-using System.Linq;
 using Galrarel;
 using StandIn;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
 
-// The login (J4) through Reef, the request classes and NetworkManager,
-// against the game-server stand-in on a free loopback port.
+// The login (J4) at the host's "01 init", for an account saved on this device, by the reply of the game-server
+// stand-in: each reply's branch of PanelLogin and where the scene goes on.
 [Collection("engine")]
 public class AccountTests : IDisposable
 {
@@ -16,15 +14,9 @@ public class AccountTests : IDisposable
 
     public AccountTests()
     {
-        EngineLoop.Reset();
-        string root = AppContext.BaseDirectory;
-        while (!File.Exists(Path.Combine(root, "Game.sln"))) root = Path.GetDirectoryName(root);
-        EngineLoop.Setup(Path.Combine(Path.GetTempPath(), "account-tests-" + Guid.NewGuid()), Path.Combine(root, "src", "Resources"));
-        server = StandInServer.Start();
-        Resources.Load<ReefSettings>("ReefSettings").__devServerUri = server.serverUri;
-        Reef.CleanUser();
-        EngineLoop.Step();
-        new GameObject("fcm").AddComponent<RemoteNotification>();
+        server = Play.Start();
+        // The string tables, as GameStarter loads them at the program's start.
+        GameString.Initialize();
     }
 
     public void Dispose()
@@ -33,51 +25,36 @@ public class AccountTests : IDisposable
         EngineLoop.Reset();
     }
 
-    static void Wait(Func<bool> done)
-    {
-        Assert.True(EngineLoop.RunUntil(done, 3000), "timed out");
-    }
-
-    void Start()
-    {
-        Reef.Initialize();
-        GameString.Initialize();
-        Curse.Initialize();
-    }
-
-    IssuedAccount Issue(string nname)
-    {
-        var account = new IssuedAccount { unum = "900001", id = "ID" + nname, pw = "PW" + nname, nname = nname };
-        server.accounts.Add(account);
-        return account;
-    }
-
-    static InitScene Scene()
-    {
-        var scene = new GameObject("init").AddComponent<InitScene>();
-        scene.enabled = false;
-        return scene;
-    }
-
     [Theory]
     [InlineData(null, LoginState.Complete)]
     [InlineData("506", LoginState.Signup)]
+    [InlineData("7301", LoginState.Signup)]
     [InlineData("7303", LoginState.Blocked)]
     [InlineData("505", LoginState.InvalidVer)]
-    public void LoginReachesTheStateOfTheReply(string code, LoginState expected)
+    public void J4_LoginReachesTheStateOfTheReply(string code, LoginState expected)
     {
-        Start();
-        var issued = Issue("kai");
+        var issued = new IssuedAccount { unum = "900001", id = "IDkai", pw = "PWkai", nname = "kai" };
+        server.accounts.Add(issued);
         new Account { id = issued.id, pw = code == "506" ? "other" : issued.pw }.Save();
+        if (code == "7301") issued.deleted = true;
         if (code == "7303") issued.ustatus = "0";
         if (code == "505") server.api.minVersion = "99.0";
-        var scene = Scene();
 
-        var panel = new GameObject("login").AddComponent<PanelLogin>();
-        Wait(() => panel.state == expected);
-
+        SceneManager.LoadScene(ReefScene.INIT);
+        var panel = Play.Shown<PanelLogin>();
+        var scene = Play.Shown<InitScene>();
+        Assert.True(Play.Until(() => panel.stateValue == expected), panel.stateValue.ToString());
         Assert.Equal(code == null ? issued.unum : "", Account.Read().unum);
-        Assert.Equal(code == null ? InitState.Loading : code == "506" ? InitState.Language : InitState.Enter, scene.state);
+        if (code == null) Assert.True(Play.Until(() => scene.stateValue == InitState.Loading), "the loading");
+        else if (expected == LoginState.Signup) Play.Shown<PopupLanguage>();
+        else
+        {
+            // Its alarm first; once dismissed, the game quits.
+            var alarm = Play.Shown<Alarm>();
+            EngineLoop.RunFrames(30);
+            Assert.False(EngineLoop.quitRequested);
+            alarm.OnClickOk();
+            Assert.True(Play.Until(() => EngineLoop.quitRequested), "quit");
+        }
     }
-
 }

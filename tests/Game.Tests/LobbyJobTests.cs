@@ -220,12 +220,18 @@ public class LobbyJobTests : IDisposable
     }
 
     [Fact]
-    public void J11_LogOutAsksThenRestarts()
+    public void J11_LogOutAsksThenRestartsToTheLobby()
     {
         var info = Profile("logout");
         info.OnClickLogoutGoogle();
         Play.Shown<Ask>().OnClickOk();
         Assert.True(Play.Until(() => Active == ReefScene.RESTART, 120), "the restart scene");
+        // J10's restart: the game's data again, then a tap goes on to the lobby.
+        var complete = Play.Shown<RestartPanelComplete>();
+        Assert.Equal(2, server.api.Received("init/initGameInfo").Count);
+        EngineLoop.RunFrames(2);
+        complete.OnTap();
+        Assert.True(Play.Until(() => Active == ReefScene.LOBBY), "the lobby again");
     }
 
     [Fact]

@@ -37,7 +37,8 @@ public static class Play
     }
 
     // A fresh engine as the patch scene leaves it for "01 init", pointed at a new stand-in server (returned; the test
-    // stops it): no account on this device, the push token's RemoteNotification (a "01 patch" part) there.
+    // stops it): no account on this device, the push token's RemoteNotification (a "01 patch" part) and the bundle
+    // list there.
     public static StandInServer Start()
     {
         string data = Fresh();
@@ -51,6 +52,10 @@ public static class Play
         Reef.Initialize();
         Reef.CleanUser();
         new GameObject("push").AddComponent<RemoteNotification>();
+        // The patch scene's part: the bundle list.
+        bool listed = false;
+        CoroutineRunner.Start(AssetBundleManager.Initialize(false), () => listed = true);
+        Assert.True(Until(() => listed), "bundles");
         return server;
     }
 
@@ -65,10 +70,6 @@ public static class Play
         Assert.True(Until(() => signup.isDone) && !signup.isError, "sign-up");
         var card = Reef.GetCardStartBattle("1021");
         Assert.True(Until(() => card.isDone) && !card.isError, "card");
-        // The patch scene's part: the bundle list.
-        bool listed = false;
-        CoroutineRunner.Start(AssetBundleManager.Initialize(false), () => listed = true);
-        Assert.True(Until(() => listed), "bundles");
         UnityEngine.SceneManagement.SceneManager.LoadScene(ReefScene.INIT);
         Assert.True(Until(() => UnityEngine.SceneManagement.SceneManager.GetActiveScene().name == ReefScene.LOBBY, 6000), "lobby");
         if (!greeted) return server;

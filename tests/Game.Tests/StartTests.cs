@@ -3,7 +3,6 @@ using System.IO;
 using StandIn;
 using UnityEngine;
 using UnityEngine.SceneManagement;
-using UnityEngine.Video;
 using Xunit;
 
 // The start of the game through its scenes and their controllers, with the stand-in server.
@@ -35,19 +34,10 @@ public class StartTests : IDisposable
         Reef.CleanUser();
     }
 
-    [Fact]
-    public void LaunchReachesThePatchScene()
-    {
-        Serve();
-        SceneManager.LoadScene(ReefScene.START);
-        Assert.True(Play.Until(() => Active == ReefScene.PATCH));
-        Assert.True(SecInt._key >= 1000 && SecFloat._key >= 1000 && SecLong._key >= 1000);
-    }
-
     [Theory]
     [InlineData("1", PatchSceneState.Quit)]
     [InlineData("0", PatchSceneState.Patch)]
-    public void ServerStatusClosesOrGoesOn(string isOut, PatchSceneState expected)
+    public void J2_ServerStatusClosesOrGoesOn(string isOut, PatchSceneState expected)
     {
         string replies = Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N"));
         CopyDir(Path.Combine(AppContext.BaseDirectory, "replies"), replies);
@@ -68,46 +58,35 @@ public class StartTests : IDisposable
         Assert.Equal(isOut == "1", EngineLoop.quitRequested);
     }
 
+    // J8: a signed-up player's "01 init" logs in, loads and plays the opening; a touch ends it before the clip does.
     [Fact]
-    public void OpeningEndsOnATouch()
+    public void J8_OpeningEndsOnATouch()
     {
-        new GameObject("screen").AddComponent<ReefScreen>();
-        var scene = new GameObject("init").AddComponent<InitScene>();
-        var opening = new GameObject("opening").AddComponent<PanelOpening>();
-        opening.scene = scene;
-        opening.player = opening.gameObject.AddComponent<VideoPlayer>();
-        opening.player.clip = new VideoClip { length = 60 };
-        EngineLoop.RunFrames(5);
-        Assert.NotEqual(InitState.Complete, scene.stateValue);
+        server = Play.Start();
+        var signup = Reef.AddUser("opening");
+        Assert.True(Play.Until(() => signup.isDone) && !signup.isError, "sign-up");
+        SceneManager.LoadScene(ReefScene.INIT);
+        var scene = Play.Shown<InitScene>();
+        Assert.True(Play.Until(() => scene.stateValue == InitState.Opening, 6000), "the opening");
+        var opening = Play.Shown<PanelOpening>();
+        Assert.True(Play.Until(() => opening.player.isPlaying), "the clip plays");
+        EngineLoop.RunFrames(3);
+        Assert.Equal(InitState.Opening, scene.stateValue);
         Input.touchCount = 1;
-        Assert.True(Play.Until(() => scene.oldState == InitState.Complete || scene.stateValue == InitState.Complete, 60));
+        Assert.True(Play.Until(() => scene.stateValue != InitState.Opening, 60), "the opening ends");
+        Input.touchCount = 0;
+        Assert.True(opening.player.time < opening.player.clip.length);
+        Assert.True(Play.Until(() => Active == InitScene.nextScene), "the next scene");
     }
 
-    [Fact]
-    public void RestartReachesTheLobbyAgain()
-    {
-        Serve();
-        new GameObject("push").AddComponent<RemoteNotification>();
-        var signup = Reef.AddUser("restart");
-        Assert.True(Play.Until(() => signup.isDone));
-        var card = Reef.GetCardStartBattle("1021");
-        Assert.True(Play.Until(() => card.isDone));
-        SceneManager.LoadScene(ReefScene.RESTART);
-        RestartPanelComplete complete = null;
-        Assert.True(Play.Until(() => (complete = UnityEngine.Object.FindObjectOfType<RestartPanelComplete>()) != null));
-        Assert.Single(server.api.Received("init/initGameInfo"));
-        EngineLoop.RunFrames(2);
-        complete.OnTap();
-        Assert.True(Play.Until(() => Active == ReefScene.LOBBY));
-    }
-
-    // The README's run: GameStarter to the lobby, answered as a player taps; a first launch signs up and plays the
+    // J1, the README's run: GameStarter to the lobby, answered as a player taps; a first launch signs up and plays the
     // opening battle, the next logs in and goes straight on.
     [Fact]
-    public void FirstLaunchSignsUpAndTheNextLogsIn()
+    public void J1_FirstLaunchSignsUpAndTheNextLogsIn()
     {
         string data = Play.Fresh();
         var first = Launch();
+        Assert.True(SecInt._key >= 1000 && SecFloat._key >= 1000 && SecLong._key >= 1000);
         Assert.Contains(ReefScene.START_BATTLE, first);
         Assert.Single(server.api.Received("login_new/addUserInfo"));
         int logins = server.api.Received("login_new/getUserInfo").Count;
