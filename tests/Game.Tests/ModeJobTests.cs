@@ -156,9 +156,11 @@ public class ModeJobTests : IDisposable
         Assert.Equal(BattleResultType.Giveup, battle.info.result);
     }
 
+    // J20 and J21: the story map, then the area its tap plays, walked cell by cell to its clear.
     [Fact]
-    public void J20_TheMapRefusesALockedAreaWithAToastAndPlaysAnOpenOne()
+    public void J20_TheMapRefusesALockedAreaWithAToastAndPlaysAnOpenOneThroughItsCellsToItsClear()
     {
+        Strong();
         var menu = BattleMenu();
         Assert.True(menu.battleMenu.activeSelf);
         Assert.False(menu.mainMenu.activeSelf || menu.shopMenu.activeSelf || menu.eventMenu.activeSelf || menu.eventMenu2.activeSelf || menu.memberMenu.activeSelf);
@@ -168,9 +170,34 @@ public class ModeJobTests : IDisposable
         areas.OnSelectArea(1);
         Assert.Equal(GameString.GetString("msg_openlimit"), Play.Shown<ToastMessage2>().GetComponentInChildren<TMPro.TextMeshProUGUI>().text);
         Assert.Empty(server.api.Received("area/setAreaStart"));
+        var area = Reef.user.record.GetArea("1010101");
         areas.OnSelectArea(0);
         Assert.True(Play.Until(() => server.api.Received("area/setAreaStart").Any(r => r["ano"] == "1010101")), Errors);
         Play.Shown<AreaScene>();
+
+        // J21: the field walks on by itself, fighting each cell's battle.
+        var cells = new System.Collections.Generic.HashSet<int>();
+        int battles = 0;
+        bool inBattle = false;
+        Assert.True(Play.Until(() =>
+        {
+            var field = FieldManager.me;
+            if (field != null && field.isActiveAndEnabled) cells.Add(field.currentCellNo);
+            if (inBattle != (BattleManager.me != null)) { inBattle = !inBattle; if (inBattle) battles++; }
+            return server.api.Received("area/setAreaEnd").Any();
+        }, 20000), Errors);
+        Assert.Equal("1010101", server.api.Received("area/setAreaEnd").Single()["ano"]);
+        Assert.Equal(Enumerable.Range(0, area.CellCount), cells.OrderBy(c => c));
+        Assert.Equal(area.CellCount - 1, battles);
+        var clear = Play.Shown<PopupItemResponseReward>();
+        Assert.Equal(1, area.endCount);
+        // The hero went from battle to battle with the hp it had left.
+        var hero = Play.Shown<AreaScene>().members.Single();
+        Assert.InRange(hero.hp, 1, hero.stat.hpMax - 1);
+        // The clear popup's ok goes back to the story map.
+        clear.OnClickOk();
+        Assert.True(Play.Until(() => Active == ReefScene.SELECT), Errors);
+        Play.Shown<PopupWorldSelect>();
     }
 
     [Fact]
