@@ -111,7 +111,8 @@ public class LobbyJobTests : IDisposable
     public void J13_ATakeoverKeyAtSignUpLogsInWithItsAccount()
     {
         Init();
-        server.accounts.Add(new IssuedAccount { unum = "900001", id = "KEYID", pw = "KEYPW", nname = "old" });
+        // An account on another device, which issued its takeover key there (J14).
+        server.accounts.Add(new IssuedAccount { unum = "900001", id = "KEYID", pw = "OWNPW", keyPw = "KEYPW", nname = "old" });
         SceneManager.LoadScene(ReefScene.INIT);
         Play.Shown<PopupLanguage>().OnCancel();
         var signup = Play.Shown<PanelSignup>();
@@ -123,7 +124,9 @@ public class LobbyJobTests : IDisposable
         signup.takeover.OnClickOk();
 
         Assert.True(Play.Until(() => server.api.Received("login_new/getUserInfo").Count == 1), "the login");
-        Assert.Equal("KEYPW", Last("login_new/getUserInfo")["pw"]);
+        Assert.Equal("KEYPW", Last("login_new/getAccount")["pw"]);
+        // The login goes with what the takeover saved: the account's pw the server replied.
+        Assert.Equal("OWNPW", Last("login_new/getUserInfo")["pw"]);
         Assert.Equal("900001", Reef.user.account.unum);
         Assert.Empty(server.api.Received("login_new/addUserInfo"));
     }

@@ -48,48 +48,6 @@ public class ReplyTests : IDisposable
             Assert.NotNull(user.inventory.FindItemByNum(got.i_num).data);
     }
 
-    // A new engine on a data folder of its own (another launch, or another device), against the same server.
-    void Launch()
-    {
-        string data = Play.Fresh();
-        Resources.Load<ReefSettings>("ReefSettings").__devServerUri = server.serverUri + "/";
-        LocalPath.path = data;
-        Reef.Initialize();
-        Reef.CleanUser();
-        new GameObject("push").AddComponent<RemoteNotification>();
-    }
-
-    [Fact]
-    public void ATakeoverKeyKeepsThisDeviceAndTakesTheAccountToAnother()
-    {
-        server = Play.Server();
-        Launch();
-        Send(Reef.AddUser("kai"));
-        var issued = server.accounts.Single();
-        var key = Send(Reef.SetAccountReset()).response;
-        Assert.NotEqual(issued.pw, key.pw);
-
-        // The next launch on this device logs in with what it saved.
-        Reef.CleanUser();
-        Assert.Equal(issued.unum, Send(Reef.GetUser()).response.unum);
-
-        // Another device takes the account with the key, then logs in with what it saved.
-        string first = LocalPath.path;
-        Launch();
-        Assert.NotEqual(first, LocalPath.path);
-        Send(Reef.GetAccount(key.id, key.pw));
-        Assert.Equal(issued.unum, Account.Read().unum);
-        Reef.CleanUser();
-        Send(Reef.GetUser());
-        Assert.Equal(issued.unum, Reef.user.unum);
-
-        // A deleted account is told so on any request.
-        Send(Reef.DisUser(DisconnectType.delete));
-        var init = Reef.InitGame();
-        Assert.True(Play.Until(() => init.isDone) && init.isError);
-        Assert.Equal(ServerError.DELETED_ACCOUNT, init.response.error);
-    }
-
     [Fact]
     public void RuneRepliesAnswerTheRuneSent()
     {
