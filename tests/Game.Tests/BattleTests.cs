@@ -1,42 +1,21 @@
 using System;
-using System.Collections;
 using System.Collections.Generic;
-using System.IO;
 using Galrarel;
 using StandIn;
 using UnityEngine;
 using Xunit;
 
-// Battles through BattleManager's own states on the engine's frame loop, with the tables of src/DB and the
-// bundles of the stand-in patch server. The other battle jobs run from the host's area in ModeJobTests; the skill
-// options need heroes whose model bundles the stand-in patch lacks, which an area's field cannot show yet.
+// A rule the battle jobs rest on, from the host's scenes: the story map's first area, as its tap plays it, with a
+// main party whose skills carry options (the battle jobs themselves run in ModeJobTests).
 [Collection("engine")]
 public class BattleTests : IDisposable
 {
     readonly StandInServer server;
-    readonly HashSet<BattleState> seen = new HashSet<BattleState>();
 
     public BattleTests()
     {
-        string data = Play.Fresh();
-        server = Play.Server();
-        Resources.Load<ReefSettings>("ReefSettings").__devServerUri = server.serverUri;
-        Reef.Initialize();
-        Reef.CleanUser();
-        PatchServer.uri = server.patchServerUri;
-        LocalPath.path = data;
-        DBPath.path = Path.Combine(Play.root, "src");
-        ReefPrefs.battleAuto = true;
-        new GameObject("screen").AddComponent<ReefScreen>();
-        // The popups' parts are found among the objects already there.
-        new GameObject("cover").AddComponent<UICover>();
-        new GameObject("toggle").AddComponent<UIToggle>();
-        new GameObject("exit popup").AddComponent<StartBattleExit>();
-        new GameObject("system layer").AddComponent<SystemLayer>();
-        UnityEngine.Random.InitState(11);
-        bool done = false;
-        CoroutineRunner.Start(Load(() => done = true));
-        Assert.True(Play.Until(() => done), "tables and bundles");
+        server = Play.Lobby("skills");
+        GameString.Initialize();
     }
 
     public void Dispose()
@@ -45,99 +24,55 @@ public class BattleTests : IDisposable
         EngineLoop.Reset();
     }
 
-    static IEnumerator Load(Action done)
+    // The main party: these heroes at level 30 (the exp table's last), rank SSR, with their second skills (which carry
+    // the options), fighting on their own.
+    static void Party(params string[] nos)
     {
-        var helper = new DBHelper();
-        yield return helper.Initialize();
-        // Conditions first: a skill's options look their condition up as its row is read.
-        foreach (IDataBox sheet in new IDataBox[] { ConditionSheet.sheet, CharacterSheet.sheet, CharacterDetailSheet.sheet,
-            SkillSheet.sheet, SkillDetailSheet.sheet, ExpSheet.sheet, RankInfoSheet.sheet, MapSheet.sheet })
+        var party = Reef.user.parties.mainParty;
+        for (int i = 0; i < nos.Length; i++)
         {
-            yield return sheet.Load(helper);
-            sheet.Init();
+            Reef.user.AddorUpdateCharacter(new CharacterResponse { char_no = nos[i], rank = RankType.SSR, lv = 30, exp = ExpSheet.sheet.GetItem(30).char_exp, skill_lv_0 = 1, skill_lv_1 = 1 }, false);
+            party.SetMember(i, nos[i]);
         }
-        yield return AssetBundleManager.Initialize(false);
-        yield return ImagePool.Prepare();
-        yield return ModelPool.Prepare();
-        done();
+        ReefPrefs.battleAuto = true;
+        UnityEngine.Random.InitState(11);
     }
 
-    // A battle manager of type T with its UI, skill cut-in and wave effect; its object wakes when started.
-    static T NewBattle<T>(Action<T> setup = null) where T : BattleManager
+    // The first area of the story map, through the battle menu's story button and the map's taps.
+    static AreaScene FirstArea()
     {
-        return NewBattle<T, BattleUI>(setup);
-    }
-
-    static T NewBattle<T, U>(Action<T> setup) where T : BattleManager where U : BattleUI
-    {
-        var go = new GameObject("battle");
-        go.SetActive(false);
-        T battle = go.AddComponent<T>();
-        battle.mainUI = new GameObject("battle ui").AddComponent<U>();
-        var cut = new GameObject("skill effect");
-        cut.SetActive(false);
-        battle.skillEffect = cut.AddComponent<BattleSkillEffect>();
-        battle.skillEffect.illust = cut.AddComponent<ImageWithAlpha>();
-        battle.skillEffect.motion = cut.AddComponent<UIMotion>();
-        battle.waveEffectPref = new GameObject("wave effect");
-        if (setup != null) setup(battle);
-        go.SetActive(true);
-        return battle;
-    }
-
-    static BattleManager Story(BattleParty heroes, BattleParty monsters)
-    {
-        BattleManager battle = NewBattle<BattleManager>();
-        // The area that holds the battle, asleep: only what the battle reads of it.
-        var area = new GameObject("area");
-        area.SetActive(false);
-        battle.area = area.AddComponent<AreaScene>();
-        var info = new BattleInfo();
-        info.team.Add(heroes);
-        info.enemy.Add(monsters);
-        battle.Init(info);
-        return battle;
-    }
-
-    static BattleParty Heroes(int level, params string[] nos)
-    {
-        var list = new List<FieldCharacter>();
-        foreach (string no in nos) list.Add(new FieldCharacter(new Character(CharacterSheet.sheet.GetItem(no), RankType.SSR, level), null));
-        return new BattleParty(list);
-    }
-
-    static BattleParty Monsters(int level, params string[] nos)
-    {
-        var list = new List<FieldEnemy>();
-        foreach (string no in nos) list.Add(new FieldEnemy(new Enemy(CharacterSheet.sheet.GetItem(no), level)));
-        return new BattleParty(list);
-    }
-
-    bool Until(BattleManager battle, Func<bool> done, int frames = 20000)
-    {
-        return Play.Until(() => { seen.Add(battle.state); return done(); }, frames);
+        Play.Shown<Menu>().OnClickBattle();
+        Play.Shown<PopupMenuContents>().OnClickStory();
+        Play.Shown<PopupWorldSelect>().OnSelectWorld(Reef.user.record.GetWorld("101"));
+        var fields = Play.Shown<PopupFieldSelect>();
+        Assert.True(Play.Until(() => fields.IsInited() && GameObject.Find("(dont destroy) locker") == null));
+        fields.OnSelectField(Reef.user.record.GetFieldList("101")[0]);
+        Play.Shown<PopupAreaSelect>().OnSelectArea(0);
+        return Play.Shown<AreaScene>(3000);
     }
 
     [Fact]
     public void SkillOptionsDebuffHealAndRaiseAsTheirClassesSay()
     {
-        BattleParty heroes = Heroes(50, "1051", "1061", "1071", "1021", "1031");
-        heroes[3].hp = 10;
-        heroes[4].hp = 0;
-        BattleManager battle = Story(heroes, Monsters(50, "2041", "2051"));
+        Party("1051", "1061", "1071", "1021", "1031");
+        var area = FirstArea();
+        // The fourth hero comes hurt, the fifth fallen, into the area's battles.
+        area.members[3].hp = 10;
+        area.members[4].hp = 0;
 
         BattlePlayer hurt = null, fallen = null;
-        Assert.True(Until(battle, () =>
+        Assert.True(Play.Until(() =>
         {
-            if (battle.ally == null || battle.state < BattleState.WAVE_START) return false;
+            var battle = BattleManager.me;
+            if (battle == null || battle.ally == null || battle.state < BattleState.WAVE_START) return false;
             hurt = battle.ally.players[3];
             fallen = battle.ally.players[4];
             bool debuffed = false;
             foreach (BattlePlayer e in battle.enemy.players) debuffed |= e.stat.changer.atk < 0f;
             return debuffed && hurt.hp > 10 && !fallen.isDead;
-        }));
+        }, 20000));
         // Option_12002 takes 0.2 off the atk changer; Option_13005 raises with half the hp max.
-        foreach (BattlePlayer e in battle.enemy.players)
+        foreach (BattlePlayer e in BattleManager.me.enemy.players)
             if (e.stat.changer.atk < 0f) Assert.Equal(-0.2f, e.stat.changer.atk, 3);
         Assert.Equal(fallen.stat.hpMax / 2, fallen.hp);
     }
