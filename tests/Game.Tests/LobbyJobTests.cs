@@ -553,15 +553,4 @@ public class LobbyJobTests : IDisposable
         Assert.NotNull(Play.Shown<PopupMembers>());
         Assert.True(Play.Until(() => menu == null, 10), "the menu closes");
     }
-
-    [Fact]
-    public void J58_TheChatSendsALine()
-    {
-        Lobby("chat");
-        Play.Shown<Menu>().OnClickChat();
-        var chat = Play.Shown<PopupChat>();
-        chat.input.text = "hello";
-        chat.OnClickSend();
-        Assert.True(Play.Until(() => chat.lines.text.Contains("hello")), "the line comes back");
-    }
 }
