@@ -9,8 +9,9 @@ using StandIn;
 using UnityEngine;
 using Xunit;
 
-// The player's model (issue 5): each job from the handler it starts from, against the stand-in
-// server, reading what it changed in Reef.user.
+// The player's model (issue 5) for a player in the host's lobby (Play.Lobby): the jobs no screen of src starts (J45's
+// craft, J66's exp queue) and the item use's failing branch, from the calls they start from, against the stand-in
+// server, reading what they changed in Reef.user.
 [Collection("engine")]
 public class ModelTests : IDisposable
 {
@@ -18,41 +19,13 @@ public class ModelTests : IDisposable
 
 	public ModelTests()
 	{
-		string data = Play.Fresh();
-		server = Play.Server();
-		PatchServer.uri = server.patchServerUri;
-		LocalPath.path = data;
-		Resources.Load<ReefSettings>("ReefSettings").__devServerUri = server.serverUri;
-		Reef.Initialize();
-		Reef.CleanUser();
-		Reef.user.account.unum = "900001";
-		server.accounts.Add(new IssuedAccount { unum = "900001", id = "ID", pw = "PW", nname = "kai" });
-		LoadSheets();
-		// The lock count is static: other tests may leave it held, and extra releases stop at zero.
-		for (int i = 0; i < 100; i++) Locker.Release();
+		server = Play.Lobby("model");
 	}
 
 	public void Dispose()
 	{
 		server.Stop();
 		EngineLoop.Reset();
-	}
-
-	static void LoadSheets()
-	{
-		DBPath.path = Path.Combine(Play.root, "src");
-		var helper = new DBHelper();
-		Run(helper.Initialize());
-		IDataBox[] sheets = { ItemSheet.sheet, CharacterSheet.sheet, CharacterDetailSheet.sheet, ExpSheet.sheet,
-			RankInfoSheet.sheet, SkillSheet.sheet, SkillUpgradeSheet.sheet, RuneInfoSheet.sheet, CardInfoSheet.sheet,
-			ExpeditionSheet.sheet, ExpeditionRefreshSheet.sheet, BoxItemSheet.sheet, TrainingSheet.sheet,
-			SoulPieceSheet.sheet, SoulPieceEnhanceSheet.sheet, SoulPieceEnhancePatternSheet.sheet,
-			AchieveInfoSheet.sheet, RelayQuestSheet.sheet, BattleItemSheet.sheet, RuneEnchantSheet.sheet, RuneCrackSheet.sheet,
-			RuneMakeSheet.sheet, EnhanceSheet.sheet };
-		foreach (var s in sheets) { Run(s.Load(helper)); s.Init(); }
-		Run(AssetBundleManager.Initialize(false));
-		Run(ImagePool.Prepare());
-		Run(ModelPool.Prepare());
 	}
 
 	static void Run(IEnumerator routine)
@@ -80,10 +53,12 @@ public class ModelTests : IDisposable
 	[Fact]
 	public void ItemUseReleasesTheLockWhenItFailsOrHasNothing()
 	{
+		// (once what the lobby's entering locks is done)
+		Assert.True(Play.Until(() => !Locked), "the lobby's lock");
 		Run(ItemConsumer.SetItemAutoConsume(null, 1));
 		Assert.False(Locked);
 
-		NetworkManager.Init("http://127.0.0.1:9/");
+		server.api.errors["item/setUsingItem.php"] = "9999";
 		bool? ok = null;
 		Run(ItemConsumer.SetItemConsume(Give("7", "1002", 3), 1, r => ok = r));
 		Assert.False(ok);
