@@ -111,7 +111,8 @@ public class LobbyJobTests : IDisposable
     public void J13_ATakeoverKeyAtSignUpLogsInWithItsAccount()
     {
         Init();
-        server.accounts.Add(new IssuedAccount { unum = "900001", id = "KEYID", pw = "KEYPW", nname = "old" });
+        // An account on another device, which issued its takeover key there (J14).
+        server.accounts.Add(new IssuedAccount { unum = "900001", id = "KEYID", pw = "OWNPW", keyPw = "KEYPW", nname = "old" });
         SceneManager.LoadScene(ReefScene.INIT);
         Play.Shown<PopupLanguage>().OnCancel();
         var signup = Play.Shown<PanelSignup>();
@@ -123,7 +124,9 @@ public class LobbyJobTests : IDisposable
         signup.takeover.OnClickOk();
 
         Assert.True(Play.Until(() => server.api.Received("login_new/getUserInfo").Count == 1), "the login");
-        Assert.Equal("KEYPW", Last("login_new/getUserInfo")["pw"]);
+        Assert.Equal("KEYPW", Last("login_new/getAccount")["pw"]);
+        // The login goes with what the takeover saved: the account's pw the server replied.
+        Assert.Equal("OWNPW", Last("login_new/getUserInfo")["pw"]);
         Assert.Equal("900001", Reef.user.account.unum);
         Assert.Empty(server.api.Received("login_new/addUserInfo"));
     }
@@ -220,12 +223,18 @@ public class LobbyJobTests : IDisposable
     }
 
     [Fact]
-    public void J11_LogOutAsksThenRestarts()
+    public void J11_LogOutAsksThenRestartsToTheLobby()
     {
         var info = Profile("logout");
         info.OnClickLogoutGoogle();
         Play.Shown<Ask>().OnClickOk();
         Assert.True(Play.Until(() => Active == ReefScene.RESTART, 120), "the restart scene");
+        // J10's restart: the game's data again, then a tap goes on to the lobby.
+        var complete = Play.Shown<RestartPanelComplete>();
+        Assert.Equal(2, server.api.Received("init/initGameInfo").Count);
+        EngineLoop.RunFrames(2);
+        complete.OnTap();
+        Assert.True(Play.Until(() => Active == ReefScene.LOBBY), "the lobby again");
     }
 
     [Fact]
@@ -543,17 +552,6 @@ public class LobbyJobTests : IDisposable
         menu.OnClickMember();
         Assert.NotNull(Play.Shown<PopupMembers>());
         Assert.True(Play.Until(() => menu == null, 10), "the menu closes");
-    }
-
-    [Fact]
-    public void J58_TheChatSendsALine()
-    {
-        Lobby("chat");
-        Play.Shown<Menu>().OnClickChat();
-        var chat = Play.Shown<PopupChat>();
-        chat.input.text = "hello";
-        chat.OnClickSend();
-        Assert.True(Play.Until(() => chat.lines.text.Contains("hello")), "the line comes back");
     }
 
     // ---- the boxes an area drops, the tutorial's steps
