@@ -127,7 +127,10 @@ public static class SceneTable
     // lists stand under the owner they report to
     static readonly string[][] descriptions =
     {
-        new[] { "06 gacha", "GachaScene", "{ \"gachaList\": { \"class\": \"Protocols.UIGachaItemList\" } }" },
+        // the boxes and effects a draw shows (boxIdx 6, effIdx 2), the open effect and skip button: hidden until a draw
+        new[] { "06 gacha", "GachaScene", "{ \"gachaList\": { \"class\": \"Protocols.UIGachaItemList\" }, \"boxes\": { \"count\": 7, \"with\": [\"UnityEngine.Animator\"] }, \"effects\": 3, \"inactive\": [\"boxes\", \"effects\", \"openEff\", \"skipBtn\"] }" },
+        // the opening battle's hero selector, shown at its step
+        new[] { "01.1 start battle", "StartBattleUI", "{ \"inactive\": [\"selector\", \"selectorContents\"] }" },
         new[] { "09.1 week lobby", "WeekLobby", "{ \"list\": {}, \"difficultyBtnList\": 3 }" },
         new[] { "10.1 special lobby", "SpecialLobby", "{ \"dungeonList\": {} }" },
         new[] { "opening test", "OpeningTest", "{ \"scene1\": {}, \"scene2\": {}, \"inactive\": [\"scene1\", \"scene2\"] }" },
@@ -153,8 +156,6 @@ public static class SceneTable
     {
         new object[] { "02 lobby", "LobbyCharacterViewer", "seats", 5, null },
         new object[] { "02 lobby", "LobbyCharacterViewer", "focus", 5, null },
-        new object[] { "06 gacha", "GachaScene", "boxes", 7, typeof(Animator) },
-        new object[] { "06 gacha", "GachaScene", "effects", 3, null },
     };
 
     public static void Register()

@@ -286,4 +286,16 @@ public class HeroTests : IDisposable
 		Assert.Equal("1031", server.api.Received("party/setPartyInfo").Last()["char_no_2"]);
 		NoErrors();
 	}
+
+	// The crack popup shows what the rune's crack row gives back (7002: four 6001 and one 6003), a cell a material.
+	[Fact]
+	public void J34_TheCrackPopupShowsTheMaterialsItGivesBack()
+	{
+		Rune("2001", "7002");
+		RuneMenu().OnDisassembleRune();
+		var shown = Play.Shown<PopupRuneCrack>().crack.items.Where(c => c.gameObject.activeSelf).ToList();
+		Assert.Equal(new[] { "6001", "6003" }, shown.Select(c => c.data.no));
+		Assert.Equal(new[] { "4", "1" }, shown.Select(c => c.count.text));
+		NoErrors();
+	}
 }

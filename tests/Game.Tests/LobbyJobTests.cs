@@ -555,4 +555,16 @@ public class LobbyJobTests : IDisposable
         chat.OnClickSend();
         Assert.True(Play.Until(() => chat.lines.text.Contains("hello")), "the line comes back");
     }
+
+    // The expedition setting holds its clear image and effects back until an expedition ends.
+    [Fact]
+    public void J48_TheExpeditionSettingShowsNoClearBeforeItsEnd()
+    {
+        Lobby("unclear");
+        Play.Shown<Menu>().OnClickNavigation();
+        Play.Shown<PopupNavigation>().OnClickExpedition();
+        Play.Shown<PopupExpedition>().list.grid.GetComponentInChildren<UIExpeditionSlot>().OnClick();
+        var setting = Play.Shown<PopupExpeditionSetting>();
+        Assert.False(setting.clearImg.activeSelf || setting.fullEffect.activeSelf || setting.clearEff.activeSelf);
+    }
 }

@@ -314,4 +314,30 @@ public class ModeJobTests : IDisposable
         Play.Shown<PopupSpecialGate>().OnClickEnter();
         Ended("specialdungeon/setSpecialdungeonEnd", ReefScene.SPECIAL_LOBBY);
     }
+
+    // A day's tap shows the fixed drops of the day's three dungeons, a list each (drop rows 1-3: 6001, 3001, 6003 first).
+    [Fact]
+    public void J52_ADaysRewardsShowTheDropsOfItsThreeDungeons()
+    {
+        BattleMenu().OnClickWeekDungeon();
+        var lobby = Play.Shown<WeekLobby>(3000);
+        Assert.True(Play.Until(() => lobby.count > 0), Errors);
+        lobby.list.GetComponentsInChildren<UIWeekSlot>().First().OnClick();
+        var lists = Play.Shown<PopupWeekReward>().lists;
+        Assert.Equal(new[] { "6001", "3001", "6003" }, lists.Select(l => l.grid.GetSlot<UIItemDataSlot>(0).data.no));
+    }
+
+    // The gacha's boxes, effects and skip wait hidden; a draw shows the box and effect it drops.
+    [Fact]
+    public void J46_TheGachaShowsOnlyTheBoxItDrops()
+    {
+        Play.Shown<Menu>().OnClickShop();
+        Play.Shown<PopupMenuContents>().OnClickGachaShop();
+        var scene = Play.Shown<GachaScene>(3000);
+        Assert.True(Play.Until(() => scene.gachaList.loaded && GachaScene.canEscape), Errors);
+        Func<GameObject[]> shown = () => scene.boxes.Select(b => b.gameObject).Concat(scene.effects).Concat(new[] { scene.openEff, scene.skipBtn }).Where(o => o.activeSelf).ToArray();
+        Assert.Empty(shown());
+        scene.gachaList.GetDefaultItem().OnClickBuy();
+        Assert.Equal(new[] { scene.boxes[scene.boxIdx].gameObject, scene.effects[scene.effIdx], scene.openEff }, shown());
+    }
 }
