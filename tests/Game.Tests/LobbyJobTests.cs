@@ -567,4 +567,47 @@ public class LobbyJobTests : IDisposable
         var setting = Play.Shown<PopupExpeditionSetting>();
         Assert.False(setting.clearImg.activeSelf || setting.fullEffect.activeSelf || setting.clearEff.activeSelf);
     }
+
+    // The notices on entering show a banner a listed notice, and no blank one.
+    [Fact]
+    public void J60_TheNoticeListShowsABannerANotice()
+    {
+        server = Play.Lobby("notices", false);
+        var banners = Play.Shown<PopupNoticeList>().GetComponentsInChildren<UINoticeListBanner>();
+        Assert.Equal(Reef.user.noticeMgr.GetNoticeListByType(NoticeBannerType.ListMedium), banners.Select(b => b.info));
+    }
+
+    // The event list shows a banner a listed event, and no blank one.
+    [Fact]
+    public void J61_TheEventListShowsABannerAnEvent()
+    {
+        Lobby("events");
+        PopupMenuContents.ShowPopup(MenuContentsType.Event).OnClickEventList();
+        var banners = Play.Shown<PopupEventList>().GetComponentsInChildren<UIEventListBanner>();
+        Assert.Equal(Reef.user.eventMgr.GetEventList(EventBannerType.ListMedium), banners.Select(b => b.info));
+    }
+
+    // Sell-all lists a line a ticked item, and no blank one.
+    [Fact]
+    public void J41_SellAllListsALineATickedItem()
+    {
+        System.Collections.Generic.List<Item> items = null;
+        var inven = Inventory("selllines", () => (items = new[] { Give("s0", "6001", 1), Give("s1", "6002", 1) }.ToList())[0]);
+        inven.OnClickSellAll();
+        foreach (var item in items) inven.OnCheckItem(item);
+        Assert.Equal(2, inven.mSellAll.GetComponentsInChildren<ItemText>().Length);
+    }
+
+    // A waiting box's odds show a line and a list a group of its row (4001: three groups), and no blank one.
+    [Fact]
+    public void J44_ABoxsOddsShowALineAndAListAGroup()
+    {
+        Lobby("odds");
+        Reef.user.boxes.SetBox(Box(1, 0, 0));
+        Play.Shown<MainUI>().boxes[1].OnClickBox();
+        Opened<PopupWaitBox>().OnClickProbability();
+        var odds = Play.Shown<PopupProbabilityInfo>();
+        Assert.Equal(3, odds.GetComponentsInChildren<Utility.ProbabilityText>().Length);
+        Assert.Equal(3, odds.GetComponentsInChildren<Utility.UIGroupProbabilityList>().Length);
+    }
 }

@@ -340,4 +340,13 @@ public class ModeJobTests : IDisposable
         scene.gachaList.GetDefaultItem().OnClickBuy();
         Assert.Equal(new[] { scene.boxes[scene.boxIdx].gameObject, scene.effects[scene.effIdx], scene.openEff }, shown());
     }
+
+    // A locked world shows its open limits, a line each (world 102: level 10), and no blank one.
+    [Fact]
+    public void J20_ALockedWorldShowsItsLimits()
+    {
+        BattleMenu().OnClickStory();
+        Play.Shown<PopupWorldSelect>().OnSelectWorld(Reef.user.record.GetWorld("102"));
+        Assert.Single(Play.Shown<PopupOpenLimit>().GetComponentsInChildren<OpenLimitItem>());
+    }
 }
