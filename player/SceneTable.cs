@@ -135,6 +135,8 @@ public static class SceneTable
         new[] { "10.1 special lobby", "SpecialLobby", "{ \"dungeonList\": {} }" },
         new[] { "opening test", "OpeningTest", "{ \"scene1\": {}, \"scene2\": {}, \"inactive\": [\"scene1\", \"scene2\"] }" },
         new[] { "character viewer", "CharacterViewerManager", "{ \"character\": {}, \"enemy\": {}, \"cam\": {} }" },
+        // the factory's three cameras, one active at a time: the normal one first
+        new[] { "factory", "FactoryManager", "{ \"inactive\": [\"illust\", \"special\"] }" },
         new[] { "01 init", "PanelSignup", "{ \"takeover\": \"PopupTakeoverInput\", \"inactive\": [\"takeover\"] }" },
         new[] { "02 lobby", "MainUI", "{ \"boxes\": 5, \"topLayer\": \"TopLayer\" }" },
     };
