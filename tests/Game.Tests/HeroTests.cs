@@ -298,4 +298,18 @@ public class HeroTests : IDisposable
 		Assert.Equal(new[] { "4", "1" }, shown.Select(c => c.count.text));
 		NoErrors();
 	}
+
+	// The member info holds its result back until a growth's reply; the enhance's then shows the enhance banner.
+	[Fact]
+	public void J28_TheEnhancesResultShowsItsBannerAfterTheReply()
+	{
+		Give("61", "6001", 1);
+		var info = Info("1021", "rankup");
+		Assert.False(info.result.gameObject.activeSelf);
+		Of<ModuleRankUp>(info).OnClickRankUp();
+		Play.Shown<Ask>().OnClickOk();
+		Assert.True(Play.Until(() => info.result.gameObject.activeSelf), "the result");
+		Assert.Equal(new[] { false, true, false }, info.result.banners.Select(b => b.activeSelf));
+		NoErrors();
+	}
 }
