@@ -149,7 +149,7 @@ public static class SceneTable
         new object[] { "09.1 week lobby", "UIDays", "UIWeekSlot", 7, "day" },
     };
 
-    // the cut-in's frames by rarity (four), in every battle scene
+    // the cut-in's frames by rarity (four), in every battle scene; the cut-in waits inactive
     static readonly string[] battles = { "01.1 start battle", "05 battle", "07.2 colosseum battle", "08.2 tower battle", "09.2 week battle", "10.2 special battle", "battle sandbox" };
 
     // scene, holder class, array field, how many the scene holds, the engine part each one carries (or null), where
@@ -194,7 +194,11 @@ public static class SceneTable
         foreach (var c in children)
             if (Find((string)c[1]) != null && Find((string)c[2]) != null) SceneManager.Arrange((string)c[0], made => Children(made, c));
         foreach (var b in battles)
+        {
             SceneManager.Value(b, Find("BattleSkillEffect"), "frames", new List<Sprite> { Frame(), Frame(), Frame(), Frame() });
+            // the cut-in, shown by ShowSkillEffect for a special
+            SceneManager.Describe(b, Find("BattleManager"), "{ \"inactive\": [\"skillEffect\"] }");
+        }
         foreach (var a in arrays)
             if (Find((string)a[1]) != null) SceneManager.Arrange((string)a[0], made => Fill(made, a));
         foreach (var p in prefabs)

@@ -349,4 +349,16 @@ public class ModeJobTests : IDisposable
         Play.Shown<PopupWorldSelect>().OnSelectWorld(Reef.user.record.GetWorld("102"));
         Assert.Single(Play.Shown<PopupOpenLimit>().GetComponentsInChildren<OpenLimitItem>());
     }
+
+    // The opening battle's cut-in waits hidden until the rare hero's special shows it.
+    [Fact]
+    public void J19_TheCutInShowsOnlyForASpecial()
+    {
+        SceneManager.LoadScene(ReefScene.START_BATTLE);
+        var battle = Play.Shown<StartBattleManager>();
+        Assert.True(Play.Until(() => battle.state == BattleState.SELECTMEMBER, 6000), Errors);
+        Assert.False(battle.skillEffect.gameObject.activeSelf);
+        Play.Shown<StartBattleUI>().OnSelectCharacter("1031");
+        Assert.True(Play.Until(() => battle.skillEffect.gameObject.activeSelf, 30000), battle.state + "\n" + Errors);
+    }
 }
