@@ -587,13 +587,14 @@ public class LobbyJobTests : IDisposable
         Assert.Equal(Reef.user.eventMgr.GetEventList(EventBannerType.ListMedium), banners.Select(b => b.info));
     }
 
-    // Sell-all lists a line a ticked item, and no blank one.
+    // Sell-all locks the five tabs and lists a line a ticked item, and no blank one.
     [Fact]
-    public void J41_SellAllListsALineATickedItem()
+    public void J41_SellAllLocksTheTabsAndListsALineATickedItem()
     {
         System.Collections.Generic.List<Item> items = null;
         var inven = Inventory("selllines", () => (items = new[] { Give("s0", "6001", 1), Give("s1", "6002", 1) }.ToList())[0]);
         inven.OnClickSellAll();
+        Assert.Equal(new[] { false, false, false, false, false }, inven.tgButtons.Select(b => b.interactable));
         foreach (var item in items) inven.OnCheckItem(item);
         Assert.Equal(2, inven.mSellAll.GetComponentsInChildren<ItemText>().Length);
     }
