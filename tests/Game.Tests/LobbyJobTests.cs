@@ -611,4 +611,18 @@ public class LobbyJobTests : IDisposable
         Assert.Equal(3, odds.GetComponentsInChildren<Utility.ProbabilityText>().Length);
         Assert.Equal(3, odds.GetComponentsInChildren<Utility.UIGroupProbabilityList>().Length);
     }
+
+    // Selling a stack counts its price on the sell popup, not on the inventory's sell-all total.
+    [Fact]
+    public void J40_TheSellPopupCountsItsOwnPrice()
+    {
+        var inven = Inventory("sellprice", () => Give("8", "1003", 10));
+        string total = inven.mSellAll.price.text;
+        inven.OnClickSellItem();
+        var sell = Play.Shown<PopupSellItem>();
+        sell.OnClickAll();
+        string price = string.Format("{0:#,0}", 10 * ItemSheet.sheet.GetItem("1003").sellGold);
+        Assert.True(Play.Until(() => sell.price.text == price), "the price");
+        Assert.Equal(total, inven.mSellAll.price.text);
+    }
 }
