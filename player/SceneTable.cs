@@ -127,11 +127,16 @@ public static class SceneTable
     // lists stand under the owner they report to
     static readonly string[][] descriptions =
     {
-        new[] { "06 gacha", "GachaScene", "{ \"gachaList\": { \"class\": \"Protocols.UIGachaItemList\" } }" },
+        // the boxes and effects a draw shows (boxIdx 6, effIdx 2), the open effect and skip button: hidden until a draw
+        new[] { "06 gacha", "GachaScene", "{ \"gachaList\": { \"class\": \"Protocols.UIGachaItemList\" }, \"boxes\": { \"count\": 7, \"with\": [\"UnityEngine.Animator\"] }, \"effects\": 3, \"inactive\": [\"boxes\", \"effects\", \"openEff\", \"skipBtn\"] }" },
+        // the opening battle's hero selector, shown at its step
+        new[] { "01.1 start battle", "StartBattleUI", "{ \"inactive\": [\"selector\", \"selectorContents\"] }" },
         new[] { "09.1 week lobby", "WeekLobby", "{ \"list\": {}, \"difficultyBtnList\": 3 }" },
         new[] { "10.1 special lobby", "SpecialLobby", "{ \"dungeonList\": {} }" },
         new[] { "opening test", "OpeningTest", "{ \"scene1\": {}, \"scene2\": {}, \"inactive\": [\"scene1\", \"scene2\"] }" },
         new[] { "character viewer", "CharacterViewerManager", "{ \"character\": {}, \"enemy\": {}, \"cam\": {} }" },
+        // the factory's three cameras, one active at a time: the normal one first
+        new[] { "factory", "FactoryManager", "{ \"inactive\": [\"illust\", \"special\"] }" },
         new[] { "01 init", "PanelSignup", "{ \"takeover\": \"PopupTakeoverInput\", \"termCheck\": {}, \"pInfoCheck\": {}, \"inactive\": [\"takeover\"] }" },
         new[] { "02 lobby", "MainUI", "{ \"boxes\": 5, \"topLayer\": \"TopLayer\" }" },
         new[] { "03 area", "AreaScene", "{ \"newBox\": { \"icon\": {}, \"twinkle\": {}, \"boxes\": {} }, \"inactive\": [\"newBox\"] }" },
@@ -145,7 +150,7 @@ public static class SceneTable
         new object[] { "09.1 week lobby", "UIDays", "UIWeekSlot", 7, "day" },
     };
 
-    // the cut-in's frames by rarity (four), in every battle scene
+    // the cut-in's frames by rarity (four), in every battle scene; the cut-in waits inactive
     static readonly string[] battles = { "01.1 start battle", "05 battle", "07.2 colosseum battle", "08.2 tower battle", "09.2 week battle", "10.2 special battle", "battle sandbox" };
 
     // scene, holder class, array field, how many the scene holds, the engine part each one carries (or null), where
@@ -154,8 +159,6 @@ public static class SceneTable
     {
         new object[] { "02 lobby", "LobbyCharacterViewer", "seats", 5, null },
         new object[] { "02 lobby", "LobbyCharacterViewer", "focus", 5, null },
-        new object[] { "06 gacha", "GachaScene", "boxes", 7, typeof(Animator) },
-        new object[] { "06 gacha", "GachaScene", "effects", 3, null },
     };
 
     public static void Register()
@@ -192,7 +195,11 @@ public static class SceneTable
         foreach (var c in children)
             if (Find((string)c[1]) != null && Find((string)c[2]) != null) SceneManager.Arrange((string)c[0], made => Children(made, c));
         foreach (var b in battles)
+        {
             SceneManager.Value(b, Find("BattleSkillEffect"), "frames", new List<Sprite> { Frame(), Frame(), Frame(), Frame() });
+            // the cut-in, shown by ShowSkillEffect for a special
+            SceneManager.Describe(b, Find("BattleManager"), "{ \"inactive\": [\"skillEffect\"] }");
+        }
         foreach (var a in arrays)
             if (Find((string)a[1]) != null) SceneManager.Arrange((string)a[0], made => Fill(made, a));
         foreach (var p in prefabs)

@@ -286,4 +286,30 @@ public class HeroTests : IDisposable
 		Assert.Equal("1031", server.api.Received("party/setPartyInfo").Last()["char_no_2"]);
 		NoErrors();
 	}
+
+	// The crack popup shows what the rune's crack row gives back (7002: four 6001 and one 6003), a cell a material.
+	[Fact]
+	public void J34_TheCrackPopupShowsTheMaterialsItGivesBack()
+	{
+		Rune("2001", "7002");
+		RuneMenu().OnDisassembleRune();
+		var shown = Play.Shown<PopupRuneCrack>().crack.items.Where(c => c.gameObject.activeSelf).ToList();
+		Assert.Equal(new[] { "6001", "6003" }, shown.Select(c => c.data.no));
+		Assert.Equal(new[] { "4", "1" }, shown.Select(c => c.count.text));
+		NoErrors();
+	}
+
+	// The member info holds its result back until a growth's reply; the enhance's then shows the enhance banner.
+	[Fact]
+	public void J28_TheEnhancesResultShowsItsBannerAfterTheReply()
+	{
+		Give("61", "6001", 1);
+		var info = Info("1021", "rankup");
+		Assert.False(info.result.gameObject.activeSelf);
+		Of<ModuleRankUp>(info).OnClickRankUp();
+		Play.Shown<Ask>().OnClickOk();
+		Assert.True(Play.Until(() => info.result.gameObject.activeSelf), "the result");
+		Assert.Equal(new[] { false, true, false }, info.result.banners.Select(b => b.activeSelf));
+		NoErrors();
+	}
 }
