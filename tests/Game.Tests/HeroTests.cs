@@ -92,16 +92,21 @@ public class HeroTests : IDisposable
 		Assert.Equal(1, Reef.user.characters["1021"].ep_reward);
 	}
 
+	// The member info holds its result back until the enhance's reply, then shows the enhance's banner.
 	[Fact]
-	public void J28_TheRankUpTabEnhancesWhenPaidFor()
+	public void J28_TheRankUpTabEnhancesWhenPaidForAndShowsItsBanner()
 	{
 		Give("61", "6001", 1);
-		var tab = Of<ModuleRankUp>(Info("1021", "rankup"));
+		var info = Info("1021", "rankup");
+		var tab = Of<ModuleRankUp>(info);
 		Assert.True(tab.enhanceBtn.gameObject.activeSelf);
+		Assert.False(info.result.gameObject.activeSelf);
 		tab.OnClickRankUp();
 		Play.Shown<Ask>().OnClickOk();
-		Assert.True(Play.Until(() => Reef.user.characters["1021"].enhance == 1), "enhanced");
+		Assert.True(Play.Until(() => Reef.user.characters["1021"].enhance == 1 && info.result.gameObject.activeSelf), "enhanced, the result");
 		Assert.Equal("1021", server.api.Received("character/setCharEnhanceUp").Single()["char_no"]);
+		Assert.Equal(new[] { false, true, false }, info.result.banners.Select(b => b.activeSelf));
+		NoErrors();
 	}
 
 	[Fact]
@@ -216,19 +221,24 @@ public class HeroTests : IDisposable
 		NoErrors();
 	}
 
+	// The crack popup shows what the rune's crack row gives back (7002: four 6001 and one 6003), a cell a material,
+	// and the crack takes the rune.
 	[Fact]
-	public void J34_TheRuneMenuCracksTheRune()
+	public void J34_TheRuneMenuCracksTheRuneForTheMaterialsItShows()
 	{
 		// a rune the server handed (made): the crack takes the player's rune of the rune_no sent
-		var made = Reef.SetRuneMake("7001");
+		var made = Reef.SetRuneMake("7002");
 		Assert.True(Play.Until(() => made.isDone) && !made.isError, "made");
 		string num = Reef.user.runes.GetNotEquipItems().Single().ii_num;
 		Rune("2002", "7003");
 		RuneMenu().OnDisassembleRune();
 		var popup = Play.Shown<PopupRuneCrack>();
+		var shown = popup.crack.items.Where(c => c.gameObject.activeSelf).ToList();
+		Assert.Equal(new[] { "6001", "6003" }, shown.Select(c => c.data.no));
+		Assert.Equal(new[] { "4", "1" }, shown.Select(c => c.count.text));
 		popup.OnCrack();
 		Assert.True(Play.Until(() => popup == null), "the popup closes");
-		Assert.Equal("7001", server.api.Received("rune/setRuneCrack").Single()["rune_no"]);
+		Assert.Equal("7002", server.api.Received("rune/setRuneCrack").Single()["rune_no"]);
 		Assert.Null(Reef.user.runes.FindItem(num));
 		NoErrors();
 	}
@@ -284,32 +294,6 @@ public class HeroTests : IDisposable
 		selector.list.grid.GetComponentsInChildren<UICharacterSlot>().First(s => s.character != null && s.character.charNo == "1031").OnClick();
 		Assert.True(Play.Until(() => Reef.user.parties.mainParty[2] != null && GameObject.Find("(dont destroy) locker") == null), "seated");
 		Assert.Equal("1031", server.api.Received("party/setPartyInfo").Last()["char_no_2"]);
-		NoErrors();
-	}
-
-	// The crack popup shows what the rune's crack row gives back (7002: four 6001 and one 6003), a cell a material.
-	[Fact]
-	public void J34_TheCrackPopupShowsTheMaterialsItGivesBack()
-	{
-		Rune("2001", "7002");
-		RuneMenu().OnDisassembleRune();
-		var shown = Play.Shown<PopupRuneCrack>().crack.items.Where(c => c.gameObject.activeSelf).ToList();
-		Assert.Equal(new[] { "6001", "6003" }, shown.Select(c => c.data.no));
-		Assert.Equal(new[] { "4", "1" }, shown.Select(c => c.count.text));
-		NoErrors();
-	}
-
-	// The member info holds its result back until a growth's reply; the enhance's then shows the enhance banner.
-	[Fact]
-	public void J28_TheEnhancesResultShowsItsBannerAfterTheReply()
-	{
-		Give("61", "6001", 1);
-		var info = Info("1021", "rankup");
-		Assert.False(info.result.gameObject.activeSelf);
-		Of<ModuleRankUp>(info).OnClickRankUp();
-		Play.Shown<Ask>().OnClickOk();
-		Assert.True(Play.Until(() => info.result.gameObject.activeSelf), "the result");
-		Assert.Equal(new[] { false, true, false }, info.result.banners.Select(b => b.activeSelf));
 		NoErrors();
 	}
 }

@@ -170,14 +170,16 @@ public class LobbyJobTests : IDisposable
         Assert.True(Play.Until(() => Shown<PopupMessage>() == null, 60), "the only post closes");
     }
 
+    // The notices on entering show a banner a listed notice, and no blank one; a banner's tap replaces the list.
     [Fact]
-    public void J60_TheNoticesShowOnceAndABannerReplacesTheList()
+    public void J60_TheNoticesShowABannerANoticeOnceAndABannerReplacesTheList()
     {
         server = Play.Lobby("notice", false);
         var list = Play.Shown<PopupNoticeList>();
         Assert.True(NoticeManager.showNoti);
-        var banner = list.grid.GetComponentInChildren<UINoticeListBanner>();
-        banner.OnClickBanner();
+        var banners = list.GetComponentsInChildren<UINoticeListBanner>();
+        Assert.Equal(Reef.user.noticeMgr.GetNoticeListByType(NoticeBannerType.ListMedium), banners.Select(b => b.info));
+        banners[0].OnClickBanner();
         var big = Play.Shown<PopupNoticeBig>();
         Assert.True(Play.Until(() => list == null, 10), "the list closes");
         big.OnClickBack();
@@ -192,13 +194,16 @@ public class LobbyJobTests : IDisposable
         Assert.Single(server.api.Received("stemp/setLoginStemp"));
     }
 
+    // The event list shows a banner a listed event, and no blank one; a banner's tap replaces the list.
     [Fact]
-    public void J61_AnEventBannerReplacesItsList()
+    public void J61_TheEventListShowsABannerAnEventAndABannerReplacesIt()
     {
         Lobby("event");
         PopupMenuContents.ShowPopup(MenuContentsType.Event).OnClickEventList();
         var list = Play.Shown<PopupEventList>();
-        list.grid.GetComponentInChildren<UIEventListBanner>().OnClickBanner();
+        var banners = list.GetComponentsInChildren<UIEventListBanner>();
+        Assert.Equal(Reef.user.eventMgr.GetEventList(EventBannerType.ListMedium), banners.Select(b => b.info));
+        banners[0].OnClickBanner();
         var banner = Play.Shown<PopupEventBanner>();
         Assert.True(Play.Until(() => list == null, 10), "the list closes");
         banner.OnClickBack();
@@ -351,27 +356,35 @@ public class LobbyJobTests : IDisposable
         Assert.Equal("1", Last("item/setUsingItem")["item_cnt_0"]);
     }
 
+    // Selling a stack counts its price on the sell popup, not on the inventory's sell-all total, and gives its gold.
     [Fact]
-    public void J40_SellingTheStackGivesItsGold()
+    public void J40_SellingTheStackCountsItsOwnPriceAndGivesItsGold()
     {
         var inven = Inventory("sell", () => Give("8", "1003", 10));
         int gold = Reef.user.gold;
+        string total = inven.mSellAll.price.text;
         inven.OnClickSellItem();
         var sell = Play.Shown<PopupSellItem>();
         sell.OnClickAll();
+        string price = string.Format("{0:#,0}", 10 * ItemSheet.sheet.GetItem("1003").sellGold);
+        Assert.True(Play.Until(() => sell.price.text == price), "the price");
+        Assert.Equal(total, inven.mSellAll.price.text);
         sell.OnClickSell();
         Assert.True(Play.Until(() => sell == null), "sold");
         Assert.Equal("10", Last("item/delItemInfo")["item_cnt_0"]);
         Assert.True(Reef.user.gold > gold);
     }
 
+    // Sell-all locks the five tabs, lists a line a ticked item (ten at most), and no blank one, and sends those ten.
     [Fact]
-    public void J41_SellAllSendsAtMostTenItems()
+    public void J41_SellAllLocksTheTabsAndListsAndSendsAtMostTenItems()
     {
         System.Collections.Generic.List<Item> items = null;
         var inven = Inventory("sellall", () => (items = Enumerable.Range(0, 12).Select(i => Give("s" + i, "600" + (i % 3 + 1), 1)).ToList())[0]);
         inven.OnClickSellAll();
+        Assert.Equal(new[] { false, false, false, false, false }, inven.tgButtons.Select(b => b.interactable));
         foreach (var item in items) inven.OnCheckItem(item);
+        Assert.Equal(10, inven.mSellAll.GetComponentsInChildren<ItemText>().Length);
         inven.OnClickSellAllItem();
         Play.Shown<PopupWarningSellAll>().OnClickOkay();
         Assert.True(Play.Until(() => server.api.Received("item/delItemInfo").Count == 1), "sold");
@@ -409,14 +422,21 @@ public class LobbyJobTests : IDisposable
     }
 
     [Fact]
-    public void J44_ABoxSlotShowsItsBoxByItsStateAndSendsItsRequest()
+    public void J44_ABoxSlotShowsItsBoxByItsStateWithItsOddsAndSendsItsRequest()
     {
         Lobby("box");
         var slots = Play.Shown<MainUI>().boxes;
         // (the stand-in answers every request with empty slots)
         Reef.user.boxes.SetBox(Box(1, 0, 0));
         slots[1].OnClickBox();
-        Opened<PopupWaitBox>().OnClickOpen();
+        var wait = Opened<PopupWaitBox>();
+        // its odds: a line and a list a group of its row (4001: three groups), and no blank one
+        wait.OnClickProbability();
+        var odds = Play.Shown<PopupProbabilityInfo>();
+        Assert.Equal(3, odds.GetComponentsInChildren<Utility.ProbabilityText>().Length);
+        Assert.Equal(3, odds.GetComponentsInChildren<Utility.UIGroupProbabilityList>().Length);
+        odds.OnClickClose();
+        wait.OnClickOpen();
         Assert.True(Play.Until(() => Reef.user.boxes.GetBox(1).isEmpty), "started");
         Assert.Equal("1", Last("box/setOpenBoxStart")["box_idx"]);
 
@@ -474,7 +494,7 @@ public class LobbyJobTests : IDisposable
     }
 
     [Fact]
-    public void J48_AnExpeditionStartsWithAHeroSeated()
+    public void J48_AnExpeditionStartsWithAHeroSeatedItsClearWaiting()
     {
         Lobby("expedition");
         Reef.user.ap = 100;
@@ -485,6 +505,8 @@ public class LobbyJobTests : IDisposable
         var board = Play.Shown<PopupExpedition>();
         board.list.grid.GetComponentInChildren<UIExpeditionSlot>().OnClick();
         var setting = Play.Shown<PopupExpeditionSetting>();
+        // its clear image and effects wait until an expedition ends
+        Assert.False(setting.clearImg.activeSelf || setting.fullEffect.activeSelf || setting.clearEff.activeSelf);
         setting.OnClickSlot(setting.slots[0].GetComponent<UISlotHandler>());
         var hero = Reef.user.characters["1031"];
         Play.Shown<PopupMemberSelector>().onClickMember(hero);
@@ -556,20 +578,14 @@ public class LobbyJobTests : IDisposable
 
     // ---- the boxes an area drops, the tutorial's steps
 
-    // The story map's first field from the battle menu, the main party's hero strong enough to win on its own.
+    // The story map's first field (Play.FirstField), the main party's hero strong enough to win on its own.
     PopupAreaSelect FirstField(string nickname)
     {
         Lobby(nickname);
         Reef.user.AddorUpdateCharacter(new CharacterResponse { char_no = "1021", lv = 30, exp = ExpSheet.sheet.GetItem(30).char_exp, skill_lv_0 = 1 }, false);
         ReefPrefs.battleAuto = true;
         UnityEngine.Random.InitState(21);
-        Play.Shown<Menu>().OnClickBattle();
-        Play.Shown<PopupMenuContents>().OnClickStory();
-        Play.Shown<PopupWorldSelect>().OnSelectWorld(Reef.user.record.GetWorld("101"));
-        var fields = Play.Shown<PopupFieldSelect>();
-        Assert.True(Play.Until(() => fields.IsInited() && !Locked), "the fields");
-        fields.OnSelectField(Reef.user.record.GetFieldList("101")[0]);
-        return Play.Shown<PopupAreaSelect>();
+        return Play.FirstField();
     }
 
     [Fact]
@@ -610,75 +626,5 @@ public class LobbyJobTests : IDisposable
         // tutorial 0, the party, is being taught; the rank-up comes last
         Assert.True(slots[0].currentMark.activeSelf);
         Assert.True(slots[7].lockMark.activeSelf && !slots[7].currentMark.activeSelf);
-    }
-
-    // The expedition setting holds its clear image and effects back until an expedition ends.
-    [Fact]
-    public void J48_TheExpeditionSettingShowsNoClearBeforeItsEnd()
-    {
-        Lobby("unclear");
-        Play.Shown<Menu>().OnClickNavigation();
-        Play.Shown<PopupNavigation>().OnClickExpedition();
-        Play.Shown<PopupExpedition>().list.grid.GetComponentInChildren<UIExpeditionSlot>().OnClick();
-        var setting = Play.Shown<PopupExpeditionSetting>();
-        Assert.False(setting.clearImg.activeSelf || setting.fullEffect.activeSelf || setting.clearEff.activeSelf);
-    }
-
-    // The notices on entering show a banner a listed notice, and no blank one.
-    [Fact]
-    public void J60_TheNoticeListShowsABannerANotice()
-    {
-        server = Play.Lobby("notices", false);
-        var banners = Play.Shown<PopupNoticeList>().GetComponentsInChildren<UINoticeListBanner>();
-        Assert.Equal(Reef.user.noticeMgr.GetNoticeListByType(NoticeBannerType.ListMedium), banners.Select(b => b.info));
-    }
-
-    // The event list shows a banner a listed event, and no blank one.
-    [Fact]
-    public void J61_TheEventListShowsABannerAnEvent()
-    {
-        Lobby("events");
-        PopupMenuContents.ShowPopup(MenuContentsType.Event).OnClickEventList();
-        var banners = Play.Shown<PopupEventList>().GetComponentsInChildren<UIEventListBanner>();
-        Assert.Equal(Reef.user.eventMgr.GetEventList(EventBannerType.ListMedium), banners.Select(b => b.info));
-    }
-
-    // Sell-all locks the five tabs and lists a line a ticked item, and no blank one.
-    [Fact]
-    public void J41_SellAllLocksTheTabsAndListsALineATickedItem()
-    {
-        System.Collections.Generic.List<Item> items = null;
-        var inven = Inventory("selllines", () => (items = new[] { Give("s0", "6001", 1), Give("s1", "6002", 1) }.ToList())[0]);
-        inven.OnClickSellAll();
-        Assert.Equal(new[] { false, false, false, false, false }, inven.tgButtons.Select(b => b.interactable));
-        foreach (var item in items) inven.OnCheckItem(item);
-        Assert.Equal(2, inven.mSellAll.GetComponentsInChildren<ItemText>().Length);
-    }
-
-    // A waiting box's odds show a line and a list a group of its row (4001: three groups), and no blank one.
-    [Fact]
-    public void J44_ABoxsOddsShowALineAndAListAGroup()
-    {
-        Lobby("odds");
-        Reef.user.boxes.SetBox(Box(1, 0, 0));
-        Play.Shown<MainUI>().boxes[1].OnClickBox();
-        Opened<PopupWaitBox>().OnClickProbability();
-        var odds = Play.Shown<PopupProbabilityInfo>();
-        Assert.Equal(3, odds.GetComponentsInChildren<Utility.ProbabilityText>().Length);
-        Assert.Equal(3, odds.GetComponentsInChildren<Utility.UIGroupProbabilityList>().Length);
-    }
-
-    // Selling a stack counts its price on the sell popup, not on the inventory's sell-all total.
-    [Fact]
-    public void J40_TheSellPopupCountsItsOwnPrice()
-    {
-        var inven = Inventory("sellprice", () => Give("8", "1003", 10));
-        string total = inven.mSellAll.price.text;
-        inven.OnClickSellItem();
-        var sell = Play.Shown<PopupSellItem>();
-        sell.OnClickAll();
-        string price = string.Format("{0:#,0}", 10 * ItemSheet.sheet.GetItem("1003").sellGold);
-        Assert.True(Play.Until(() => sell.price.text == price), "the price");
-        Assert.Equal(total, inven.mSellAll.price.text);
     }
 }

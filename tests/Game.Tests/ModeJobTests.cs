@@ -45,18 +45,6 @@ public class ModeJobTests : IDisposable
         UnityEngine.Random.InitState(21);
     }
 
-    // The story map's first field, from the battle menu's story button.
-    static PopupAreaSelect FirstField()
-    {
-        BattleMenu().OnClickStory();
-        var worlds = Play.Shown<PopupWorldSelect>();
-        worlds.OnSelectWorld(Reef.user.record.GetWorld("101"));
-        var fields = Play.Shown<PopupFieldSelect>();
-        Assert.True(Play.Until(() => fields.IsInited() && GameObject.Find("(dont destroy) locker") == null));
-        fields.OnSelectField(Reef.user.record.GetFieldList("101")[0]);
-        return Play.Shown<PopupAreaSelect>();
-    }
-
     // The battle's end request, then a tap on the result screen goes back to the mode's lobby.
     void Ended(string target, string lobby)
     {
@@ -67,13 +55,16 @@ public class ModeJobTests : IDisposable
         Assert.True(Play.Until(() => Active == lobby && UnityEngine.Object.FindObjectOfType<BattleResultUI>() == null), Errors);
     }
 
+    // The opening battle's cut-in waits hidden until the rare hero's special shows it.
     [Fact]
-    public void J19_OpeningBattleWithARareHeroReachesItsEndAndGetsItsCard()
+    public void J19_OpeningBattleWithARareHeroShowsItsCutInReachesItsEndAndGetsItsCard()
     {
         SceneManager.LoadScene(ReefScene.START_BATTLE);
         var battle = Play.Shown<StartBattleManager>();
         Assert.True(Play.Until(() => battle.state == BattleState.SELECTMEMBER, 6000), Errors);
+        Assert.False(battle.skillEffect.gameObject.activeSelf);
         Play.Shown<StartBattleUI>().OnSelectCharacter("1031");
+        Assert.True(Play.Until(() => battle.skillEffect.gameObject.activeSelf, 30000), battle.state + "\n" + Errors);
         Assert.True(Play.Until(() => battle.state == BattleState.EXIT, 30000), battle.state + "\n" + Errors);
         // Its special's cut-in showed the frame of its rarity (2).
         Assert.Same(battle.skillEffect.frames[1], battle.skillEffect.frame.sprite);
@@ -166,7 +157,7 @@ public class ModeJobTests : IDisposable
         Assert.False(menu.mainMenu.activeSelf || menu.shopMenu.activeSelf || menu.eventMenu.activeSelf || menu.eventMenu2.activeSelf || menu.memberMenu.activeSelf);
         menu.OnClose();
 
-        var areas = FirstField();
+        var areas = Play.FirstField();
         areas.OnSelectArea(1);
         Assert.Equal(GameString.GetString("msg_openlimit"), Play.Shown<ToastMessage2>().GetComponentInChildren<TMPro.TextMeshProUGUI>().text);
         Assert.Empty(server.api.Received("area/setAreaStart"));
@@ -232,7 +223,7 @@ public class ModeJobTests : IDisposable
         Strong();
         var relay = Reef.user.relayQuestMgr;
         Assert.Equal(0, relay.relay_quest_no);
-        FirstField().OnSelectArea(0);
+        Play.FirstField().OnSelectArea(0);
         Assert.True(Play.Until(() => relay.IsClearRelayQuest(), 20000), Errors);
 
         // The area cleared, back to the lobby, where the menu opens the relay quests.
@@ -276,16 +267,20 @@ public class ModeJobTests : IDisposable
         Assert.True(GameString.HasString(RunePetSheet.sheet.GetItem("1").name));
     }
 
+    // The gacha's boxes, effects and skip wait hidden; a way's draw shows the box and effect it drops and pays its price.
     [Fact]
-    public void J46_AGachaWayDrawsForItsPrice()
+    public void J46_AGachaWayDrawsForItsPriceShowingOnlyTheBoxItDrops()
     {
         Play.Shown<Menu>().OnClickShop();
         Play.Shown<PopupMenuContents>().OnClickGachaShop();
         var scene = Play.Shown<GachaScene>(3000);
         Assert.True(Play.Until(() => scene.gachaList.loaded && GachaScene.canEscape), Errors);
+        Func<GameObject[]> shown = () => scene.boxes.Select(b => b.gameObject).Concat(scene.effects).Concat(new[] { scene.openEff, scene.skipBtn }).Where(o => o.activeSelf).ToArray();
+        Assert.Empty(shown());
         int gold = Reef.user.gold;
         var way = scene.gachaList.GetDefaultItem();
         way.OnClickBuy();
+        Assert.Equal(new[] { scene.boxes[scene.boxIdx].gameObject, scene.effects[scene.effIdx], scene.openEff }, shown());
         scene.OnClickSkip();
         Play.Shown<PopupGachaResult>(3000);
         var sent = server.api.Received("shop/setBuyShopGacha").Single();
@@ -312,17 +307,20 @@ public class ModeJobTests : IDisposable
     }
 
     [Fact]
-    public void J52_TheWeekGateEntersTheBattleAndItsEndIsReported()
+    public void J52_TheWeekLobbyShowsADaysDropsAndItsGateEntersTheBattleAndItsEndIsReported()
     {
         Strong();
         BattleMenu().OnClickWeekDungeon();
         var lobby = Play.Shown<WeekLobby>(3000);
         Assert.True(Play.Until(() => lobby.count > 0 && lobby.difficultyBtnList[0].activeSelf), Errors);
-        // Today's slot is lit; a day's tap shows its rewards.
+        // Today's slot is lit; a day's tap shows the fixed drops of the day's three dungeons, a list each (drop rows
+        // 1-3: 6001, 3001, 6003 first).
         var today = lobby.list.GetComponentsInChildren<UIWeekSlot>().Single(s => (int)s.day == lobby.today);
         Assert.True(today.todayMark.activeSelf);
         today.OnClick();
-        Play.Shown<PopupWeekReward>().OnClickOk();
+        var rewards = Play.Shown<PopupWeekReward>();
+        Assert.Equal(new[] { "6001", "3001", "6003" }, rewards.lists.Select(l => l.grid.GetSlot<UIItemDataSlot>(0).data.no));
+        rewards.OnClickOk();
         lobby.OnClickDifficulty(1);
         Play.Shown<PopupWeekGate>().OnClickEnter();
         Ended("week/setWeekEnd", ReefScene.WEEK_LOBBY);
@@ -342,32 +340,6 @@ public class ModeJobTests : IDisposable
         Ended("specialdungeon/setSpecialdungeonEnd", ReefScene.SPECIAL_LOBBY);
     }
 
-    // A day's tap shows the fixed drops of the day's three dungeons, a list each (drop rows 1-3: 6001, 3001, 6003 first).
-    [Fact]
-    public void J52_ADaysRewardsShowTheDropsOfItsThreeDungeons()
-    {
-        BattleMenu().OnClickWeekDungeon();
-        var lobby = Play.Shown<WeekLobby>(3000);
-        Assert.True(Play.Until(() => lobby.count > 0), Errors);
-        lobby.list.GetComponentsInChildren<UIWeekSlot>().First().OnClick();
-        var lists = Play.Shown<PopupWeekReward>().lists;
-        Assert.Equal(new[] { "6001", "3001", "6003" }, lists.Select(l => l.grid.GetSlot<UIItemDataSlot>(0).data.no));
-    }
-
-    // The gacha's boxes, effects and skip wait hidden; a draw shows the box and effect it drops.
-    [Fact]
-    public void J46_TheGachaShowsOnlyTheBoxItDrops()
-    {
-        Play.Shown<Menu>().OnClickShop();
-        Play.Shown<PopupMenuContents>().OnClickGachaShop();
-        var scene = Play.Shown<GachaScene>(3000);
-        Assert.True(Play.Until(() => scene.gachaList.loaded && GachaScene.canEscape), Errors);
-        Func<GameObject[]> shown = () => scene.boxes.Select(b => b.gameObject).Concat(scene.effects).Concat(new[] { scene.openEff, scene.skipBtn }).Where(o => o.activeSelf).ToArray();
-        Assert.Empty(shown());
-        scene.gachaList.GetDefaultItem().OnClickBuy();
-        Assert.Equal(new[] { scene.boxes[scene.boxIdx].gameObject, scene.effects[scene.effIdx], scene.openEff }, shown());
-    }
-
     // A locked world shows its open limits, a line each (world 102: level 10), and no blank one.
     [Fact]
     public void J20_ALockedWorldShowsItsLimits()
@@ -375,17 +347,5 @@ public class ModeJobTests : IDisposable
         BattleMenu().OnClickStory();
         Play.Shown<PopupWorldSelect>().OnSelectWorld(Reef.user.record.GetWorld("102"));
         Assert.Single(Play.Shown<PopupOpenLimit>().GetComponentsInChildren<OpenLimitItem>());
-    }
-
-    // The opening battle's cut-in waits hidden until the rare hero's special shows it.
-    [Fact]
-    public void J19_TheCutInShowsOnlyForASpecial()
-    {
-        SceneManager.LoadScene(ReefScene.START_BATTLE);
-        var battle = Play.Shown<StartBattleManager>();
-        Assert.True(Play.Until(() => battle.state == BattleState.SELECTMEMBER, 6000), Errors);
-        Assert.False(battle.skillEffect.gameObject.activeSelf);
-        Play.Shown<StartBattleUI>().OnSelectCharacter("1031");
-        Assert.True(Play.Until(() => battle.skillEffect.gameObject.activeSelf, 30000), battle.state + "\n" + Errors);
     }
 }

@@ -81,6 +81,18 @@ public static class Play
         return server;
     }
 
+    // The story map's first field, from the lobby's battle menu as its story button opens it.
+    public static PopupAreaSelect FirstField()
+    {
+        Shown<Menu>().OnClickBattle();
+        Shown<PopupMenuContents>().OnClickStory();
+        Shown<PopupWorldSelect>().OnSelectWorld(Reef.user.record.GetWorld("101"));
+        var fields = Shown<PopupFieldSelect>();
+        Assert.True(Until(() => fields.IsInited() && GameObject.Find("(dont destroy) locker") == null), "the fields");
+        fields.OnSelectField(Reef.user.record.GetFieldList("101")[0]);
+        return Shown<PopupAreaSelect>();
+    }
+
     static T Find<T>() where T : Component
     {
         return UnityEngine.Object.FindObjectOfType<T>();
