@@ -576,7 +576,7 @@ public class LobbyJobTests : IDisposable
         Assert.True(Play.Until(() => menu == null, 10), "the menu closes");
     }
 
-    // ---- the boxes an area drops, the tutorial's steps
+    // ---- the boxes an area drops
 
     // The story map's first field (Play.FirstField), the main party's hero strong enough to win on its own.
     PopupAreaSelect FirstField(string nickname)
@@ -614,17 +614,5 @@ public class LobbyJobTests : IDisposable
         areas.OnSelectArea(0);
         Opened<PopupWarningNoBoxslot>().OnClickOk();
         Assert.True(Play.Until(() => server.api.Received("area/setAreaStart").Count == 1), "started");
-    }
-
-    [Fact]
-    public void J25_TheTutorialsSlotsShowTheirOwnSteps()
-    {
-        Lobby("steps");
-        Play.Shown<Menu>().OnClickMenu();
-        Play.Shown<PopupMenuContents>().OnClickTutorial();
-        var slots = Play.Shown<PopupTutorial>().slots;
-        // tutorial 0, the party, is being taught; the rank-up comes last
-        Assert.True(slots[0].currentMark.activeSelf);
-        Assert.True(slots[7].lockMark.activeSelf && !slots[7].currentMark.activeSelf);
     }
 }

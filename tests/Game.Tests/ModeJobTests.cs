@@ -191,12 +191,15 @@ public class ModeJobTests : IDisposable
         Play.Shown<PopupWorldSelect>();
     }
 
+    // The tutorial's slots show their own steps: tutorial 0, the party, is being taught; the rank-up comes last.
     [Fact]
-    public void J25_TutorialZeroCompletesItsStepsWithSetBeginnerAndShowsItsReward()
+    public void J25_TutorialZeroIsShownAsCurrentAndCompletesItsStepsWithSetBeginnerAndShowsItsReward()
     {
         Play.Shown<Menu>().OnClickMenu();
         Play.Shown<PopupMenuContents>().OnClickTutorial();
         var tutorial = Play.Shown<PopupTutorial>();
+        Assert.True(tutorial.slots[0].currentMark.activeSelf);
+        Assert.True(tutorial.slots[7].lockMark.activeSelf && !tutorial.slots[7].currentMark.activeSelf);
         // Its opening dialogs, skipped; then the locker forces the steps.
         Assert.True(Play.Until(() =>
         {
