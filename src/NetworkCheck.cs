@@ -3,7 +3,7 @@ using UnityEngine.SceneManagement;
 
 /// <summary>
 /// Waits until the game server answers a ping. While it does not, NetworkAlarm asks the player to
-/// retry (ping again) or go back to the title (the restart scene, which logs in again).
+/// retry (ping again) or go back to the title (the restart scene, which logs in again), which ends the action.
 /// </summary>
 public static class NetworkCheck
 {
@@ -26,8 +26,10 @@ public static class NetworkCheck
 
             NetworkAlarm.Hide();
             if (!retry) {
+                // Title ends the action that asked: the check never returns (its owner goes with the scene).
                 SceneManager.LoadScene(ReefScene.RESTART);
-                yield break;
+                while (true)
+                    yield return null;
             }
         }
     }

@@ -25,6 +25,9 @@ public static class SessionCheck
             yield return null;
 
         SessionAlarm.Hide();
+        // OK ends the action that asked: the check never returns (its owner goes with the scene).
         SceneManager.LoadScene(ReefScene.RESTART);
+        while (true)
+            yield return null;
     }
 }

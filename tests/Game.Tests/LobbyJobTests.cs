@@ -291,6 +291,25 @@ public class LobbyJobTests : IDisposable
     }
 
     [Fact]
+    public void J10_TitleAfterAFailedPingEndsTheActionThatAsked()
+    {
+        var setting = Settings("title");
+        var settings = Resources.Load<ReefSettings>("ReefSettings");
+        string live = settings.__devServerUri;
+        settings.__devServerUri = "http://127.0.0.1:9/";
+        setting.OnClickRemoveAccount();
+        Opened<Ask>().OnClickOk();
+        NetworkAlarm alarm = null;
+        Assert.True(Play.Until(() => (alarm = Shown<NetworkAlarm>()) != null && alarm.gameObject.activeSelf), "the alarm");
+        settings.__devServerUri = live;
+        alarm.OnTitle();
+        Assert.True(Play.Until(() => Active == ReefScene.RESTART), "the restart");
+        EngineLoop.RunFrames(30);
+        Assert.Empty(server.api.Received("login_new/disUserInfo"));
+        Assert.False(server.accounts.Single().deleted);
+    }
+
+    [Fact]
     public void J16_TheSettingsOpenTheTerms()
     {
         Settings("terms").OnClickTerms();
