@@ -71,8 +71,18 @@ public class ColosseumLobby : MonoBehaviour
     CoroutineRunner.Start(this, Matching(true));
   }
 
+  /// <summary>
+  /// An empty colosseum party is refused, as the other lobbies refuse one; nothing starts until a rival is matched.
+  /// </summary>
   public void OnClickStart()
   {
+    if (Reef.user.colosseumParty.memberCount <= 0)
+    {
+      Toast.Show(GameString.GetString("msg_party_no_member"), 3f);
+      return;
+    }
+    if (rival == null)
+      return;
     CoroutineRunner.Start(_AddBattle());
   }
 

@@ -106,4 +106,21 @@ public class TowerTests : IDisposable
         Assert.Equal("1", server.api.Received("colosseum/setColosseumStart").Single()["colosseum_class"]);
         Assert.Contains(end["status"], new[] { "2", "3" });
     }
+
+    [Fact]
+    public void J51_NoRivalAndAnEmptyPartyAreRefused()
+    {
+        BattleMenu("unmatched").OnClickColosseum();
+        ColosseumLobby lobby = Play.Shown<ColosseumLobby>();
+        Assert.True(Play.Until(() => lobby.rankText.text == "100"), Errors());
+        lobby.OnClickStart();
+        lobby.OnClickMatching();
+        Assert.True(Play.Until(() => lobby.rival != null), Errors());
+        Reef.user.colosseumParty.PopMember(0);
+        lobby.OnClickStart();
+        Play.Shown<ToastMessage2>();
+        Play.Until(() => false, 60);
+        Assert.Empty(server.api.Received("colosseum/setColosseumStart"));
+        Assert.Equal(ReefScene.COLOSSEUM_LOBBY, SceneManager.GetActiveScene().name);
+    }
 }
