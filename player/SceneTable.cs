@@ -9,8 +9,9 @@ using UnityEngine.SceneManagement;
 public static class SceneTable
 {
     // Every scene's screen cover, popup layers and toasts, which the game's static calls need alive.
-    // NetworkAlarm and SessionAlarm answer NetworkCheck and SessionCheck, which every request's handler passes.
-    static readonly string[] ui = { "ReefScreen", "SystemLayer", "PopupLayer", "Toast", "NetworkAlarm", "SessionAlarm" };
+    // NetworkAlarm and SessionAlarm answer NetworkCheck and SessionCheck, which every request's handler passes;
+    // MenuClose is the menu's close button, whose escape the mode lobbies, the shops and the new hero's card set.
+    static readonly string[] ui = { "ReefScreen", "SystemLayer", "PopupLayer", "Toast", "NetworkAlarm", "SessionAlarm", "MenuClose" };
 
     // scene name -> the classes it holds, in the order they are created: ui first (controllers fade in
     // their Awake), then the scene's controller (its Awake hides the panels that wait for their step).

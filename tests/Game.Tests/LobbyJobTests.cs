@@ -561,6 +561,7 @@ public class LobbyJobTests : IDisposable
         reset.OnClickOk();
         Assert.True(Play.Until(() => Reef.user.specialResetCnt == 1), "reset");
         Assert.Equal("100", Last("shop/setSpecialShopReset")["value"]);
+        Play.Back();
     }
 
     [Fact]

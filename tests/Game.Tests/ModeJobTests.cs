@@ -341,6 +341,7 @@ public class ModeJobTests : IDisposable
         lobby.OnClickDifficulty(1);
         Play.Shown<PopupSpecialGate>().OnClickEnter();
         Ended("specialdungeon/setSpecialdungeonEnd", ReefScene.SPECIAL_LOBBY);
+        Play.Back();
     }
 
     // A locked world shows its open limits, a line each (world 102: level 10), and no blank one.

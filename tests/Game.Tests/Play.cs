@@ -93,6 +93,14 @@ public static class Play
         return Shown<PopupAreaSelect>();
     }
 
+    // The menu's close button tapped, once its scene has set what it does: back to the lobby.
+    public static void Back()
+    {
+        Assert.True(Until(() => MenuClose.GetEscape() != null), "the close button's escape");
+        Shown<MenuClose>().OnClick();
+        Assert.True(Until(() => UnityEngine.SceneManagement.SceneManager.GetActiveScene().name == ReefScene.LOBBY), "back to the lobby");
+    }
+
     static T Find<T>() where T : Component
     {
         return UnityEngine.Object.FindObjectOfType<T>();

@@ -73,6 +73,7 @@ public class TowerTests : IDisposable
         // The lobby reads the tower again.
         TowerLobby again = Play.Shown<TowerLobby>();
         Assert.True(Play.Until(() => again.tower != null), Errors());
+        Play.Back();
     }
 
     [Fact]
@@ -105,6 +106,7 @@ public class TowerTests : IDisposable
         var end = Ended("colosseum/setColosseumEnd", ReefScene.COLOSSEUM_LOBBY);
         Assert.Equal("1", server.api.Received("colosseum/setColosseumStart").Single()["colosseum_class"]);
         Assert.Contains(end["status"], new[] { "2", "3" });
+        Play.Back();
     }
 
     [Fact]
