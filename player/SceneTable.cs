@@ -109,10 +109,6 @@ public static class SceneTable
         new object[] { "battle sandbox", "TestBattleManager", "allyCharacters", new[] { "1021", "1071" } },
         new object[] { "battle sandbox", "TestBattleManager", "enemyCharacters", new[] { "2041", "2051" } },
         new object[] { "battle sandbox", "TestBattleManager", "mapNumber", 1 },
-        // the ways to draw that the gacha scene holds: gacha 1 for gold
-        new object[] { "06 gacha", "UIGachaItem", "gachaNo", 1 },
-        new object[] { "06 gacha", "UIGachaItem", "priceType", MoneyType.GOLD },
-        new object[] { "06 gacha", "UIGachaItem", "priceValue", 300 },
     };
 
     // scene, holder class, the engine part on each object of that class, the bones under its body (its first child)
@@ -144,10 +140,13 @@ public static class SceneTable
     };
 
     // scene, holder class, the class of the parts it holds under it that no field names, how many, and the field
-    // each one's index goes to (or null)
+    // each one's index goes to (or null), then each one's own values (field, value, ...) where the scene gives them
     static readonly object[][] children =
     {
-        new object[] { "06 gacha", "Protocols.UIGachaItemList", "UIGachaItem", 1, null },
+        // the ways to draw that the gacha scene holds: gacha 1 for gold, gacha 2 (the ten draw) for gold
+        new object[] { "06 gacha", "Protocols.UIGachaItemList", "UIGachaItem", 2, null, new[] {
+            new object[] { "gachaNo", 1, "priceType", MoneyType.GOLD, "priceValue", 300 },
+            new object[] { "gachaNo", 2, "priceType", MoneyType.GOLD, "priceValue", 3000 } } },
         new object[] { "09.1 week lobby", "UIDays", "UIWeekSlot", 7, "day" },
     };
 
@@ -311,6 +310,11 @@ public static class SceneTable
                 {
                     var f = part.GetField((string)c[4]);
                     f.SetValue(p, Enum.ToObject(f.FieldType, i));
+                }
+                if (c.Length > 5)
+                {
+                    var own = ((object[][])c[5])[i];
+                    for (int k = 0; k < own.Length; k += 2) part.GetField((string)own[k]).SetValue(p, own[k + 1]);
                 }
             }
         }

@@ -270,7 +270,8 @@ public class ModeJobTests : IDisposable
         Assert.True(GameString.HasString(RunePetSheet.sheet.GetItem("1").name));
     }
 
-    // The gacha's boxes, effects and skip wait hidden; a way's draw shows the box and effect it drops and pays its price.
+    // The gacha's boxes, effects and skip wait hidden; a way's draw shows the box and effect it drops and pays its price;
+    // the ten draw gives ten.
     [Fact]
     public void J46_AGachaWayDrawsForItsPriceShowingOnlyTheBoxItDrops()
     {
@@ -290,6 +291,18 @@ public class ModeJobTests : IDisposable
         Assert.Equal(way.gachaNo.ToString(), sent["gacha_id"]);
         Assert.Equal(((int)way.priceType).ToString(), sent["money_type"]);
         Assert.Equal(gold - way.priceValue, Reef.user.gold);
+
+        // The shop's second gacha, the ten draw, is a way of its own.
+        Play.Shown<PopupGachaResult>().OnClickOk();
+        Assert.True(Play.Until(() => scene.baseLayer.activeSelf), Errors);
+        var ten = scene.gachaList.GetComponentsInChildren<UIGachaItem>().Single(w => w.gachaNo == 2);
+        Reef.user.gold = gold = ten.priceValue;
+        ten.OnClickBuy();
+        scene.OnClickSkip();
+        Assert.True(Play.Until(() => server.api.Received("shop/setBuyShopGacha").Count == 2), Errors);
+        Assert.Equal(10, Play.Shown<PopupGachaResult>(3000).reward.i_list.Count);
+        Assert.Equal("2", server.api.Received("shop/setBuyShopGacha").Last()["gacha_id"]);
+        Assert.Equal(0, Reef.user.gold);
     }
 
     [Fact]
