@@ -2,7 +2,7 @@
 // Every reply carries "result" and "utime" and every scalar is a JSON string, as the client parses them.
 // The body of a reply comes from the plain file replies/<target>.json (".php" left out); a string
 // "{key}" or "{key:default}" in it takes the request's parameter "key", else the account's field
-// "key", else "now"/"now+N" (unix seconds) or "chat_url", else the default; "{last.key:default}"
+// "key", else "now"/"now+N" (unix seconds) or "chat_url", else the default ("{N-key}": N less it); "{last.key:default}"
 // takes the value the account last sent as "key", this request included (e.g. the party members
 // of setPartyInfo); a list entry with a placeholder that nothing fills (or, marked "{key?}",
 // that fills with "" or "0") is left out. A key "x_{key}" takes the request's "key" too (a later
@@ -310,7 +310,7 @@ namespace StandIn
             return DateTimeOffset.UtcNow.ToUnixTimeSeconds();
         }
 
-        static readonly Regex placeholder = new Regex(@"^\{(last\.)?(\w+?)(?:([+-])(\d+))?(?::(.*?))?(\?)?\}$");
+        static readonly Regex placeholder = new Regex(@"^\{(?:(?<from>\d+)-)?(last\.)?(\w+?)(?:([+-])(\d+))?(?::(.*?))?(\?)?\}$");
 
         /// <summary>
         /// Copies a reply node with its placeholders filled and every scalar as a string; null when a
@@ -359,6 +359,7 @@ namespace StandIn
                 long n = long.Parse(filled), d = long.Parse(m.Groups[4].Value);
                 filled = (m.Groups[3].Value == "+" ? n + d : n - d).ToString();
             }
+            if (filled != null && m.Groups["from"].Success) filled = (long.Parse(m.Groups["from"].Value) - long.Parse(filled)).ToString();
             if (filled == null && m.Groups[5].Success) filled = m.Groups[5].Value;
             if (m.Groups[6].Success && (filled == "" || filled == "0")) filled = null;
             return filled == null && inList ? null : JsonValue.Create(filled ?? "0");

@@ -510,6 +510,8 @@ public class LobbyJobTests : IDisposable
         Assert.True(Play.Until(() => Reef.user.expedition.resetCount == 2), "renewed");
         var price = ExpeditionRefreshSheet.sheet.GetItem(Reef.user.lab.expeditionLv);
         Assert.Equal((price.e_val * 2).ToString(), Last("expedition/setBuyExpeditionList")["value"]);
+        Assert.Equal(((int)MoneyType.GOLD).ToString(), Last("expedition/setBuyExpeditionList")["type"]);
+        Assert.Equal(10000 - price.e_val * 2, Reef.user.gold);
     }
 
     [Fact]
