@@ -541,7 +541,7 @@ public class PopupExpeditionSetting : Popup<PopupExpeditionSetting>
 		int cnt = e_list.Count;
 		for (int i = 0; i < cnt; i++)
 		{
-			ExpeditionData data = ExpeditionSheet.sheet.GetItem(e_list[i].expedition_no);
+			ExpeditionData data = Expedition.FindMission(e_list[i].mission_no);
 			if (data != null)
 			{
 				// The exp tier depends on the duration in seconds. For example, 5400 s (1.5 h)

@@ -515,10 +515,13 @@ public class LobbyJobTests : IDisposable
     }
 
     [Fact]
-    public void J48_AnExpeditionStartsWithAHeroSeatedItsClearWaiting()
+    public void J48_J66_AnExpeditionStartsWithAHeroSeatedAndItsEndsExpFollowsItsMissionsTime()
     {
         Lobby("expedition");
         Reef.user.ap = 100;
+        // Mission 1 (3600 s), back as the server answers it once its time is up.
+        string start = File.ReadAllText(Path.Combine(Play.root, "stubs", "Server", "replies", "expedition", "setExpeditionStart.json"));
+        server.api.replies["expedition/setExpeditionStart.php"] = start.Replace("{now+3600}", "{now}");
         // A hero who is not the main party's only one.
         Reef.user.AddorUpdateCharacter(new CharacterResponse { char_no = "1031", rank = RankType.C, lv = 1, skill_lv_0 = 1 });
         Play.Shown<Menu>().OnClickNavigation();
@@ -532,9 +535,18 @@ public class LobbyJobTests : IDisposable
         var hero = Reef.user.characters["1031"];
         Play.Shown<PopupMemberSelector>().onClickMember(hero);
         setting.OnClickStart();
-        Assert.True(Play.Until(() => server.api.Received("expedition/setExpeditionStart").Count == 1), "started");
+        Assert.True(Play.Until(() => server.api.Received("expedition/setExpeditionStart").Count == 1 && setting == null), "started");
         Assert.Equal(hero.charNo, Last("expedition/setExpeditionStart")["char_no_0"]);
+        Assert.Equal("1", Last("expedition/setExpeditionStart")["mission_no"]);
+
+        board.list.grid.GetComponentInChildren<UIExpeditionSlot>().OnClick();
+        setting = Play.Shown<PopupExpeditionSetting>();
         Assert.Equal((setting.expedition.data.ap + setting.party.cost).ToString(), Last("expedition/setExpeditionStart")["ap"]);
+        setting.OnClickEnd();
+        Assert.True(Play.Until(() => server.api.Received("expedition/setExpeditionEnd").Count == 1 && setting.clearImg.activeSelf), "ended");
+        Reef.user.expMgr.ExecutePlayerExpUpAll();
+        Assert.True(Play.Until(() => server.api.Received("player/setPlayerExp").Count == 1), "the exp");
+        Assert.Equal(((int)PlayerExpType.EXPEDITION_1).ToString(), Last("player/setPlayerExp")["type"]);
     }
 
     SpecialShopScene SpecialShop(string nickname)
