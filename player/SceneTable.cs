@@ -81,6 +81,13 @@ public static class SceneTable
         new[] { "battle sandbox", "BattleSkillEffect", "illust", "ImageWithAlpha" },
     };
 
+    // scene, holder class, the field holding the part with the event, the event, the class of the object whose method
+    // it calls, that method
+    static readonly string[][] events =
+    {
+        new[] { "factory", "FactoryCharListUI", "list", "onValueChanged", "FactoryCharListUI", "OnValueChanged" },
+    };
+
     // scene, holder class, the object's name and tag (null: untagged) where the code finds it by them
     static readonly string[][] names =
     {
@@ -134,9 +141,11 @@ public static class SceneTable
         new[] { "09.1 week lobby", "WeekLobby", "{ \"list\": {}, \"difficultyBtnList\": 3 }" },
         new[] { "10.1 special lobby", "SpecialLobby", "{ \"dungeonList\": {} }" },
         new[] { "opening test", "OpeningTest", "{ \"scene1\": {}, \"scene2\": {}, \"inactive\": [\"scene1\", \"scene2\"] }" },
-        new[] { "character viewer", "CharacterViewerManager", "{ \"character\": {}, \"enemy\": {}, \"cam\": {} }" },
+        new[] { "character viewer", "CharacterViewerManager", "{ \"character\": {}, \"enemy\": {}, \"cam\": { \"speed\": 3, \"distance\": 6, \"horizontalDeg\": 30, \"verticalDeg\": 10, \"minVerticalDeg\": 0, \"maxVerticalDeg\": 20, \"minHorizontalDeg\": 0, \"maxHorizontalDeg\": 60 } }" },
         // the factory's three cameras, one active at a time: the normal one first
         new[] { "factory", "FactoryManager", "{ \"inactive\": [\"illust\", \"special\"] }" },
+        // the character list's dropdown, whose event the scene links
+        new[] { "factory", "FactoryCharListUI", "{ \"list\": {} }" },
         new[] { "01 init", "PanelSignup", "{ \"takeover\": \"PopupTakeoverInput\", \"termCheck\": {}, \"pInfoCheck\": {}, \"inactive\": [\"takeover\"] }" },
         new[] { "02 lobby", "MainUI", "{ \"boxes\": 5, \"topLayer\": \"TopLayer\" }" },
         new[] { "03 area", "AreaScene", "{ \"newBox\": { \"icon\": {}, \"twinkle\": {}, \"boxes\": {} }, \"inactive\": [\"newBox\"] }" },
@@ -192,6 +201,8 @@ public static class SceneTable
             if (s[0] != "-1 start") SceneManager.Arrange(s[0], ArrangeLayers);
         foreach (var d in descriptions)
             if (Find(d[1]) != null) SceneManager.Describe(d[0], Find(d[1]), d[2]);
+        foreach (var e in events)
+            if (Find(e[1]) != null && Find(e[4]) != null) SceneManager.Arrange(e[0], made => Listen(made, e));
         foreach (var c in children)
             if (Find((string)c[1]) != null && Find((string)c[2]) != null) SceneManager.Arrange((string)c[0], made => Children(made, c));
         foreach (var b in battles)
@@ -291,6 +302,18 @@ public static class SceneTable
                 made.Add(b);
             }
         }
+    }
+
+    // One row of events: the method of the scene's object holding its class added to the part's event.
+    static void Listen(List<GameObject> made, string[] e)
+    {
+        Component holder = null, target = null;
+        foreach (var go in made) { holder = holder ?? go.GetComponent(Find(e[1])); target = target ?? go.GetComponent(Find(e[4])); }
+        if (holder == null || target == null) return;
+        object part = holder.GetType().GetField(e[2]).GetValue(holder);
+        object ev = part.GetType().GetProperty(e[3]).GetValue(part);
+        var add = ev.GetType().GetMethod("AddListener");
+        add.Invoke(ev, new object[] { Delegate.CreateDelegate(add.GetParameters()[0].ParameterType, target, e[5]) });
     }
 
     // One row of children: blank objects of the class under the scene's holder, each its index in the field named.

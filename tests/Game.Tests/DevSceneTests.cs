@@ -60,6 +60,15 @@ public class DevSceneTests : IDisposable
         Assert.Equal(103, factory.character.animator.GetInteger("State"));
         Assert.Equal(1, factory.character.animator.GetInteger("ChainNumber"));
         Assert.Equal("Attack 1\n", factory.desc.text);
+        // a second character, picked from the list as a tap opens it
+        var tap = new UnityEngine.EventSystems.PointerEventData();
+        factory.charListUI.list.OnPointerClick(tap);
+        factory.charListUI.OnPointerClick(tap);
+        EngineLoop.RunFrames(2);
+        factory.charListUI.list.OnSelectItem(1);
+        factory.MakeCharacter();
+        string second = factory.charListUI.list.options[1].text.Split(' ')[0];
+        Assert.True(Play.Until(() => factory.character != null && factory.character.unit.data.no == second), "second character");
     }
 
     [Fact]
@@ -69,6 +78,8 @@ public class DevSceneTests : IDisposable
         var viewer = Play.Shown<CharacterViewerManager>();
         Assert.True(Play.Until(() => viewer.cam.player == viewer.character && SceneManager.GetActiveScene().name.EndsWith("_01")), "map");
         Assert.Equal(2, viewer.character.GetComponent<Animator>().GetInteger("State"));
+        // the camera goes to its place by its player, its distance away
+        Assert.True(Play.Until(() => Mathf.Abs(Vector3.Distance(viewer.cam.transform.position, viewer.character.transform.position) - viewer.cam.distance) < 0.1f), "camera at its player");
         viewer.Die();
         Assert.Equal(204, viewer.character.GetComponent<Animator>().GetInteger("State"));
     }

@@ -1,4 +1,5 @@
-// Stands in for Unity's uGUI (UnityEngine.UI): components that keep the values set on them; nothing is drawn.
+// Stands in for Unity's uGUI (UnityEngine.UI): components that keep the values set on them (a dropdown opens its
+// list on a tap and raises its event when an option is picked); nothing is drawn.
 using System.Collections.Generic;
 using UnityEngine.Events;
 using UnityEngine.EventSystems;
@@ -48,7 +49,7 @@ namespace UnityEngine.UI
         public string text { get; set; } = "";
     }
 
-    public class Dropdown : Selectable
+    public class Dropdown : Selectable, IPointerClickHandler
     {
         public class OptionData
         {
@@ -61,6 +62,43 @@ namespace UnityEngine.UI
         public void AddOptions(List<string> options)
         {
             foreach (var o in options) this.options.Add(new OptionData(o));
+        }
+
+        public class DropdownEvent : UnityEvent<int> { }
+
+        public DropdownEvent onValueChanged { get; set; } = new DropdownEvent();
+
+        int m_Value;
+        public int value
+        {
+            get { return m_Value; }
+            set
+            {
+                if (value == m_Value) return;
+                m_Value = value;
+                onValueChanged.Invoke(m_Value);
+            }
+        }
+
+        GameObject m_Dropdown;
+
+        // A tap opens the list: the "Dropdown List" child, made from the template, with its "Scrollbar".
+        public void OnPointerClick(PointerEventData eventData)
+        {
+            if (m_Dropdown != null) return;
+            m_Dropdown = new GameObject("Dropdown List");
+            m_Dropdown.transform.SetParent(transform, false);
+            var scrollbar = new GameObject("Scrollbar");
+            scrollbar.transform.SetParent(m_Dropdown.transform, false);
+            scrollbar.AddComponent<Scrollbar>();
+        }
+
+        // A tap on the open list's option index picks it, then the list closes.
+        public void OnSelectItem(int index)
+        {
+            value = index;
+            Destroy(m_Dropdown);
+            m_Dropdown = null;
         }
     }
 
