@@ -82,7 +82,7 @@ namespace UnityEngine.UI
 
         GameObject m_Dropdown;
 
-        // A tap opens the list: the "Dropdown List" child, made from the template, with its "Scrollbar".
+        // A tap opens the list: the "Dropdown List" child with its "Scrollbar", as Unity makes it from the template.
         public void OnPointerClick(PointerEventData eventData)
         {
             if (m_Dropdown != null) return;
