@@ -9,7 +9,8 @@
 // key replaces an earlier one of the same name). A target without a file answers the envelope only.
 // The login targets work on the accounts this stand-in issued; a deleted account gets 7301 on every target.
 // A few values are the stand-in's own pick (Picked): a new rune's or drawn item's number, the rune a crack
-// or take-off names, a hero's worn runes; each account keeps the runes its replies handed (rune_info).
+// or take-off names, a hero's worn runes; each account keeps the runes its replies handed (rune_info) and what
+// the player did (Keep): the opening battle's hero, the tutorial step, the tower floor.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -41,6 +42,9 @@ namespace StandIn
         public readonly Dictionary<string, string[]> runes = new Dictionary<string, string[]>();
         /// <summary>The last value this account sent under each parameter name.</summary>
         public readonly Dictionary<string, string> sent = new Dictionary<string, string>();
+        /// <summary>What the player did (Keep): the opening battle's hero, the tutorial step, the tower floor.</summary>
+        public string hero;
+        public int beginner, floor = 1;
 
         public string Field(string key)
         {
@@ -56,6 +60,9 @@ namespace StandIn
                 case "u_type": return utype;
                 case "u_icon": return uicon;
                 case "u_status": return ustatus;
+                case "hero": return hero;
+                case "beginner_quest_no": return beginner.ToString();
+                case "top_num": return floor.ToString();
                 default: return null;
             }
         }
@@ -224,12 +231,34 @@ namespace StandIn
             lock (replies) replies.TryGetValue(req.target, out text);
             if (text == null && File.Exists(file)) text = File.ReadAllText(file);
             JsonObject body = text != null ? JsonNode.Parse(text).AsObject() : new JsonObject();
+            if (account != null) Keep(req, account);
             var picked = account == null ? new Dictionary<string, string>() : Picked(req, account);
             var reply = (JsonObject)Fill(body, req, account, picked, false);
             if (account != null) KeepRunes(reply, account);
             reply["result"] = "true";
             reply["utime"] = Now().ToString();
             return reply.ToJsonString(new JsonSerializerOptions { Encoder = System.Text.Encodings.Web.JavaScriptEncoder.UnsafeRelaxedJsonEscaping });
+        }
+
+        /// <summary>
+        /// The account keeps what the player did: the hero the opening battle's card request (start_step 3) sends as
+        /// char_no, the tutorial step one on per setBeginner, the tower floor one on per floor won (status 2).
+        /// </summary>
+        static void Keep(ApiRequest req, IssuedAccount account)
+        {
+            lock (account)
+                switch (req.target)
+                {
+                    case "init/setGameInfo.php":
+                        if (req["start_step"] == "3") account.hero = req["char_no"];
+                        break;
+                    case "quest/setBeginner.php":
+                        account.beginner++;
+                        break;
+                    case "titan_top/setTitanTopEnd.php":
+                        if (req["status"] == "2") account.floor++;
+                        break;
+                }
         }
 
         /// <summary>

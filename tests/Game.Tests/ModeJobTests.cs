@@ -70,6 +70,10 @@ public class ModeJobTests : IDisposable
         Assert.Same(battle.skillEffect.frames[1], battle.skillEffect.frame.sprite);
         Play.Shown<StartBattleExit>().OnClickOk();
         Assert.True(Play.Until(() => server.api.Received("init/setGameInfo").Any(r => r["start_step"] == "3" && r["char_no"] == "1031")), Errors);
+        // The next login's lobby holds that hero, in the roster and the main party.
+        Assert.True(Play.Until(() => Active == ReefScene.LOBBY), Errors);
+        SceneManager.LoadScene(ReefScene.INIT);
+        Assert.True(Play.Until(() => Active == ReefScene.LOBBY && Reef.user.parties.mainParty[0] == Reef.user.characters["1031"] && Reef.user.characters["1031"] != null, 6000), Errors);
     }
 
     // The story's first area, as its tap plays it, with the main party's hero at level (fighting on its own), its
@@ -217,7 +221,14 @@ public class ModeJobTests : IDisposable
             Assert.True(Play.Until(() => party == null), Errors);
         }
         Assert.True(Play.Until(() => server.api.Received("quest/setBeginner").Count == 1), Errors);
-        Assert.Equal(ItemSheet.sheet.GetItem("3001").displayName, Play.Shown<PopupTutorialReward>().itemName.text);
+        var reward = Play.Shown<PopupTutorialReward>();
+        Assert.Equal(ItemSheet.sheet.GetItem("3001").displayName, reward.itemName.text);
+        // Rewarded, the tutorial's second step is the one being taught.
+        reward.OnClickClose();
+        Play.Shown<Menu>().OnClickMenu();
+        Play.Shown<PopupMenuContents>().OnClickTutorial();
+        tutorial = Play.Shown<PopupTutorial>();
+        Assert.True(tutorial.slots[1].currentMark.activeSelf && !tutorial.slots[0].currentMark.activeSelf);
     }
 
     [Fact]

@@ -61,6 +61,9 @@ public class TowerTests : IDisposable
     {
         TowerLobby lobby = TowerLobby();
         Assert.Equal(1, Reef.user.tower_floor);
+        // The party's hero strong enough to win the floor.
+        Reef.user.AddorUpdateCharacter(new CharacterResponse { char_no = "1021", lv = 30, exp = ExpSheet.sheet.GetItem(30).char_exp, skill_lv_0 = 1 }, false);
+        UnityEngine.Random.InitState(21);
         lobby.OnClickFloor();
         Play.Shown<PopupTowerEnter>().OnClickEnter();
         var end = Ended("titan_top/setTitanTopEnd", ReefScene.TOWER_LOBBY);
@@ -69,10 +72,11 @@ public class TowerTests : IDisposable
         Assert.Equal("1", end["top_num"]);
         Assert.NotEqual("0", end["b_num"]);
         Assert.Equal("0", end["p_idx"]);
-        Assert.Contains(end["status"], new[] { "2", "3" });
-        // The lobby reads the tower again.
+        Assert.Equal("2", end["status"]);
+        // The lobby reads the tower again: the floor won opens the next.
         TowerLobby again = Play.Shown<TowerLobby>();
         Assert.True(Play.Until(() => again.tower != null), Errors());
+        Assert.Equal(2, again.tower.data.no);
     }
 
     [Fact]
