@@ -266,7 +266,7 @@ namespace StandIn
         /// number (make); the account's rune of the rune_no sent that no hero wears (crack); the rune that
         /// comes off the hero's rune_idx sent (take-off, or put-on of another there) and the runes the hero
         /// then wears (worn_0..2); the numbers of the items a gacha draws, as many as the "count" of its row
-        /// in the gacha list reply (draw_1..n).
+        /// in the gacha list reply (draw_1..n); the opening battle's card of the hero picked (card_no, card_num).
         /// </summary>
         Dictionary<string, string> Picked(ApiRequest req, IssuedAccount account)
         {
@@ -302,6 +302,12 @@ namespace StandIn
                         foreach (var r in account.runes)
                             if (r.Value[1] == req["char_no"]) picked["worn_" + r.Value[2]] = r.Key;
                     }
+                    break;
+                case "init/setGameInfo.php":
+                    // the opening battle's card: the core card of the hero picked (card_info's row of its char_no)
+                    if (req["start_step"] == "3")
+                        foreach (var line in File.ReadAllLines(Path.Combine(server.dbFolder, "card_info.txt")))
+                            if (line.Split('\t')[1].Trim() == req["char_no"]) { picked["card_no"] = line.Split('\t')[0]; picked["card_num"] = NextNum(); }
                     break;
                 case "shop/setBuyShopGacha.php":
                     var list = JsonNode.Parse(File.ReadAllText(Path.Combine(repliesFolder, "shop", "getShopGachaList.json")))["res_gacha_list"].AsArray();

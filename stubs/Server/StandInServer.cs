@@ -28,7 +28,8 @@ namespace StandIn
         public List<ApiRequest> requests { get { return api.requests; } }
         public List<IssuedAccount> accounts { get { return api.accounts; } }
 
-        readonly string patchFolder, dbFolder;
+        readonly string patchFolder;
+        internal readonly string dbFolder;
         HttpListener listener;
 
         StandInServer(string patchFolder, string dbFolder, string repliesFolder)

@@ -519,7 +519,7 @@ public class LobbyJobTests : IDisposable
     {
         Lobby("expedition");
         Reef.user.ap = 100;
-        // Mission 1 (3600 s), back as the server answers it once its time is up.
+        // The mission, back as the server answers it once its time is up.
         string start = File.ReadAllText(Path.Combine(Play.root, "stubs", "Server", "replies", "expedition", "setExpeditionStart.json"));
         server.api.replies["expedition/setExpeditionStart.php"] = start.Replace("{now+3600}", "{now}");
         // A hero who is not the main party's only one.
@@ -537,7 +537,7 @@ public class LobbyJobTests : IDisposable
         setting.OnClickStart();
         Assert.True(Play.Until(() => server.api.Received("expedition/setExpeditionStart").Count == 1 && setting == null), "started");
         Assert.Equal(hero.charNo, Last("expedition/setExpeditionStart")["char_no_0"]);
-        Assert.Equal("1", Last("expedition/setExpeditionStart")["mission_no"]);
+        int hours = Expedition.FindMission(Last("expedition/setExpeditionStart")["mission_no"]).time / 3600;
 
         board.list.grid.GetComponentInChildren<UIExpeditionSlot>().OnClick();
         setting = Play.Shown<PopupExpeditionSetting>();
@@ -546,7 +546,8 @@ public class LobbyJobTests : IDisposable
         Assert.True(Play.Until(() => server.api.Received("expedition/setExpeditionEnd").Count == 1 && setting.clearImg.activeSelf), "ended");
         Reef.user.expMgr.ExecutePlayerExpUpAll();
         Assert.True(Play.Until(() => server.api.Received("player/setPlayerExp").Count == 1), "the exp");
-        Assert.Equal(((int)PlayerExpType.EXPEDITION_1).ToString(), Last("player/setPlayerExp")["type"]);
+        // the tier of the mission's hours (the table's missions take 1, 2 and 6)
+        Assert.Equal(((int)Enum.Parse<PlayerExpType>("EXPEDITION_" + hours)).ToString(), Last("player/setPlayerExp")["type"]);
     }
 
     SpecialShopScene SpecialShop(string nickname)

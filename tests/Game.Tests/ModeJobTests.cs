@@ -70,8 +70,12 @@ public class ModeJobTests : IDisposable
         Assert.Same(battle.skillEffect.frames[1], battle.skillEffect.frame.sprite);
         Play.Shown<StartBattleExit>().OnClickOk();
         Assert.True(Play.Until(() => server.api.Received("init/setGameInfo").Any(r => r["start_step"] == "3" && r["char_no"] == "1031")), Errors);
-        // The next login's lobby holds that hero, in the roster and the main party.
+        // Its card makes the hero the player's, shown on the way to the lobby; the next login's lobby has it in the
+        // main party.
+        Play.Shown<PopupNewCharacter>(3000).OnClose();
         Assert.True(Play.Until(() => Active == ReefScene.LOBBY), Errors);
+        Assert.Equal("1031", server.api.Received("character/addCharInfo").Single()["char_no"]);
+        Assert.NotNull(Reef.user.characters["1031"]);
         SceneManager.LoadScene(ReefScene.INIT);
         Assert.True(Play.Until(() => Active == ReefScene.LOBBY && Reef.user.parties.mainParty[0] == Reef.user.characters["1031"] && Reef.user.characters["1031"] != null, 6000), Errors);
     }

@@ -19,8 +19,7 @@ public static class Play
     {
         EngineLoop.Reset();
         // As in a new process, no new hero waits to be shown (a test's popup that failed leaves its card queued).
-        typeof(NewCharacterManager).GetField("newCharList", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static)
-            .SetValue(null, new System.Collections.Generic.List<CardInfoData>());
+        NoNewHero();
         // nor is the screen locked (a stamp's reward holds the lock for seconds), nor have the notices been shown
         for (int i = 0; i < 100; i++) Locker.Release();
         NoticeManager.showNoti = false;
@@ -59,7 +58,7 @@ public static class Play
         return server;
     }
 
-    // A new player who has signed up and taken the opening battle's card, through the host's "01 init" (login, the
+    // A new player who has signed up and taken the opening battle's card in an earlier launch, through the host's "01 init" (login, the
     // tables, the player's data) to the lobby, against the stand-in server (returned; the test stops it); what the
     // lobby shows on entering (the day's stamp, the notices, the mail: J59, J60, J62) closed as a tap closes it,
     // unless greeted is false.
@@ -70,6 +69,9 @@ public static class Play
         Assert.True(Until(() => signup.isDone) && !signup.isError, "sign-up");
         var card = Reef.GetCardStartBattle("1021");
         Assert.True(Until(() => card.isDone) && !card.isError, "card");
+        // the card's hero became the player's in that launch; this one starts with no user data and none waiting
+        NoNewHero();
+        Reef.CleanUser();
         UnityEngine.SceneManagement.SceneManager.LoadScene(ReefScene.INIT);
         Assert.True(Until(() => UnityEngine.SceneManagement.SceneManager.GetActiveScene().name == ReefScene.LOBBY, 6000), "lobby");
         if (!greeted) return server;
@@ -79,6 +81,12 @@ public static class Play
         Find<PopupMessage>().OnClickOk();
         EngineLoop.RunFrames(3);
         return server;
+    }
+
+    static void NoNewHero()
+    {
+        typeof(NewCharacterManager).GetField("newCharList", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static)
+            .SetValue(null, new System.Collections.Generic.List<CardInfoData>());
     }
 
     // The story map's first field, from the lobby's battle menu as its story button opens it.

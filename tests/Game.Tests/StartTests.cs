@@ -89,6 +89,8 @@ public class StartTests : IDisposable
         Assert.True(SecInt._key >= 1000 && SecFloat._key >= 1000 && SecLong._key >= 1000);
         Assert.Contains(ReefScene.START_BATTLE, first);
         Assert.Single(server.api.Received("login_new/addUserInfo"));
+        // the opening battle's card made its hero the player's on the way to the lobby
+        Assert.NotNull(Reef.user.characters[System.Linq.Enumerable.Single(server.api.Received("character/addCharInfo"))["char_no"]]);
         int logins = server.api.Received("login_new/getUserInfo").Count;
         EngineLoop.Reset();
         EngineLoop.Setup(data, Path.Combine(Play.root, "src", "Resources"));
