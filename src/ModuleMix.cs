@@ -59,7 +59,7 @@ public class ModuleMix : ModuleCharacter
 		foreach (Item core in cores)
 		{
 			CardInfoData card = CardInfoSheet.sheet.GetItem(core.no);
-			if (card != null && card.char_no == selectedChar.charNo) cnt++;
+			if (card != null && card.char_no == selectedChar.charNo) cnt += core.cnt;
 		}
 		return cnt;
 	}

@@ -68,6 +68,11 @@ public class PopupAreaSelect : Popup<PopupAreaSelect>
 			Toast.Show(GameString.GetString("msg_openlimit"), 3f);
 			return;
 		}
+		// An empty main party stops the area before its start is sent, as the other modes' entries do.
+		if (Reef.user.parties.mainParty.memberCount <= 0) {
+			Toast.Show(GameString.GetString("msg_party_no_member"), 3f);
+			return;
+		}
 		// With every box slot taken, a box the area drops is lost: the warning's ok plays it all the same.
 		if (Reef.user.boxes.full) {
 			PopupWarningNoBoxslot.ShowPopup().onOk = () => AreaScene.Play(area);

@@ -6,6 +6,7 @@ using UnityEngine;
 /// </summary>
 public class UIPartyChanger : MonoBehaviour
 {
+	public UICharacterSlot[] seats;
 	public int partyIndex;
 
 	void OnEnable()
@@ -29,7 +30,6 @@ public class UIPartyChanger : MonoBehaviour
 	void Refresh()
 	{
 		Party party = Reef.user.parties[partyIndex];
-		var seats = GetComponentsInChildren<UICharacterSlot>(true);
 		for (int i = 0; i < seats.Length; i++)
 			seats[i].character = party[i];
 	}

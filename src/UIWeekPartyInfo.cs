@@ -3,12 +3,5 @@
 /// </summary>
 public class UIWeekPartyInfo : UIWeekContents
 {
-	public UIPartyChanger changer
-	{
-		get
-		{
-			var c = GetComponentInChildren<UIPartyChanger>(true);
-			return c != null ? c : gameObject.AddComponent<UIPartyChanger>();
-		}
-	}
+	public UIPartyChanger changer;
 }

@@ -10,7 +10,7 @@
 // The login targets work on the accounts this stand-in issued; a deleted account gets 7301 on every target.
 // A few values are the stand-in's own pick (Picked): a new rune's or drawn item's number, the rune a crack
 // or take-off names, a hero's worn runes; each account keeps the runes its replies handed (rune_info) and what
-// the player did (Keep): the opening battle's hero, the tutorial step, the tower floor.
+// the player did (Keep): the opening battle's hero, the tutorial step, the tower floor, each expedition party's mission.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -45,6 +45,8 @@ namespace StandIn
         /// <summary>What the player did (Keep): the opening battle's hero, the tutorial step, the tower floor.</summary>
         public string hero;
         public int beginner, floor = 1;
+        /// <summary>The mission each expedition party went on (Keep): expedition_no -> mission_no.</summary>
+        public readonly Dictionary<string, string> missions = new Dictionary<string, string>();
 
         public string Field(string key)
         {
@@ -242,7 +244,8 @@ namespace StandIn
 
         /// <summary>
         /// The account keeps what the player did: the hero the opening battle's card request (start_step 3) sends as
-        /// char_no, the tutorial step one on per setBeginner, the tower floor one on per floor won (status 2).
+        /// char_no, the tutorial step one on per setBeginner, the tower floor one on per floor won (status 2), the
+        /// mission an expedition party (expedition_no) starts on.
         /// </summary>
         static void Keep(ApiRequest req, IssuedAccount account)
         {
@@ -258,6 +261,9 @@ namespace StandIn
                     case "titan_top/setTitanTopEnd.php":
                         if (req["status"] == "2") account.floor++;
                         break;
+                    case "expedition/setExpeditionStart.php":
+                        account.missions[req["expedition_no"]] = req["mission_no"];
+                        break;
                 }
         }
 
@@ -266,7 +272,8 @@ namespace StandIn
         /// number (make); the account's rune of the rune_no sent that no hero wears (crack); the rune that
         /// comes off the hero's rune_idx sent (take-off, or put-on of another there) and the runes the hero
         /// then wears (worn_0..2); the numbers of the items a gacha draws, as many as the "count" of its row
-        /// in the gacha list reply (draw_1..n); the opening battle's card of the hero picked (card_no, card_num).
+        /// in the gacha list reply (draw_1..n); the opening battle's card of the hero picked (card_no, card_num); the
+        /// mission of the expedition party that ends (mission_no).
         /// </summary>
         Dictionary<string, string> Picked(ApiRequest req, IssuedAccount account)
         {
@@ -308,6 +315,9 @@ namespace StandIn
                     if (req["start_step"] == "3")
                         foreach (var line in File.ReadAllLines(Path.Combine(server.dbFolder, "card_info.txt")))
                             if (line.Split('\t')[1].Trim() == req["char_no"]) { picked["card_no"] = line.Split('\t')[0]; picked["card_num"] = NextNum(); }
+                    break;
+                case "expedition/setExpeditionEnd.php":
+                    lock (account) if (account.missions.ContainsKey(req["expedition_no"])) picked["mission_no"] = account.missions[req["expedition_no"]];
                     break;
                 case "shop/setBuyShopGacha.php":
                     var list = JsonNode.Parse(File.ReadAllText(Path.Combine(repliesFolder, "shop", "getShopGachaList.json")))["res_gacha_list"].AsArray();

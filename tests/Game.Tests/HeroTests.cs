@@ -148,9 +148,10 @@ public class HeroTests : IDisposable
 	[Fact]
 	public void J31_TheMixTabFusesTheHerosCore()
 	{
-		Give("51", "5001", 1);
+		// A stack of two of the hero's cores counts its cards.
+		Give("51", "5001", 2);
 		var tab = Of<ModuleMix>(Info("1021", "mix"));
-		Assert.Equal("1", tab.count.text);
+		Assert.Equal("2", tab.count.text);
 		tab.OnClickMix();
 		Assert.True(Play.Until(() => Reef.user.characters["1021"].rank == RankType.B), "fused");
 		Assert.Equal("1021", server.api.Received("character/setCharRankUp").Single()["char_no"]);

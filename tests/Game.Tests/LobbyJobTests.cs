@@ -515,39 +515,57 @@ public class LobbyJobTests : IDisposable
     }
 
     [Fact]
-    public void J48_J66_AnExpeditionStartsWithAHeroSeatedAndItsEndsExpFollowsItsMissionsTime()
+    public void J48_J66_TwoExpeditionsStartWithAHeroSeatedAndEachEndsExpFollowsItsOwnMissionsTime()
     {
         Lobby("expedition");
         Reef.user.ap = 100;
-        // The mission, back as the server answers it once its time is up.
+        // The missions, back as the server answers them once their time is up.
         string start = File.ReadAllText(Path.Combine(Play.root, "stubs", "Server", "replies", "expedition", "setExpeditionStart.json"));
         server.api.replies["expedition/setExpeditionStart.php"] = start.Replace("{now+3600}", "{now}");
-        // A hero who is not the main party's only one.
+        // Two heroes who are not the main party's only one, a party each.
         Reef.user.AddorUpdateCharacter(new CharacterResponse { char_no = "1031", rank = RankType.C, lv = 1, skill_lv_0 = 1 });
+        Reef.user.AddorUpdateCharacter(new CharacterResponse { char_no = "1051", rank = RankType.C, lv = 1, skill_lv_0 = 1 });
         Play.Shown<Menu>().OnClickNavigation();
         Play.Shown<PopupNavigation>().OnClickExpedition();
         var board = Play.Shown<PopupExpedition>();
-        board.list.grid.GetComponentInChildren<UIExpeditionSlot>().OnClick();
+        // The first mission on offer goes with party 0; the next (after the one under way) with party 1.
+        var missions = new[] { Expedite(board, 0, "1031"), Expedite(board, 1, "1051") };
+
+        // Each party's end sends the exp tier of its own mission's hours (the table's missions take 1, 2 and 6).
+        for (int no = 0; no < 2; no++)
+        {
+            board.list.grid.GetComponentsInChildren<UIExpeditionSlot>().First(s => s.expedition.isDoing && s.expedition.expedition_no == no).OnClick();
+            var setting = Play.Shown<PopupExpeditionSetting>();
+            Assert.Equal((missions[no].ap + setting.party.cost).ToString(), server.api.Received("expedition/setExpeditionStart")[no]["ap"]);
+            setting.OnClickEnd();
+            int ended = no + 1;
+            Assert.True(Play.Until(() => server.api.Received("expedition/setExpeditionEnd").Count == ended && setting.clearImg.activeSelf), "ended");
+            Reef.user.expMgr.ExecutePlayerExpUpAll();
+            Assert.True(Play.Until(() => server.api.Received("player/setPlayerExp").Count == ended), "the exp");
+            Assert.Equal(((int)Enum.Parse<PlayerExpType>("EXPEDITION_" + missions[no].time / 3600)).ToString(), Last("player/setPlayerExp")["type"]);
+            Assert.True(Play.Until(() =>
+            {
+                var reward = Shown<PopupItemResponseReward>();
+                if (reward != null) reward.OnClickOk();
+                return setting == null;
+            }), "closed");
+        }
+    }
+
+    // The board's cell at index started with the hero seated first in its party; the mission sent.
+    ExpeditionData Expedite(PopupExpedition board, int index, string charNo)
+    {
+        board.list.grid.GetComponentsInChildren<UIExpeditionSlot>()[index].OnClick();
         var setting = Play.Shown<PopupExpeditionSetting>();
         // its clear image and effects wait until an expedition ends
         Assert.False(setting.clearImg.activeSelf || setting.fullEffect.activeSelf || setting.clearEff.activeSelf);
         setting.OnClickSlot(setting.slots[0].GetComponent<UISlotHandler>());
-        var hero = Reef.user.characters["1031"];
-        Play.Shown<PopupMemberSelector>().onClickMember(hero);
+        Play.Shown<PopupMemberSelector>().OnClickMember(Reef.user.characters[charNo]);
         setting.OnClickStart();
-        Assert.True(Play.Until(() => server.api.Received("expedition/setExpeditionStart").Count == 1 && setting == null), "started");
-        Assert.Equal(hero.charNo, Last("expedition/setExpeditionStart")["char_no_0"]);
-        int hours = Expedition.FindMission(Last("expedition/setExpeditionStart")["mission_no"]).time / 3600;
-
-        board.list.grid.GetComponentInChildren<UIExpeditionSlot>().OnClick();
-        setting = Play.Shown<PopupExpeditionSetting>();
-        Assert.Equal((setting.expedition.data.ap + setting.party.cost).ToString(), Last("expedition/setExpeditionStart")["ap"]);
-        setting.OnClickEnd();
-        Assert.True(Play.Until(() => server.api.Received("expedition/setExpeditionEnd").Count == 1 && setting.clearImg.activeSelf), "ended");
-        Reef.user.expMgr.ExecutePlayerExpUpAll();
-        Assert.True(Play.Until(() => server.api.Received("player/setPlayerExp").Count == 1), "the exp");
-        // the tier of the mission's hours (the table's missions take 1, 2 and 6)
-        Assert.Equal(((int)Enum.Parse<PlayerExpType>("EXPEDITION_" + hours)).ToString(), Last("player/setPlayerExp")["type"]);
+        Assert.True(Play.Until(() => server.api.Received("expedition/setExpeditionStart").Count == index + 1 && setting == null), "started");
+        Assert.Equal(charNo, Last("expedition/setExpeditionStart")["char_no_0"]);
+        Assert.Equal(index.ToString(), Last("expedition/setExpeditionStart")["expedition_no"]);
+        return Expedition.FindMission(Last("expedition/setExpeditionStart")["mission_no"]);
     }
 
     SpecialShopScene SpecialShop(string nickname)

@@ -87,7 +87,7 @@ public class ModeJobTests : IDisposable
         Reef.user.AddorUpdateCharacter(new CharacterResponse { char_no = "1021", lv = level, exp = ExpSheet.sheet.GetItem(level).char_exp, skill_lv_0 = 1 }, false);
         ReefPrefs.battleAuto = true;
         UnityEngine.Random.InitState(22);
-        AreaScene.Play(Reef.user.record.GetArea("1010101"));
+        Play.FirstField().OnSelectArea(0);
         var scene = Play.Shown<AreaScene>(3000);
         if (hp != null) hp(scene);
         BattleManager battle = null;
@@ -170,6 +170,12 @@ public class ModeJobTests : IDisposable
         Assert.Equal(GameString.GetString("msg_openlimit"), Play.Shown<ToastMessage2>().GetComponentInChildren<TMPro.TextMeshProUGUI>().text);
         Assert.Empty(server.api.Received("area/setAreaStart"));
         var area = Reef.user.record.GetArea("1010101");
+        // An empty main party, as a new account's first session has it, is refused before anything is sent.
+        var lead = Reef.user.parties.mainParty.PopMember(0);
+        areas.OnSelectArea(0);
+        Assert.True(Play.Until(() => Toasted("msg_party_no_member")), Errors);
+        Assert.Empty(server.api.Received("area/setAreaStart"));
+        Reef.user.parties.mainParty.SetMember(0, lead);
         areas.OnSelectArea(0);
         Assert.True(Play.Until(() => server.api.Received("area/setAreaStart").Any(r => r["ano"] == "1010101")), Errors);
         Play.Shown<AreaScene>();
@@ -197,6 +203,11 @@ public class ModeJobTests : IDisposable
         clear.OnClickOk();
         Assert.True(Play.Until(() => Active == ReefScene.SELECT), Errors);
         Play.Shown<PopupWorldSelect>();
+    }
+
+    static bool Toasted(string key)
+    {
+        return UnityEngine.Object.FindObjectOfType<Toast>().GetComponentsInChildren<ToastMessage2>().Any(t => t.message == GameString.GetString(key));
     }
 
     // The tutorial's slots show their own steps: tutorial 0, the party, is being taught; the rank-up comes last.
@@ -353,7 +364,16 @@ public class ModeJobTests : IDisposable
         Assert.Equal(new[] { "6001", "3001", "6003" }, rewards.lists.Select(l => l.grid.GetSlot<UIItemDataSlot>(0).data.no));
         rewards.OnClickOk();
         lobby.OnClickDifficulty(1);
-        Play.Shown<PopupWeekGate>().OnClickEnter();
+        // The party tab shows the main party's heroes; next picks the next party, which enter saves and sends.
+        var gate = Play.Shown<PopupWeekGate>();
+        var changer = ((UIWeekPartyInfo)gate.cParty).changer;
+        Assert.Same(Reef.user.parties.mainParty[0], changer.seats[0].character);
+        Assert.Equal(Party.MAX_MEMBER, changer.seats.Length);
+        changer.OnNextParty();
+        var next = Reef.user.parties[(Reef.user.parties.main_idx + 1) % Reef.user.parties.Count];
+        gate.OnClickEnter();
+        Assert.True(Play.Until(() => server.api.Received("party/setPartyInfo").Any()), Errors);
+        Assert.Equal(next.idx.ToString(), server.api.Received("party/setPartyInfo").Last()["p_idx"]);
         Ended("week/setWeekEnd", ReefScene.WEEK_LOBBY);
     }
 
