@@ -42,9 +42,13 @@ public class BaseResponse
         // epic_quest_no reads the "queset_q_no" key.
         epic_quest_no = info.GetInt("queset_q_no");
         relay_quest_no = info.GetInt("relay_q_no");
-        // del_gold is assigned only when a "_del_gold" key exists. Otherwise it keeps its earlier
+        // del_gold is assigned only when a "_del_gold" or "del_gold" key exists. Otherwise it keeps its earlier
         // value.
         if (info.ContainsKey("_del_gold"))
+        {
+            del_gold = info.GetInt("_del_gold");
+        }
+        else if (info.ContainsKey("del_gold"))
         {
             del_gold = info.GetInt("del_gold");
         }
