@@ -47,10 +47,15 @@ using Galrarel;
 	public class ColosseumBattleInfo : BattleInfo
 	{
 		/// <summary>
-		/// Declared with new, this field hides BattleInfo.kind rather than setting it, so code
-		/// holding a BattleInfo reference still reads the base value, Normal.
+		/// Declared with new, this field hides BattleInfo.kind; the constructor also sets the base
+		/// value, so code holding a BattleInfo reference reads Colosseum.
 		/// </summary>
 		public new BattleKind kind = BattleKind.Colosseum;		// 글로벌 정책에 따른 배틀 종류
+
+		public ColosseumBattleInfo()
+		{
+			base.kind = BattleKind.Colosseum;
+		}
 		public PvpUserData ally;		// 아군 유저정보
 		/// <summary>
 		/// Also declared with new, so for code typed as ColosseumBattleInfo this hides the base
