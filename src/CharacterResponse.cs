@@ -38,9 +38,13 @@ public class CharacterResponse
         lv = json.GetInt("lv");
         exp = json.GetInt("exp");
 
-        // a_exp is assigned only when a "_add_exp" key exists. Otherwise it stays at its earlier
+        // a_exp is assigned only when a "_add_exp" or "add_exp" key exists. Otherwise it stays at its earlier
         // value.
         if(json.ContainsKey("_add_exp"))
+        {
+            a_exp = json.GetInt("_add_exp");
+        }
+        else if(json.ContainsKey("add_exp"))
         {
             a_exp = json.GetInt("add_exp");
         }
