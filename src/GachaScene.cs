@@ -49,6 +49,8 @@ public class GachaScene : MonoBehaviour
 			{
 				yield return SessionCheck.Check(req.response.error);
 				Toast.Show(req.displayError,3f);
+				canEscape=true;
+				yield return ReefScreen.FadeIn(null);
 				yield break;
 			}
 			
@@ -60,6 +62,9 @@ public class GachaScene : MonoBehaviour
 			{
 				yield return SessionCheck.Check(charReq.response.error);
 				Toast.Show(charReq.displayError,3f);
+				canEscape=true;
+				Reef.user.tutorialMgr.SetActiveLocker(false);
+				yield return ReefScreen.FadeIn(null);
 				yield break;
 			}
 
@@ -70,6 +75,9 @@ public class GachaScene : MonoBehaviour
 			{
 				yield return SessionCheck.Check(descReq.response.error);
 				Toast.Show(descReq.displayError,3f);
+				canEscape=true;
+				Reef.user.tutorialMgr.SetActiveLocker(false);
+				yield return ReefScreen.FadeIn(null);
 				yield break;
 			}
 
@@ -116,7 +124,9 @@ public class GachaScene : MonoBehaviour
 			for(int i=0; i<cnt; i++)
 			{
 				int gachaNo = req.response.list[i].gacha_id;
-				gachaList.AddResponse( req.response.list[i],dicChar[gachaNo],dicDesc[gachaNo] );
+				string descImg;
+				dicDesc.TryGetValue(gachaNo, out descImg);
+				gachaList.AddResponse( req.response.list[i],dicChar[gachaNo],descImg );
 			}
 			gachaList.SortGachaList();
 			
@@ -318,6 +328,8 @@ public class GachaScene : MonoBehaviour
         {
             yield return SessionCheck.Check(req.response.error);
             Toast.Show(req.displayError, 3f);
+            MainUI.EnableTopLayer();
+            baseLayer.SetActive(true);
             yield break;
         }
 
