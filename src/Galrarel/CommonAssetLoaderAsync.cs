@@ -35,7 +35,7 @@ namespace Galrarel
 
         if (!request.isDone) return true;
       }
-      Debug.LogFormat("complete load asset[{0} - {1}]", assetName, request.asset);
+      Debug.LogFormat("complete load asset[{0} - {1}]", assetName, request != null ? request.asset : null);
 			isDone = true;
 			return false;
 		}
