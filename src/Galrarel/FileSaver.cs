@@ -33,8 +33,8 @@ namespace Galrarel
     private WWW www;
 
     /// <summary>
-    /// Downloads url/name.txt and writes it under DBPath with the same name. Only success sets
-    /// isDone.
+    /// Downloads url/name.txt and writes it under DBPath with the same name. Both success and
+    /// failure set isDone.
     /// </summary>
     public IEnumerator Save(string url, string name)
     {
@@ -48,6 +48,7 @@ namespace Galrarel
 			if (!string.IsNullOrEmpty(error))
 			{
 				Debug.LogError(error);
+				isDone = true;
 				yield break;
 			}
       Save(name, www.bytes);
