@@ -76,6 +76,7 @@ namespace Galrarel
 			// decoded image.
 			_texture = new Texture2D(1, 1, TextureFormat.RGB24, false);
 			_texture.LoadImage(data);
+			isDone = true;
 
 			yield break;
 		}
@@ -91,6 +92,7 @@ namespace Galrarel
 			if (!string.IsNullOrEmpty(error))
 			{
 				Debug.LogError(error);
+				isDone = true;
 				yield break;
 			}
 			// The texture comes from the response while the raw bytes go to the cache, so a later
