@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Text;
 using UnityEngine;
 
 [Version("v4")]
@@ -205,6 +206,18 @@ public class GameReporter
 
     public string ToJson()
     {
-        return JsonUtility.ToJson(reports);
+        StringBuilder sb = new StringBuilder("{");
+        bool first = true;
+        foreach (KeyValuePair<GameReportType, int> kv in reports)
+        {
+            if (!first)
+            {
+                sb.Append(',');
+            }
+            first = false;
+            sb.Append('"').Append(kv.Key.ToString()).Append("\":").Append(kv.Value);
+        }
+        sb.Append('}');
+        return sb.ToString();
     }
 }
