@@ -21,7 +21,7 @@ public class ItemResponse
         item_no = json.GetString("item_no");
         item_cnt = json.GetInt("item_cnt");
 
-        if(json.ContainsKey("_item_add"))
+        if(json.ContainsKey("item_add"))
         {
             item_add = json.GetInt("item_add");
         }
