@@ -56,7 +56,7 @@ public class LocalNotification : MonoBehaviour
             if(remain > 0)
             {
                 int seconds = remain * (int)Reef.AP_SEC;
-                if (Galrarel.GameString.HasString("noti_full_ep"))
+                if (Galrarel.GameString.HasString("noti_full_ap"))
                 {
                     Send(seconds, Galrarel.GameString.GetString("title"), Galrarel.GameString.GetString("noti_full_ap"));
                 }
