@@ -16,6 +16,8 @@ public class ModuleRankUp : ModuleCharacter {
 
     public TextMeshProUGUI level;
     public TextMeshProUGUI gold;
+    Color goldColor;
+    bool goldColorSaved;
 
     public Image levelCheck;
 
@@ -66,8 +68,14 @@ public class ModuleRankUp : ModuleCharacter {
 
         // "{0:#,0}" groups thousands, e.g. 12500 shows as "12,500".
         gold.text = string.Format("{0:#,0}", data.gold);
+        if (!goldColorSaved) {
+            goldColor = gold.color;
+            goldColorSaved = true;
+        }
         if (Reef.user.gold < data.gold) {
             gold.color = Color.red;
+        } else {
+            gold.color = goldColor;
         }
 
         if (data != null) {
