@@ -124,6 +124,9 @@ public class ModuleStat : ModuleCharacter {
 
             Debug.LogError(req.displayError);
             MainUI.EnableTopLayer();
+            if (ReefScreen.IsFadeOut()) {
+                yield return ReefScreen.FadeIn();
+            }
             yield break;
         }
 
