@@ -8,7 +8,7 @@ public class OnlyAndroid : MonoBehaviour
     {
 #if UNITY_ANDROID
 #else
-        enabled = false;
+        gameObject.SetActive(false);
 #endif
     }
 }
