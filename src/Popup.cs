@@ -42,11 +42,11 @@ public abstract class Popup<T> : PopupBase where T : PopupBase {
     }
 
     /// <summary>
-    /// Destruction waits for a 0.2 fade-out unless time is stopped.
+    /// Destruction waits for a 0.2 fade-out unless time is stopped or there is no canvas.
     /// </summary>
     public override void Destroy(Object obj) {
         float timeScale = Time.timeScale;
-        if (timeScale == 0) {
+        if (timeScale == 0 || canvas == null) {
             base.Destroy(obj);
         } else {
             LeanTween.alphaCanvas(canvas, 0f, 0.2f / timeScale).setOnComplete(() => {
