@@ -166,7 +166,7 @@ public class PopupAbilityLevelupInfo : SystemPopup {
     public void OnClickLevelup() {
         // Gold is checked again at click time. When short, the shortage dialog's callback closes
         // this popup.
-        if (!Reef.user.CheckMoney(MoneyType.GOLD, beforeAbility.enhancePattern.gold)) {
+        if (beforeAbility.enhancePattern != null && !Reef.user.CheckMoney(MoneyType.GOLD, beforeAbility.enhancePattern.gold)) {
             SystemLayer.ShowShortage(MoneyType.GOLD, () => {
                 OnClickClose();
             });
