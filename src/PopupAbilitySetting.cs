@@ -46,7 +46,8 @@ public class PopupAbilitySetting : Popup<PopupAbilitySetting> {
     }
 
     public void OnClickNextGroup() {
-        list.SetList(group + 1, job);
+        group = group + 1;
+        list.SetList(group, job);
 
         for (int i = 0; i < groupToggle.Length; i++) {
             // Toggle i is on when group equals i + 1, since groups start at 1.
@@ -57,7 +58,8 @@ public class PopupAbilitySetting : Popup<PopupAbilitySetting> {
     }
 
     public void OnClickPrevGroup() {
-        list.SetList(group - 1, job);
+        group = group - 1;
+        list.SetList(group, job);
 
         for (int i = 0; i < groupToggle.Length; i++) {
             groupToggle[i].isOn = ((i + 1) == group) ? true : false;
@@ -67,6 +69,7 @@ public class PopupAbilitySetting : Popup<PopupAbilitySetting> {
     }
 
     public void OnClickJob(int job) {
+        this.job = job;
         list.SetList(group, job);
 
         UpdateUsingSoulpiece();
