@@ -38,7 +38,7 @@ public class PopupGameSetting : SystemPopup
 
 	/// <summary>
 	/// After the support page loads, the account and device info is handed to the page's
-	/// setFormVal. OnPageFinished fires on every load, so this runs again after each navigation.
+	/// setFormVal. OnPageFinished fires on every load, so the url is checked before each hand-over.
 	/// </summary>
 	public void OnClickCustomer()
 	{
@@ -46,6 +46,8 @@ public class PopupGameSetting : SystemPopup
 		var webview = subpopup.webview;
 		webview.OnPageFinished += (view, status, url) => 
 		{
+			if (url == null || !url.StartsWith("https://support.example/", StringComparison.Ordinal))
+				return;
 			var js = new CSInfo();
 			var josn = JsonUtility.ToJson(js);
 			// URL escaping keeps quotes in the JSON from ending the JavaScript string literal.
