@@ -29,7 +29,7 @@ public class PopupItemPocket : Popup<PopupItemPocket>
 	public void Init()
 	{
 		pocket = Reef.user.pocket;
-		Galrarel.GameString.GetStringFormat("form_battlepocket", new object[] { Reef.user.lab.battleItemCount });
+		desc.text = Galrarel.GameString.GetStringFormat("form_battlepocket", new object[] { Reef.user.lab.battleItemCount });
 		UpdatePocket();
 	}
 
