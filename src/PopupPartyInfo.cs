@@ -59,6 +59,7 @@ public class PopupPartyInfo: Popup<PopupPartyInfo> {
 	#endregion
 
 	bool closed;
+	bool setPartyFailed;
 
 	static public PopupPartyInfo Show(Party party) {
 		PopupPartyInfo popup = _Show("popup party info", false);
@@ -275,7 +276,9 @@ public class PopupPartyInfo: Popup<PopupPartyInfo> {
 		PartyEditor editor = new PartyEditor(party);
 		editor.SetMember(selectIdx, c.charNo);
 		yield return SetParty(editor, editor.set);
-		c.SetStatus(CharacterStatus.ON);
+		if(!setPartyFailed) {
+			c.SetStatus(CharacterStatus.ON);
+		}
 		// Reassigning reruns Init to redraw with the new member.
 		party = party;
 		Locker.Release();
@@ -292,7 +295,9 @@ public class PopupPartyInfo: Popup<PopupPartyInfo> {
 		// Only characters in the current party are released.
 		if(slot >= 0) {
 			yield return _OnReleaseParty(party.idx, slot);
-			c.SetStatus(CharacterStatus.OFF);
+			if(!setPartyFailed) {
+				c.SetStatus(CharacterStatus.OFF);
+			}
 			party = party;
 		}
 	}
@@ -309,11 +314,13 @@ public class PopupPartyInfo: Popup<PopupPartyInfo> {
 	/// set replaces the editor's own set value in the request.
 	/// </summary>
 	private IEnumerator SetParty(PartyEditor p, int set) {
+		setPartyFailed = false;
 		yield return NetworkCheck.Check();
 
 		SetPartyRequest req = Reef.SetParty(PartyType.normal, p.pnum, set, p.leaderIdx, p.slots[0], p.slots[1], p.slots[2], p.slots[3], p.slots[4], p.status);
 		yield return req;
 		if(req.isError) {
+			setPartyFailed = true;
 			yield return SessionCheck.Check(req.errorCode);
 			Debug.LogError(req.displayError);
 			yield break;
