@@ -20,6 +20,7 @@ public class PopupSellItem : SystemPopup
 
 	private int displayPrice;
 	public float priceUpTime = 0.5f;
+	private bool selling;
 
 	private SecInt sellCnt = 0;
 	public int SellCnt { get { return sellCnt; } set { sellCnt=value; } }
@@ -65,6 +66,8 @@ public class PopupSellItem : SystemPopup
 		
 	public void OnClickSell()
 	{
+		if(selling) return;
+		selling = true;
 		CoroutineRunner.Start(SetItemSell(item, sellCnt));
 	}
 	
@@ -135,6 +138,7 @@ public class PopupSellItem : SystemPopup
 		{
 			yield return SessionCheck.Check(req.response.error);
 			Toast.Show(req.displayError, 3);
+			selling = false;
 			yield break;
 		}
 
