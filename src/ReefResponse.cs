@@ -430,8 +430,8 @@ public class AreaBaseRewardResponse {
         lv = (SecInt)json.GetInt("lv");
         exp = (SecInt)json.GetInt("exp");
         gold = (SecInt)json.GetInt("gold");
-        if(json.ContainsKey("_add_exp")) add_exp = (SecInt)json.GetInt("add_exp");
-        if(json.ContainsKey("_add_gold")) add_gold = (SecInt)json.GetInt("add_gold");
+        if(json.ContainsKey("add_exp")) add_exp = (SecInt)json.GetInt("add_exp");
+        if(json.ContainsKey("add_gold")) add_gold = (SecInt)json.GetInt("add_gold");
         return true;
     }
 } // class..
@@ -619,7 +619,7 @@ public class SetAreaEndRequest : LoaderRequest<SetAreaEndResponse>
             c.AddExp(res.add_exp);
         } // for..
 
-        max = response.boxes.Count;
+        max = response.boxes != null ? response.boxes.Count : 0;
         if(max > 0) {
             for (int i = 1; i < max; i++) {
                 bool was = user.boxes.GetBox(i).isEmpty;
@@ -1050,8 +1050,10 @@ public class SetAreaStartRequest : LoaderRequest<SetAreaStartResponse>
         User user = Reef.user;
         // Stamina and its timestamp are taken as the server reports them after the start, not
         // lowered locally by the cost that was sent.
-        user.ap = this.response.ap.ap;
-        user.lastApUpdated = this.response.ap.ap_dtm;
+        if (this.response.ap != null) {
+            user.ap = this.response.ap.ap;
+            user.lastApUpdated = this.response.ap.ap_dtm;
+        }
     }
 
     public override string displayError
