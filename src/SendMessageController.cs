@@ -96,9 +96,9 @@ public class SendMessageController : MonoBehaviour
 			if (target == null)
 				return true;
 
-			// Only the target's own active flag is checked, not its parents'. An inactive target
+			// The target must be active in the hierarchy, parents included. An inactive target
 			// keeps the message for the next step.
-			if (!target.activeSelf)
+			if (!target.activeInHierarchy)
 				return false;
 			target.SendMessage(method, option);
 			return true;
@@ -125,7 +125,7 @@ public class SendMessageController : MonoBehaviour
 			if (target == null)
 				return true;
 
-			if (!target.activeSelf)
+			if (!target.activeInHierarchy)
 				return false;
 			target.SendMessage(method, param, option);
 			return true;
