@@ -50,9 +50,12 @@ public class SetCharEpisodeRewardRequest : LoaderRequest<SetCharEpisodeRewardRes
         }
         // Level, exp and gold are replaced with server values; TP is left unchanged here, unlike
         // the charge-item purchase.
-        user.level = response.br.level;
-        user.exp = response.br.exp;
-        user.gold = response.br.gold;
+        if (response.br.level > 0)
+        {
+            user.level = response.br.level;
+            user.exp = response.br.exp;
+            user.gold = response.br.gold;
+        }
     }
 
     public override string displayError

@@ -41,8 +41,8 @@ public class SetCharEpisodeRewardResponse : ReefResponse
             i_list.Add(iinfo);
         }
 
-        // base_info is optional; without it br keeps default values, which OnSuccess still copies
-        // into the user.
+        // base_info is optional; without it br keeps default values (level 0), which OnSuccess
+        // leaves out of the user.
         br = new BaseResponse();
         if(json.ContainsKey("base_info"))
             br.FromJson(json.GetTable("base_info"));
