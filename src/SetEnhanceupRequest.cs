@@ -864,15 +864,15 @@ public class SetGrowupRequest : LoaderRequest<SetGrowupResponse>
     string url = target.SetParam("u_num", unum);
     url = url.AddParam("udid", UnityEngine.SystemInfo.deviceUniqueIdentifier);
     url = url.AddParam("char_no", char_no);
-    url = url.AddParam("count", maxCnt);
-    for (int i = 0; i < maxCnt; i++)
+    url = url.AddParam("count", list.Count);
+    for (int i = 0; i < list.Count; i++)
     {
       // Keys are numbered from 0 in request order, so i_num_n and item_cnt_n describe the same
       // material.
       string keyNum = string.Format("i_num_{0}", i);
       string keyCnt = string.Format("item_cnt_{0}", i);
-      url = url.AddParam(keyNum, items[i].item.ii_num);
-      url = url.AddParam(keyCnt, items[i].count);
+      url = url.AddParam(keyNum, list[i].item.ii_num);
+      url = url.AddParam(keyCnt, list[i].count);
     }
 
     Galrarel.Network.NetworkManager.GET(this, url, ver);
