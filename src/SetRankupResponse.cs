@@ -24,9 +24,9 @@ public class SetRankupResponse : ReefResponse
 		if(json.ContainsKey("base_info"))
 		{
 			Dictionary<string, object> json2 = json.GetTable ("base_info", false);
-			if (json2 != null) {
-				// The value must be a numeric string. When base_info is absent, delGold stays 0
-				// and no gold is taken.
+			if (json2 != null && json2.ContainsKey ("_del_gold")) {
+				// The value must be a numeric string. When base_info or _del_gold is absent,
+				// delGold stays 0 and no gold is taken.
 				delGold = int.Parse ((string)json2 ["_del_gold"]);
 			}
 		}
