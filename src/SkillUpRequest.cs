@@ -152,15 +152,15 @@ public class SetSkillupRequest : LoaderRequest<SetSkillupResponse>
             c.skills[4].level = character_info.skill_lv_4;
         }
 
-        count = response.i_list.Count;
+        count = response.i_list != null ? response.i_list.Count : 0;
         for(int i=0; i<count; i++)
         {
             var res = response.i_list[i];
             user.inventory.AddOrUpdateItem(res);
         }
 
-        // base_info must be present, because br is dereferenced without a check.
-        user.gold = response.br.gold;
+        // Gold is updated only when base_info was parsed.
+        if (response.br != null) user.gold = response.br.gold;
     }
     
     public override string displayError

@@ -122,6 +122,23 @@ public class HeroTests : IDisposable
 		Assert.Equal("10211011", server.api.Received("character/setCharSkillUp").Single()["skill_no"]);
 	}
 
+	// A skill-up the server rolls as failed: its reply stops at the result, and the popup still closes on it.
+	[Fact]
+	public void J29_AFailedSkillUpStillClosesItsPopup()
+	{
+		Give("61", "6001", 1);
+		string reply = System.IO.File.ReadAllText(System.IO.Path.Combine(Play.root, "stubs", "Server", "replies", "character", "setCharSkillUp.json"));
+		server.api.replies["character/setCharSkillUp.php"] = reply.Replace("\"skill_up_result\":\"true\"", "\"skill_up_result\":\"false\"");
+		var tab = Of<ModuleSkill>(Info("1021", "skill"));
+		tab.skills[0].OnClick();
+		var popup = Play.Shown<PopupSkillup>();
+		popup.OnSkillup();
+		popup.OnSkillup();
+		Assert.True(Play.Until(() => popup == null), "the popup closes");
+		Assert.NotNull(Play.Shown<FloatingSkillUpResult>());
+		NoErrors();
+	}
+
 	[Fact]
 	public void J30_TheGrowTabAddsAndTakesBackAMaterialThenGrows()
 	{
