@@ -44,7 +44,7 @@ public abstract class SystemPopup : PopupBase
     public override void Destroy(Object obj)
     {
         float timeScale = Time.timeScale;
-        if (timeScale == 0) {
+        if (timeScale == 0 || canvas == null) {
             base.Destroy(obj);
             return;
         }
