@@ -154,7 +154,7 @@ public class ThrowObject : MonoBehaviour
         // onAttack stops later physics steps from starting the hit again while attackDelay runs.
         if (!onAttack)
         {
-            CoroutineRunner.Start(_OnAttack());
+            StartCoroutine(_OnAttack());
         }
     }
 
