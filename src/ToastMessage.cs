@@ -82,6 +82,7 @@ public class ToastMessage : MonoBehaviour, IPointerDownHandler
 		if (time >= life) {
 			// This calls this class's animated Destroy, not Object.Destroy.
 			Destroy(gameObject);
+			enabled = false;
 		}
 	}
 
