@@ -275,7 +275,7 @@ public class ViewerCharacter : MonoBehaviour
 			clipLength.Add(s.length);
 		}
 
-		coroutine_attack = CoroutineRunner.Start(_AttackAll(clipLength));
+		coroutine_attack = StartCoroutine(_AttackAll(clipLength));
 	}
 
 	IEnumerator _AttackAll(List<float> clipLength)
