@@ -34,7 +34,10 @@ public class SpecialBattleManager : ModeBattleManager
         if (req.isError)
         {
             yield return SessionCheck.Check(req.errorCode);
-            Toast.Show(req.displayError, 3f);
+            SystemLayer.ShowAlarm(GameString.GetString("label_error"), req.displayError, () =>
+            {
+                state = BattleState.EXIT;
+            });
             yield break;
         }
         info.b_num = req.response.b_num;

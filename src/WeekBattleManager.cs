@@ -102,7 +102,10 @@ public class WeekBattleManager : BattleManager
     if (req.isError)
     {
       yield return SessionCheck.Check(req.errorCode);
-      Toast.Show(req.displayError, 3f);
+      SystemLayer.ShowAlarm(GameString.GetString("label_error"), req.displayError, () =>
+      {
+        state = BattleState.EXIT;
+      });
       yield break;
     }
 

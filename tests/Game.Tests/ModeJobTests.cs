@@ -377,6 +377,21 @@ public class ModeJobTests : IDisposable
         Ended("week/setWeekEnd", ReefScene.WEEK_LOBBY);
     }
 
+    // A refused start shows its alarm, whose OK goes back to the week lobby; no end is reported.
+    [Fact]
+    public void J52_ARefusedWeekStartsAlarmGoesBackToTheLobby()
+    {
+        server.api.errors["week/setWeekStart.php"] = "9999";
+        BattleMenu().OnClickWeekDungeon();
+        var lobby = Play.Shown<WeekLobby>(3000);
+        Assert.True(Play.Until(() => lobby.count > 0 && lobby.difficultyBtnList[0].activeSelf), Errors);
+        lobby.OnClickDifficulty(1);
+        Play.Shown<PopupWeekGate>().OnClickEnter();
+        Play.Shown<Alarm>(5000).OnClickOk();
+        Assert.True(Play.Until(() => Active == ReefScene.WEEK_LOBBY), Errors);
+        Assert.Empty(server.api.Received("week/setWeekEnd"));
+    }
+
     [Fact]
     public void J53_TheSpecialLobbysSlotOpensItsGateAndTheBattleEnds()
     {
