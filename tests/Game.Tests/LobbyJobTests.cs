@@ -1,4 +1,4 @@
-// The account, item, box, expedition, shop, social and lobby-start jobs (issues 14-16), each from the host's scenes:
+// The account, item, box, expedition, shop, social and lobby-start jobs, each from the host's scenes:
 // "01 init" for the start's jobs, Play.Lobby for the rest, through the handler a button calls, against the stand-in
 // server; the scenes' and prefabs' parts come from the scene table and src/Resources, none made here.
 using System;

@@ -1,5 +1,5 @@
-// The opening battle, the story map, the tutorial, relay quests, gacha, training and the week and special dungeons
-// (issues 14-16): from the host's scenes, through the lobby's menus and the screens' handlers as a tap calls them.
+// The opening battle, the story map, the tutorial, relay quests, gacha, training and the week and special dungeons,
+// from the host's scenes, through the lobby's menus and the screens' handlers as a tap calls them.
 using System;
 using System.Linq;
 using Galrarel;

@@ -9,7 +9,7 @@ using StandIn;
 using UnityEngine;
 using Xunit;
 
-// The player's model (issue 5) for a player in the host's lobby (Play.Lobby): the jobs no screen of src starts (J45's
+// The player's model for a player in the host's lobby (Play.Lobby): the jobs no screen of src starts (J45's
 // craft, J66's exp queue) and the item use's failing branch, from the calls they start from, against the stand-in
 // server, reading what they changed in Reef.user.
 [Collection("engine")]

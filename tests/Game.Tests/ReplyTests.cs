@@ -6,7 +6,7 @@ using StandIn;
 using UnityEngine;
 using Xunit;
 
-// Issue 17: what the client holds and shows after the stand-in server's mended replies, through Reef's requests
+// What the client holds and shows after the stand-in server's replies, through Reef's requests
 // and the model in Reef.user, for a player who signed up and reached the lobby (Play.Lobby).
 [Collection("engine")]
 public class ReplyTests : IDisposable

@@ -1,4 +1,4 @@
-// The tower and the colosseum (issue 18): from the lobby's battle menu, as a tap calls it, through each mode's lobby
+// The tower and the colosseum: from the lobby's battle menu, as a tap calls it, through each mode's lobby
 // and battle scene (fought on auto) to the end request the stand-in server receives, and back to the mode's lobby.
 using System;
 using System.Linq;
