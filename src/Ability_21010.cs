@@ -7,7 +7,7 @@ public class Ability_21010 : PassiveOption
 	public override void OnStart()
 	{
 		// OnStart heal of a share of hpMax: 500 × 0.2 = 100.
-		int num = (int)((float)this.player.stat.hpMax * this.val);
+		int num = (int)(this.player.stat.hpMax * this.val);
         this.battle.OnHeal(this.player, num, true);
 	}
 

@@ -26,7 +26,7 @@ public class Ability_21018 : PassiveOption
 			}
 		}
 		// Every living teammate gets the same amount: a max of 1200 with val 0.05 heals 60 each.
-		int value = (int)((float)num * this.val);
+		int value = (int)(num * this.val);
 		using (List<BattlePlayer>.Enumerator enumerator = this.player.team.livingPlayers.GetEnumerator())
 		{
 			while (enumerator.MoveNext())

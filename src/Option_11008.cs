@@ -7,7 +7,7 @@ public class Option_11008 : BattleOption
 	public override void OnAttacked(BattlePlayer from, int dmg)
 	{
 		// Reflects a truncated share: dmg 200 with val 0.1 sends 20 to the attacker.
-		int num = (int)((float)dmg * this.val);
+		int num = (int)(dmg * this.val);
 		this.battle.OnDamage(from, num, DamageTextType.skill);
 	}
 

@@ -7,7 +7,7 @@ public class Option_11009 : BattleOption
 	public override void OnAttack(BattlePlayer target, int dmg)
 	{
 		// Heals self by a truncated share of damage dealt: 200 × 0.25 = 50.
-		int value = (int)((float)dmg * this.val);
+		int value = (int)(dmg * this.val);
 		this.battle.OnHeal(this.player, value, true);
 	}
 

@@ -10,7 +10,7 @@ public class Option_11018 : BattleOption
 	{
 		base.OnAdd();
 		// Stored so OnRemove subtracts exactly this grant; hpMax 1000 with val 0.2 gives 200.
-		this.barrier = (int)((float)this.player.stat.hpMax * this.val);
+		this.barrier = (int)(this.player.stat.hpMax * this.val);
 		this.player.stat.barrier += this.barrier;
 	}
 

@@ -7,7 +7,7 @@ public class Option_11021 : BattleOption
 	public override void OnAction()
 	{
         // Heals a share of hpMax each action: hpMax 800 with val 0.05 heals 40.
-        int value = (int)((float)this.player.stat.hpMax * this.val);
+        int value = (int)(this.player.stat.hpMax * this.val);
         this.battle.OnHeal(this.player, value, true);
 	}
 

@@ -7,7 +7,7 @@ public class Option_12008 : BattleOption
 	public override void OnAction()
 	{
         // Hurts self by a share of hpMax each action: 1000 × 0.03 = 30.
-        int num = (int)((float)this.player.stat.hpMax * this.val);
+        int num = (int)(this.player.stat.hpMax * this.val);
         this.battle.OnDamage(this.player, num, DamageTextType.poison);
 	}
 

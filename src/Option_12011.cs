@@ -6,10 +6,10 @@ public class Option_12011 : BattleOption
 
 	public override void OnAction()
 	{
-		int num = (int)((float)this.player.stat.hpMax * this.val);
+		int num = (int)(this.player.stat.hpMax * this.val);
 		// Scaled by wood's advantage over this player's element; 100 with a product of 0.5 becomes
 		// 150.
-		num = (int)((float)num * (1f + Galrarel.Extension.GetEleAdvantage(Element.WOOD, this.player.ele) * ReefDefine.ele_dmg));
+		num = (int)(num * (1f + Galrarel.Extension.GetEleAdvantage(Element.WOOD, this.player.ele) * ReefDefine.ele_dmg));
         this.battle.OnDamage(this.player, num, DamageTextType.poison);
 	}
 

@@ -8,7 +8,7 @@ public class Option_13004 : BattleOption
 	{
 		base.OnAdd();
 		// One-shot heal of a share of hpMax: 600 × 0.5 = 300.
-		int num = (int)((float)this.player.stat.hpMax * this.val);
+		int num = (int)(this.player.stat.hpMax * this.val);
         this.battle.OnHeal(this.player, num, true);
         base.removed = true;
 	}

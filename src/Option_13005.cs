@@ -13,7 +13,7 @@ public class Option_13005 : BattleOption
 		{
 			return;
 		}
-		int num = (int)((float)this.player.stat.hpMax * this.val);
+		int num = (int)(this.player.stat.hpMax * this.val);
 		// Tiny shares truncate to 0, e.g. hpMax 9 × 0.1, and then there is no revival.
 		if (num == 0)
 		{

@@ -7,7 +7,7 @@ public class Rune_31015 : PassiveOption
 	public override void OnAttacked(BattlePlayer from, int dmg)
 	{
 		// Fires only for hits of at least half hpMax: with 1000, 500 triggers and 499 does not.
-		if ((float)dmg < (float)this.player.stat.hpMax * 0.5f)
+		if (dmg < this.player.stat.hpMax * 0.5f)
 		{
 			return;
 		}
