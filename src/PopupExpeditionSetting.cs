@@ -453,7 +453,7 @@ public class PopupExpeditionSetting : Popup<PopupExpeditionSetting>
 
 	IEnumerator SetOffParty(Party p, Character c)
 	{
-		for (int i = 0; i < 5; i++)
+		for (int i = 0; i < Party.MAX_MEMBER; i++)
 		{
 			if (p[i] == null) continue;
 			if (p[i].charNo == c.charNo)
@@ -630,7 +630,7 @@ public class PopupExpeditionSetting : Popup<PopupExpeditionSetting>
 		// 원정 파견중일때에는 유닛리스트를 날리지 않는다. 원위치 시켜준다.
 		if (expedition.state != ExpeditionState.OnList) return;
 
-		for (int i = 0; i < 5; i++)
+		for (int i = 0; i < Party.MAX_MEMBER; i++)
 		{
 			if (p[i] == null) continue;
 			p[i].SetStatus(CharacterStatus.OFF, true);
