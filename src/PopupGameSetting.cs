@@ -49,11 +49,11 @@ public class PopupGameSetting : SystemPopup
 			if (url == null || !url.StartsWith("https://support.example/", StringComparison.Ordinal))
 				return;
 			var js = new CSInfo();
-			var josn = JsonUtility.ToJson(js);
+			var json = JsonUtility.ToJson(js);
 			// URL escaping keeps quotes in the JSON from ending the JavaScript string literal.
-			josn = WWW.EscapeURL(josn);
-			Debug.Log(josn);
-			var format = string.Format("setFormVal(\"{0}\") ", josn);
+			json = WWW.EscapeURL(json);
+			Debug.Log(json);
+			var format = string.Format("setFormVal(\"{0}\") ", json);
 			Debug.Log(format);
 			webview.EvaluateJavaScript(format, null);
 
