@@ -54,7 +54,7 @@ public class GachaScene : MonoBehaviour
 				yield break;
 			}
 			
-			// The tutorial locker is turned on here and turned off only in GoLobby.
+			// The tutorial locker is turned on here and turned off in GoLobby, or when a request below fails.
 			Reef.user.tutorialMgr.SetActiveLocker(true);
 			GetGachaCharRequest charReq = Reef.GetGachaCharacter(-1);
 			yield return charReq;
