@@ -109,16 +109,22 @@ public class HeroTests : IDisposable
 		NoErrors();
 	}
 
-	[Fact]
-	public void J29_TheSkillTabsSlotSkillsUp()
+	// The skill tab's first slot, its popup widened, then sent; the popup closes on the reply.
+	static void SkillUpTheFirstSlot()
 	{
-		Give("61", "6001", 1);
 		var tab = Of<ModuleSkill>(Info("1021", "skill"));
 		tab.skills[0].OnClick();
 		var popup = Play.Shown<PopupSkillup>();
 		popup.OnSkillup();
 		popup.OnSkillup();
 		Assert.True(Play.Until(() => popup == null), "the popup closes");
+	}
+
+	[Fact]
+	public void J29_TheSkillTabsSlotSkillsUp()
+	{
+		Give("61", "6001", 1);
+		SkillUpTheFirstSlot();
 		Assert.Equal("10211011", server.api.Received("character/setCharSkillUp").Single()["skill_no"]);
 	}
 
@@ -129,12 +135,7 @@ public class HeroTests : IDisposable
 		Give("61", "6001", 1);
 		string reply = System.IO.File.ReadAllText(System.IO.Path.Combine(Play.root, "stubs", "Server", "replies", "character", "setCharSkillUp.json"));
 		server.api.replies["character/setCharSkillUp.php"] = reply.Replace("\"skill_up_result\":\"true\"", "\"skill_up_result\":\"false\"");
-		var tab = Of<ModuleSkill>(Info("1021", "skill"));
-		tab.skills[0].OnClick();
-		var popup = Play.Shown<PopupSkillup>();
-		popup.OnSkillup();
-		popup.OnSkillup();
-		Assert.True(Play.Until(() => popup == null), "the popup closes");
+		SkillUpTheFirstSlot();
 		Assert.NotNull(Play.Shown<FloatingSkillUpResult>());
 		NoErrors();
 	}
