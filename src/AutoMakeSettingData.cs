@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
+using System.Globalization;
 
 public class AutoMakeSettingData
 {
@@ -77,9 +78,9 @@ public class AutoMakeSettingData
 		face_index = int.Parse(s[index++]);
 		face_target = s[index++];
 		special1 = s[index++];
-		special1_pos = new Vector3(float.Parse(s[index++]), float.Parse(s[index++]), float.Parse(s[index++]));
+		special1_pos = new Vector3(float.Parse(s[index++], CultureInfo.InvariantCulture), float.Parse(s[index++], CultureInfo.InvariantCulture), float.Parse(s[index++], CultureInfo.InvariantCulture));
 		special2 = s[index++];
-		special2_pos = new Vector3(float.Parse(s[index++]), float.Parse(s[index++]), float.Parse(s[index++]));
+		special2_pos = new Vector3(float.Parse(s[index++], CultureInfo.InvariantCulture), float.Parse(s[index++], CultureInfo.InvariantCulture), float.Parse(s[index++], CultureInfo.InvariantCulture));
 		skill_animations = new List<string>();
 		skill_animations.Add(s[index++]);
 		skill_animations.Add(s[index++]);

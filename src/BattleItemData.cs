@@ -2,6 +2,7 @@ using UnityEngine;
 using System;
 
 using Galrarel;
+using System.Globalization;
 
 /// <summary>
 /// Battle item row keyed by itemNo, read from nine columns.
@@ -34,7 +35,7 @@ public class BattleItemData : IBaseData<string>
 		  // read order.
 		  this.optionTurn = int.Parse(value[index++]);
 		  this.optionNo = int.Parse(value[index++]);
-      this.optionVal = float.Parse(value[index++]);
+      this.optionVal = float.Parse(value[index++], CultureInfo.InvariantCulture);
     }
   }
 	

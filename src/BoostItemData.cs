@@ -1,6 +1,7 @@
 using UnityEngine;
 
 using Galrarel;
+using System.Globalization;
 
 /// <summary>
 /// Boost item row keyed by itemNo, read in this column order: valType, val, then life.
@@ -20,7 +21,7 @@ public class BoostItemData : IBaseData<string>
 		  int index = 0;
 		  this.itemNo = value[index++];
       this.valType = int.Parse(value[index++]);
-		  this.val = float.Parse(value[index++]);
+		  this.val = float.Parse(value[index++], CultureInfo.InvariantCulture);
 		  this.life = int.Parse(value[index++]);
     }
   }

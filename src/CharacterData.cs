@@ -1,3 +1,5 @@
+using System.Globalization;
+
 /// <summary>
 /// One hero or monster. baseCharNo names the model family its effects are filed under;
 /// skills holds its five skill numbers (0 for none) and bossSkill the one it uses as a boss.
@@ -28,8 +30,8 @@ public class CharacterData : Galrarel.IBaseData<string> {
 			rare = int.Parse(value[idx++]);
 			icon = value[idx++];
 			model_01 = value[idx++];
-			scale = float.Parse(value[idx++]);
-			scaleUI = float.Parse(value[idx++]);
+			scale = float.Parse(value[idx++], CultureInfo.InvariantCulture);
+			scaleUI = float.Parse(value[idx++], CultureInfo.InvariantCulture);
 			dialog = value[idx++];
 			skills = new int[5];
 			for (int i = 0; i < skills.Length; i++)

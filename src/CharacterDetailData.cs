@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 
 /// <summary>
 /// A hero's battle details: speed and aggro, the intro each kind of action plays, and the
@@ -38,18 +39,18 @@ public class CharacterDetailData : Galrarel.IBaseData<string> {
 			magic_intro = (ActionIntroType)Enum.Parse(typeof(ActionIntroType), value[idx++]);
 			boss_intro = (ActionIntroType)Enum.Parse(typeof(ActionIntroType), value[idx++]);
 			stat_pattern = int.Parse(value[idx++]);
-			hp = float.Parse(value[idx++]);
-			hp_w = float.Parse(value[idx++]);
-			atk = float.Parse(value[idx++]);
-			atk_w = float.Parse(value[idx++]);
-			def = float.Parse(value[idx++]);
-			def_w = float.Parse(value[idx++]);
-			eva = float.Parse(value[idx++]);
-			eva_w = float.Parse(value[idx++]);
-			hit = float.Parse(value[idx++]);
-			hit_w = float.Parse(value[idx++]);
-			cri = float.Parse(value[idx++]);
-			cri_w = float.Parse(value[idx++]);
+			hp = float.Parse(value[idx++], CultureInfo.InvariantCulture);
+			hp_w = float.Parse(value[idx++], CultureInfo.InvariantCulture);
+			atk = float.Parse(value[idx++], CultureInfo.InvariantCulture);
+			atk_w = float.Parse(value[idx++], CultureInfo.InvariantCulture);
+			def = float.Parse(value[idx++], CultureInfo.InvariantCulture);
+			def_w = float.Parse(value[idx++], CultureInfo.InvariantCulture);
+			eva = float.Parse(value[idx++], CultureInfo.InvariantCulture);
+			eva_w = float.Parse(value[idx++], CultureInfo.InvariantCulture);
+			hit = float.Parse(value[idx++], CultureInfo.InvariantCulture);
+			hit_w = float.Parse(value[idx++], CultureInfo.InvariantCulture);
+			cri = float.Parse(value[idx++], CultureInfo.InvariantCulture);
+			cri_w = float.Parse(value[idx++], CultureInfo.InvariantCulture);
 		}
 	}
 

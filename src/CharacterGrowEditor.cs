@@ -68,6 +68,14 @@ public class CharacterGrowEditor
 	{
 		if (slot == null || slot.item == null) return -2;
 		var item = slot.item as GrowItem;
+		// Cancelling with true runs the running tween's complete callback, so its remaining exp
+		// lands first. Max level is checked after that catch-up, before any material is taken.
+		if (expUp != null)
+		{
+			LeanTween.cancel(expUp.uniqueId, true);
+		}
+		if (isMaxLevel) return 0;
+
 		var material = GetMaterial(item.no);
 		if (material == null)
 		{
@@ -80,14 +88,6 @@ public class CharacterGrowEditor
 		// Refuses once the previewed count reaches the quantity held in the slot's item.
 		if (item.cnt <= material.count)
 			return -1;
-
-		// Cancelling with true runs the running tween's complete callback, so its remaining exp
-		// lands first. Max level is checked only after that catch-up.
-		if (expUp != null)
-		{
-			LeanTween.cancel(expUp.uniqueId, true);
-			if (isMaxLevel) return 0;
-		}
 
 		// A material whose element the character fails CheckElement on gives half exp, truncated,
 		// so 15 exp becomes 7.

@@ -1,6 +1,7 @@
 using UnityEngine;
 
 using Galrarel;
+using System.Globalization;
 
 /// <summary>
 /// Arena tier row keyed by classNum; twelve columns are read in the order below.
@@ -29,8 +30,8 @@ public class ColosseumData : IBaseData<int>
 		  this.buyLimit = int.Parse(value[index++]);
 		  this.initTiming = int.Parse(value[index++]);
 		  this.battleTurn = int.Parse(value[index++]);
-		  this.gradeDown = float.Parse(value[index++]);
-		  this.gradeUp = float.Parse(value[index++]);
+		  this.gradeDown = float.Parse(value[index++], CultureInfo.InvariantCulture);
+		  this.gradeUp = float.Parse(value[index++], CultureInfo.InvariantCulture);
 		  this.rankingTable = int.Parse(value[index++]);
 		  this.defaultEnterCount = int.Parse(value[index++]);
       // bgm is kept as the raw column string.

@@ -124,11 +124,10 @@ public class LobbyCharacterViewer : MonoBehaviour
 
     void OnFocusOut()
     {
-        // focused is cleared at once, but seats are restored only after the camera has moved back;
-        // if the move is refused, the seats stay as they are.
-        focused = null;
-
+        // focused is cleared and the seats are restored only after the camera has moved back; if
+        // the move is refused (a move still running), both stay as they are.
         MoveCamToNormal(() => {
+            focused = null;
             for (int i = 0, count = seats.Length; i < count; ++i)
             {
                 seats[i].gameObject.SetActive(true);

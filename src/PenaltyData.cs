@@ -1,3 +1,5 @@
+using System.Globalization;
+
 /// <summary>
 /// A penalty a tower floor or week dungeon puts on the party: the Penalty_ option type with its
 /// value, for turn turns (0 for the whole battle).
@@ -13,7 +15,7 @@ public class PenaltyData : Galrarel.IBaseData<string> {
 			int idx = 0;
 			_no = value[idx++];
 			type = (PenaltyType)int.Parse(value[idx++]);
-			val = float.Parse(value[idx++]);
+			val = float.Parse(value[idx++], CultureInfo.InvariantCulture);
 			turn = int.Parse(value[idx++]);
 		}
 	}

@@ -68,12 +68,12 @@ public class PlayerExpManager
     {
         yield return NetworkCheck.Check();
 
-        // The count is fixed before the loop, so entries added while it waits are cleared without
-        // ever being sent.
+        // The count is fixed before the loop, so entries added while it waits stay queued for the
+        // next call.
         var cnt = expList.Count;
         for (int i = 0; i < cnt; ++i)
             yield return new PlayerExpWorker(expList[i]);
-        expList.Clear();
+        expList.RemoveRange(0, cnt);
     }
 
     /// <summary>

@@ -106,14 +106,18 @@ public class PopupItemPocket : Popup<PopupItemPocket>
 	System.Collections.IEnumerator SetBattleItem(int slotNo, Item item)
 	{
 		yield return NetworkCheck.Check();
-		// The pocket is changed locally before Reef.SetBattleItem is sent. Locker is held while
-		// the request is in flight and released on both paths.
+		// The pocket is changed locally before Reef.SetBattleItem is sent, and its slots go back
+		// to what they held when the server refuses. Locker is held while the request is in
+		// flight and released on both paths.
 		Locker.Lock();
+		var held = new string[ItemPocket.SLOT_COUNT];
+		for (int i = 0; i < held.Length; i++) held[i] = pocket.GetSlot(i).inum;
 		pocket.SetItem(slotNo, item.ii_num);
 		var req = Reef.SetBattleItem();
 		yield return req;
 		if (req.isError)
 		{
+			pocket.Init(pocket.lv, held);
 			yield return SessionCheck.Check(req.response.error);
 			Locker.Release();
 			Toast.Show(req.displayError, 3f);

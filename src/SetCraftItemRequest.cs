@@ -47,8 +47,10 @@ public class SetCraftItemRequest : LoaderRequest<SetCraftItemResponse>
             user.runes.AddOrUpdateItem(item);
         }
 
-        // Gold is set from the server balance, not reduced by a local recipe cost.
-        user.gold = response.br.gold;
+        // Gold is set from the server balance, not reduced by a local recipe cost; a reply
+        // without base_info (level 0) leaves it as it is.
+        if (response.br.level > 0)
+            user.gold = response.br.gold;
 
         NewCharacterManager.CheckNewCore(response.ilist, true);      //창조핵 변경확인
     }

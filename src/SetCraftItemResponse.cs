@@ -44,8 +44,8 @@ public class SetCraftItemResponse : ReefResponse
             }
         }
 
-        // br always exists after a successful parse, so OnSuccess can read gold even without
-        // base_info.
+        // br always exists after a successful parse; without base_info it keeps default values
+        // (level 0), and OnSuccess keeps the gold.
         br = new BaseResponse();
         if (json.ContainsKey("base_info"))
         {

@@ -1,5 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 using Galrarel;
 
@@ -64,6 +65,9 @@ public class ThrowObject : MonoBehaviour
         this.repeatIndex = repeatIndex;
 
         combo = skill.combo;
+        // The hit this object carries: the one the skill worked out for the target at this combo
+        // step and repeat.
+        info = skill.attackInfo.Select(hits => hits[combo][repeatIndex]).First(hit => hit.target == target);
         onAttack = false;
 
         // Parented under the caster, sharing its layer; player comes from skill, so skill must be

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Globalization;
 
 public class ThrowobjectData : Galrarel.IBaseData<string> {
 	private string _name;
@@ -14,10 +15,10 @@ public class ThrowobjectData : Galrarel.IBaseData<string> {
 		set {
 			int idx = 0;
 			_name = value[idx++];
-			speed = float.Parse(value[idx++]);
+			speed = float.Parse(value[idx++], CultureInfo.InvariantCulture);
 			startPoint = (EffectPoint)System.Enum.Parse(typeof(EffectPoint), value[idx++]);
 			targetPoint = (EffectPoint)System.Enum.Parse(typeof(EffectPoint), value[idx++]);
-			attackDelay = float.Parse(value[idx++]);
+			attackDelay = float.Parse(value[idx++], CultureInfo.InvariantCulture);
 			effectNo = int.Parse(value[idx++]);
 			pierce = bool.Parse(value[idx++]);
 			char_no = value[idx++];

@@ -70,6 +70,8 @@ public class WeekBattleStateResult: WeekBattleStateImpl
     ReefScreen.FadeIn();
 
     yield return battle.SetBattleEnd();
+    // A failed end report leaves reward unset: its alarm's OK exits, with no result and no exp.
+    if (battle.info.reward == null) yield break;
     
     yield return new WaitForSeconds(1);
     battle.cameraManager.SetBlur(true);

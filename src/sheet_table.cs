@@ -1,6 +1,7 @@
 using Galrarel;
 using System.Collections.Generic;
 using UnityEngine;
+using System.Globalization;
 
 [Version("v4")]
 public class RandomItemGroupData : IBaseData<string>
@@ -20,7 +21,7 @@ public class RandomItemGroupData : IBaseData<string>
             item = value[p++];
             minCnt = int.Parse( value[p++] );
             maxCnt = int.Parse( value[p++] );
-            rate = float.Parse( value[p++] );
+            rate = float.Parse( value[p++], CultureInfo.InvariantCulture );
         }
     }
     public string no { get { return groupNo; } }
@@ -95,7 +96,7 @@ public class RandomMonGroupData : IBaseData<string>
             groupNo = value[p++];
             monNo = value[p++];
             level_range = int.Parse( value[p++] );
-            member_rate = float.Parse( value[p++] );
+            member_rate = float.Parse( value[p++], CultureInfo.InvariantCulture );
             skill_01_lv = int.Parse( value[p++] );
             skill_02_lv = int.Parse( value[p++] );
             skill_03_lv = int.Parse( value[p++] );
@@ -390,9 +391,9 @@ public class RuneInfoData : IBaseData<string>
             rune_grade = int.Parse( value[p++] );
             turn = int.Parse( value[p++] );
             option1_no = int.Parse( value[p++] );
-            option1_val = float.Parse( value[p++] );
+            option1_val = float.Parse( value[p++], CultureInfo.InvariantCulture );
             option2_no = int.Parse( value[p++] );
-            option2_val = float.Parse( value[p++] );
+            option2_val = float.Parse( value[p++], CultureInfo.InvariantCulture );
         }
     }
     public string no { get { return rune_no; } }
@@ -670,9 +671,9 @@ public class RuneSetData : IBaseData<string>
             rune_set = value[p++];
             set_grade = int.Parse( value[p++] );
             option_2set_no = value[p++];
-            option_2set_val = float.Parse( value[p++] );
+            option_2set_val = float.Parse( value[p++], CultureInfo.InvariantCulture );
             option_3set_no = value[p++];
-            option_3set_val = float.Parse( value[p++] );
+            option_3set_val = float.Parse( value[p++], CultureInfo.InvariantCulture );
         }
     }
     public string no { get { return string.Format("{0}_{1}", rune_set, set_grade); } }
@@ -735,7 +736,7 @@ public class SkillData : IBaseData<int>
             damageType = (SkillDamage)int.Parse( value[p++] );
             upgradeNo = int.Parse( value[p++] );
             maxLv = int.Parse( value[p++] );
-            maxDist = float.Parse( value[p++] );
+            maxDist = float.Parse( value[p++], CultureInfo.InvariantCulture );
             target = (SkillTarget)int.Parse( value[p++] );
             range = (SkillRange)int.Parse( value[p++] );
             repeat = Mathf.Max( 1, int.Parse( value[p++] ) );
@@ -789,26 +790,26 @@ public class SkillDetailData : IBaseData<int>
             int p = 0;
             skillNo = int.Parse( value[p++] );
             atk_pattern = int.Parse( value[p++] );
-            atk = float.Parse( value[p++] );
-            atk_w = float.Parse( value[p++] );
+            atk = float.Parse( value[p++], CultureInfo.InvariantCulture );
+            atk_w = float.Parse( value[p++], CultureInfo.InvariantCulture );
             turn_pattern = int.Parse( value[p++] );
             turn = int.Parse( value[p++] );
-            turn_w = float.Parse( value[p++] );
-            hit_w = float.Parse( value[p++] );
+            turn_w = float.Parse( value[p++], CultureInfo.InvariantCulture );
+            hit_w = float.Parse( value[p++], CultureInfo.InvariantCulture );
 
             int attackType = int.Parse( value[p++] );
 
             opt1 = new SkillOptionInfo( int.Parse( value[p++] ), attackType );
             opt1.active = int.Parse( value[p++] );
             opt1._pattern = int.Parse( value[p++] );
-            opt1._val = float.Parse( value[p++] );
-            opt1._val_w = float.Parse( value[p++] );
+            opt1._val = float.Parse( value[p++], CultureInfo.InvariantCulture );
+            opt1._val_w = float.Parse( value[p++], CultureInfo.InvariantCulture );
 
             opt2 = new SkillOptionInfo( int.Parse( value[p++] ), attackType );
             opt2.active = int.Parse( value[p++] );
             opt2._pattern = int.Parse( value[p++] );
-            opt2._val = float.Parse( value[p++] );
-            opt2._val_w = float.Parse( value[p++] );
+            opt2._val = float.Parse( value[p++], CultureInfo.InvariantCulture );
+            opt2._val_w = float.Parse( value[p++], CultureInfo.InvariantCulture );
         }
     }
 
@@ -854,7 +855,7 @@ public class SkillUpgradeData : IBaseData<int>
             lv = int.Parse( value[p++] );
             rank = int.Parse( value[p++] );
             gold = int.Parse( value[p++] );
-            rate = float.Parse( value[p++] );
+            rate = float.Parse( value[p++], CultureInfo.InvariantCulture );
             item_no = value[p++];
             item_cnt = int.Parse( value[p++] );
         }

@@ -1,5 +1,6 @@
 using System;
 using System.Collections;
+using System.Globalization;
 using System.IO;
 using Galrarel;
 using Xunit;
@@ -47,6 +48,23 @@ public class DataTests
         Assert.Equal("5021", floor.GetMonGroup(2).mons[0].monNo);
         Assert.Equal(20, floor.GetLimitTurn());
         Assert.Null(TowerMonGroupSheet.sheet.GetMonGroup(3));
+    }
+
+    // A device whose numbers take a decimal comma reads the tables' decimal points as they are.
+    [Fact]
+    public void TablesLoadTheirDecimalsOnADecimalCommaDevice()
+    {
+        var culture = CultureInfo.CurrentCulture;
+        CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+        try
+        {
+            Load(ThrowobjectSheet.sheet);
+        }
+        finally
+        {
+            CultureInfo.CurrentCulture = culture;
+        }
+        Assert.Equal(0.1f, ThrowobjectSheet.sheet.GetItem("1031_arrow01").attackDelay);
     }
 
     [Fact]

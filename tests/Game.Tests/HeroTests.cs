@@ -163,6 +163,23 @@ public class HeroTests : IDisposable
 		NoErrors();
 	}
 
+	// A hero at its rank's max level takes no material: the stack stays whole and Grow stays off.
+	[Fact]
+	public void J30_AHeroAtMaxLevelTakesNoMaterial()
+	{
+		Give("31", "3002", 2);
+		var hero = Reef.user.characters["1021"];
+		hero.level = hero.maxLv;
+		var tab = Of<ModuleGrow>(Info("1021", "grow"));
+		var slot = Enumerable.Range(0, tab.materials.grid.count).Select(i => tab.materials.grid.GetSlot<UIGrowItemSlot>(i)).First(s => s.item.no == "3002");
+		slot.OnClick();
+		EngineLoop.RunFrames(60);
+		Assert.Equal(0, tab.editor.materialCount);
+		Assert.Equal("2", slot.count.text);
+		Assert.False(tab.growBtn.interactable);
+		NoErrors();
+	}
+
 	[Fact]
 	public void J31_TheMixTabFusesTheHerosCore()
 	{

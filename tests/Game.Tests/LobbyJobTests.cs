@@ -428,6 +428,26 @@ public class LobbyJobTests : IDisposable
     {
         Lobby("pocket");
         Give("21", "2001", 3);
+        SetTheFirstPocketSlot();
+        Assert.Equal("21", Last("battle_item/setBattleItem")["i_num_0"]);
+        Assert.Equal("21", Reef.user.pocket.GetSlot(0).inum);
+        Assert.Equal(GameString.GetString("msg_setpocket"), Play.Shown<ToastMessage2>().text.text);
+    }
+
+    // A refused slot keeps what it held.
+    [Fact]
+    public void J43_ARefusedPocketSlotKeepsWhatItHeld()
+    {
+        Lobby("pocket");
+        Give("21", "2001", 3);
+        server.api.errors["battle_item/setBattleItem.php"] = "9999";
+        SetTheFirstPocketSlot();
+        Assert.Equal("0", Reef.user.pocket.GetSlot(0).inum);
+    }
+
+    // The pocket from the main menu: its first slot takes the first battle item, and the request is answered.
+    void SetTheFirstPocketSlot()
+    {
         PopupMenuContents.ShowPopup(MenuContentsType.Menu).OnClickItemPocket();
         var pocket = Play.Shown<PopupItemPocket>();
         pocket.OnClickSlot(pocket.slots[0].GetComponent<UISlotHandler>());
@@ -435,9 +455,6 @@ public class LobbyJobTests : IDisposable
         selector.OnSelectItem(selector.list.GetItem(0));
         selector.OnClickSelectItem();
         Assert.True(Play.Until(() => server.api.Received("battle_item/setBattleItem").Count == 1 && !Locked), "sent");
-        Assert.Equal("21", Last("battle_item/setBattleItem")["i_num_0"]);
-        Assert.Equal("21", Reef.user.pocket.GetSlot(0).inum);
-        Assert.Equal(GameString.GetString("msg_setpocket"), Play.Shown<ToastMessage2>().text.text);
     }
 
     [Fact]

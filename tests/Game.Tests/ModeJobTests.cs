@@ -377,19 +377,38 @@ public class ModeJobTests : IDisposable
         Ended("week/setWeekEnd", ReefScene.WEEK_LOBBY);
     }
 
-    // A refused start shows its alarm, whose OK goes back to the week lobby; no end is reported.
-    [Fact]
-    public void J52_ARefusedWeekStartsAlarmGoesBackToTheLobby()
+    // The week lobby from the battle menu, then its first difficulty's gate entered with the main party.
+    static void EnterTheWeeksFirstDifficulty()
     {
-        server.api.errors["week/setWeekStart.php"] = "9999";
         BattleMenu().OnClickWeekDungeon();
         var lobby = Play.Shown<WeekLobby>(3000);
         Assert.True(Play.Until(() => lobby.count > 0 && lobby.difficultyBtnList[0].activeSelf), Errors);
         lobby.OnClickDifficulty(1);
         Play.Shown<PopupWeekGate>().OnClickEnter();
+    }
+
+    // A refused start shows its alarm, whose OK goes back to the week lobby; no end is reported.
+    [Fact]
+    public void J52_ARefusedWeekStartsAlarmGoesBackToTheLobby()
+    {
+        server.api.errors["week/setWeekStart.php"] = "9999";
+        EnterTheWeeksFirstDifficulty();
         Play.Shown<Alarm>(5000).OnClickOk();
         Assert.True(Play.Until(() => Active == ReefScene.WEEK_LOBBY), Errors);
         Assert.Empty(server.api.Received("week/setWeekEnd"));
+    }
+
+    // A refused end report shows its alarm and gives no week exp; its OK goes back to the week lobby.
+    [Fact]
+    public void J52_ARefusedWeekEndShowsItsAlarmAndGivesNoExp()
+    {
+        Strong();
+        server.api.errors["week/setWeekEnd.php"] = "9999";
+        EnterTheWeeksFirstDifficulty();
+        Play.Shown<Alarm>(30000).OnClickOk();
+        Assert.True(Play.Until(() => Active == ReefScene.WEEK_LOBBY), Errors);
+        EngineLoop.RunFrames(120);
+        Assert.DoesNotContain(server.api.Received("player/setPlayerExp"), r => r["type"] == ((int)PlayerExpType.WEEK_DUNGEON).ToString());
     }
 
     [Fact]

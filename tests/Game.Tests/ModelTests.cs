@@ -71,6 +71,11 @@ public class ModelTests : IDisposable
 		Send(Reef.SetItemCraft("1"));
 		Assert.Equal(9900, Reef.user.gold);
 		Assert.NotNull(Reef.user.inventory.FindItemByNum("1001"));
+
+		// A reply without its optional base_info keeps the gold.
+		server.api.replies["craft/setCraftItem.php"] = "{\"item_info\": []}";
+		Send(Reef.SetItemCraft("1"));
+		Assert.Equal(9900, Reef.user.gold);
 	}
 
 	[Fact]
@@ -87,5 +92,15 @@ public class ModelTests : IDisposable
 		EngineLoop.RunFrames(30);
 		Assert.Equal(sent, server.api.Received("player/setPlayerExp").Count);
 		Assert.Equal(5, Reef.user.level);
+
+		// One queued while a send-all waits on its workers is sent by the next.
+		Reef.user.expMgr.AddPlayerExp(PlayerExpType.EXPEDITION_1);
+		Reef.user.expMgr.AddPlayerExp(PlayerExpType.EXPEDITION_2);
+		Reef.user.expMgr.ExecutePlayerExpUpAll();
+		Assert.True(Play.Until(() => server.api.Received("player/setPlayerExp").Count > sent));
+		Reef.user.expMgr.AddPlayerExp(PlayerExpType.EXPEDITION_3);
+		EngineLoop.RunFrames(30);
+		Reef.user.expMgr.ExecutePlayerExpUpAll();
+		Assert.True(Play.Until(() => server.api.Received("player/setPlayerExp").Any(r => r["type"] == ((int)PlayerExpType.EXPEDITION_3).ToString())));
 	}
 }
